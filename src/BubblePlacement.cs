@@ -1,0 +1,8 @@
+/// <summary>
+/// Right has value 0 and is the default for an unset field.
+/// </summary>
+public enum BubblePlacement
+{
+    Right,
+    Left
+}

@@ -1,0 +1,73 @@
+namespace Christmas2019
+{
+    using TMPro;
+    using UnityEngine;
+
+    /// <summary>
+    /// Event icon that flies a "+N" text whenever points were added since the last timer tick.
+    /// </summary>
+    public class UIChristmasIconLan: UISpecialEventIcon
+    {
+        [SerializeField]
+        private GameObject _flyTextPrefab;
+        
+        [SerializeField]
+        private GameObject _modificatorView;
+
+        protected override void UpdateTimerText()
+        {
+            base.UpdateTimerText();
+            // Checked on every timer text update, which is what polls the points counter.
+            TryPlayAddedPointsAnim();
+        }
+
+        public override void Init(IconPart iconPart)
+        {
+            base.Init(iconPart);
+            if (_modificatorView != null)
+            {
+                var e = iconPart.EventItem as ChristmasEventItem;
+                // Assumes the icon's event item is a ChristmasEventItem whenever a modifier view
+                // is assigned.
+                _modificatorView.gameObject.SetActive(e.CurrentModificator.IsModificatorActive());
+            }
+        }
+
+        private void TryPlayAddedPointsAnim()
+        {
+            var points = GetLastAddedPoints();
+            if(points > 0 && _flyTextPrefab != null)
+            {
+                var rect = base.GetComponent<RectTransform>();
+                var flyingAnimParams = new UIFlyingAnimParams
+                                       {
+                                           startPoint = rect.position + new Vector3(0, 0.5f, 0),
+                                           endPoint = rect.position,
+                                           flyingAnimType = FlyingElementAnimType.tPointsAdded,
+                                           spawnPrefab = _flyTextPrefab
+                                       };
+                // Only positive points reach here, so the sign is always "+".
+                string sign = points >= 0 ? "+" : "-";
+                int p = Mathf.Abs(points);
+                // Sets the text on the prefab itself, before the animation spawns it from that
+                // prefab.
+                _flyTextPrefab.GetComponentInChildren<TextMeshProUGUI>().text = $"{sign.ToString()}{p.ToString()}";
+                MonoSingleton<RewardAnimController>.Instance.PlayRewardAnimation(flyingAnimParams);
+            }
+        }
+        
+        private int GetLastAddedPoints()
+        {
+            var e = (iconPart.EventItem as ChristmasEventItem);
+            var points = 0;
+            if(e != null)
+            {
+                points = e.LastAddedScoresIncludeMod;
+                // Counter is cleared once read, so each batch of points animates only once.
+                e.LastAddedScoresIncludeMod = 0;
+            }
+            
+            return points;
+        }
+    }
+}

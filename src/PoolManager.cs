@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+
+public class PoolManager : MonoSingleton<PoolManager>
+{
+	public PoolManager()
+	{
+		return;
+	}
+
+	/// <summary>
+	/// Gives the existing instance, or creates one.
+	/// </summary>
+	public static PoolManager GetInstance()
+	{
+		if (MonoSingleton<PoolManager>.HasInstance)
+		{
+			return MonoSingleton<PoolManager>.Instance;
+		}
+		return MonoSingleton<PoolManager>.CreateInstance(false);
+	}
+
+	protected override void Init()
+	{
+		base.Init();
+		return;
+	}
+
+	/// <summary>
+	/// Each pool gets a child object named poolName under this manager. Its transform is passed to
+	/// the pool.
+	/// </summary>
+	private void InitPool<T>(string poolName, Func<string, T> objGenerator, out UnityPool<T> targetPool, bool activePool) where T : UnityEngine.Object, IUnityPoolable
+	{
+		GameObject gameObject;
+		gameObject = new GameObject(poolName);
+		gameObject.transform.SetParent(base.transform);
+		targetPool = new UnityPool<T>(objGenerator, gameObject.transform, activePool);
+		return;
+	}
+
+	public void Precache()
+	{
+		return;
+	}
+}
