@@ -1,0 +1,8 @@
+/// <summary>
+/// Where InstantiateClone puts the clone among its new siblings.
+/// </summary>
+public enum Sibling
+{
+    SetAsFirstSibling,
+    SetAsLastSibling
+}

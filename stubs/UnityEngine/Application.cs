@@ -1,0 +1,98 @@
+// Stand-in for UnityEngine.Application and PlayerPrefs: the data folder is under the system temp folder unless GAME_DATA_PATH names one.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public static string persistentDataPath
+        {
+            get
+            {
+                string path = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+                if (string.IsNullOrEmpty(path)) path = Path.Combine(Path.GetTempPath(), "game-data");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        public static void Quit()
+        {
+            EngineLoop.Quit();
+        }
+    }
+
+    /// <summary>Kept in memory, written to a file under Application.persistentDataPath on Save.</summary>
+    public static class PlayerPrefs
+    {
+        private static Dictionary<string, object> s_Values;
+
+        private static string FilePath
+        {
+            get { return Path.Combine(Application.persistentDataPath, "playerprefs.json"); }
+        }
+
+        private static Dictionary<string, object> Values
+        {
+            get
+            {
+                if (s_Values == null)
+                {
+                    s_Values = File.Exists(FilePath)
+                        ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(FilePath))
+                        : new Dictionary<string, object>();
+                }
+                return s_Values;
+            }
+        }
+
+        public static void SetInt(string key, int value) { Values[key] = (long)value; }
+        public static void SetFloat(string key, float value) { Values[key] = (double)value; }
+        public static void SetString(string key, string value) { Values[key] = value; }
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            return Values.TryGetValue(key, out object v) && v is long l ? (int)l : defaultValue;
+        }
+
+        public static float GetFloat(string key, float defaultValue = 0f)
+        {
+            return Values.TryGetValue(key, out object v) && v is double d ? (float)d : defaultValue;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+        }
+
+        public static bool HasKey(string key)
+        {
+            return Values.ContainsKey(key);
+        }
+
+        public static void DeleteKey(string key)
+        {
+            Values.Remove(key);
+        }
+
+        /// <summary>Empties the values and the file (the stand-in's way to start a test from no save).</summary>
+        public static void DeleteAll()
+        {
+            Values.Clear();
+            Save();
+        }
+
+        public static void Save()
+        {
+            File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values));
+        }
+    }
+}
