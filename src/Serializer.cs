@@ -207,6 +207,7 @@ public class ExtendedDataMemberAttribute : Attribute, IDataMemberAttribute
         options = pOptions;
         overrideDeserializeType = pOverrideDeserializeType;
     }
+    public ExtendedDataMemberAttribute(string pName, DataMemberSerializationOptions pOptions) : this(pName, null, pOptions) { }
 
     public string Name
     {
