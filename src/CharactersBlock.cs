@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Core.extenstions;
 
 /// <summary>
 /// Save block holding one entry per character, matched to scene characters by name.

@@ -1,4 +1,3 @@
-using Advertising.Network;
 using Assets.Scripts.Core;
 using Assets.Scripts.Server;
 

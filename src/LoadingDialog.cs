@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using LogSystem;
-using BackOfficeSDK;
 using DG.Tweening;
 using UnityEngine;
 using TMPro;

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.UI.Popups;
-using GameAnalyticsSDK;
 using MainNative;
 using UnityEngine;
 

@@ -8,6 +8,8 @@ namespace UnityEngine
 {
     public static class Application
     {
+        public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
+
         public static string persistentDataPath
         {
             get

@@ -1,6 +1,10 @@
-// Stand-in for Unity's art assets: a Sprite holds nothing to draw.
+// Stand-in for Unity's art assets: textures and sprites hold nothing to draw.
 namespace UnityEngine
 {
+    public class Texture : Object
+    {
+    }
+
     public class Sprite : Object
     {
     }

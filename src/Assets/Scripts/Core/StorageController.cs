@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Core
+{
+    public class StorageController
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Quests
+{
+    public class QuestSystem
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Server
+{
+    public class Server
+    {
+    }
+}

@@ -1,0 +1,9 @@
+public class BundleLoadInfo
+{
+    public class BundleType
+    {
+    }
+    public class LoadConditions
+    {
+    }
+}

@@ -1,0 +1,3 @@
+public class CameraController : UnityEngine.MonoBehaviour
+{
+}

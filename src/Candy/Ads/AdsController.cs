@@ -1,0 +1,6 @@
+namespace Candy.Ads
+{
+    public class AdsController : IGameUnit
+    {
+    }
+}

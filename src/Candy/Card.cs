@@ -1,0 +1,6 @@
+namespace Candy
+{
+    public class Card
+    {
+    }
+}

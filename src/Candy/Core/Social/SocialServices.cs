@@ -1,0 +1,6 @@
+namespace Candy.Core.Social
+{
+    public class SocialServices
+    {
+    }
+}

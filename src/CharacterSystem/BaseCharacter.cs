@@ -1,0 +1,6 @@
+namespace CharacterSystem
+{
+    public class BaseCharacter : UnityEngine.MonoBehaviour
+    {
+    }
+}

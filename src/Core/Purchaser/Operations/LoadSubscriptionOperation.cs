@@ -1,0 +1,6 @@
+namespace Core.Purchaser.Operations
+{
+    public class LoadSubscriptionOperation
+    {
+    }
+}

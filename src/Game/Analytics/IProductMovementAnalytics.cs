@@ -1,0 +1,6 @@
+namespace Game.Analytics
+{
+    public interface IProductMovementAnalytics
+    {
+    }
+}

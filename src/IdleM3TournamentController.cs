@@ -1,0 +1,3 @@
+public class IdleM3TournamentController : IMatch3TournamentController
+{
+}

@@ -1,0 +1,3 @@
+public class LevelFinishHandler : Match3Engine.IMatch3TaskLogicHandler
+{
+}

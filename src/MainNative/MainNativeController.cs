@@ -1,0 +1,6 @@
+namespace MainNative
+{
+    public class MainNativeController
+    {
+    }
+}

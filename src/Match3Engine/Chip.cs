@@ -1,0 +1,6 @@
+namespace Match3Engine
+{
+    public class Chip : Match3Engine.Core.Element
+    {
+    }
+}

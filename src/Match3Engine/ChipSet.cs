@@ -1,0 +1,9 @@
+namespace Match3Engine
+{
+    public class ChipSet
+    {
+        public class Probability
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Match3Engine.DCS
+{
+    public class LevelDCSettings
+    {
+    }
+}

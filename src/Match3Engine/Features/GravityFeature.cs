@@ -1,0 +1,6 @@
+namespace Match3Engine.Features
+{
+    public class GravityFeature
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Match3Engine
+{
+    public class Slot : Match3Engine.Core.Element
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Match3Level
+{
+    public class FieldDataSO
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class Notifications
+{
+    public class NotificationsController
+    {
+    }
+}

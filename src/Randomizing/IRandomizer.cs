@@ -1,0 +1,6 @@
+namespace Randomizing
+{
+    public interface IRandomizer
+    {
+    }
+}

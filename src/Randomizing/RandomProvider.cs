@@ -1,0 +1,6 @@
+namespace Randomizing
+{
+    public class RandomProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Referrals
+{
+    public class ReferralsModule
+    {
+    }
+}

@@ -1,0 +1,3 @@
+public class SubscriptionMainManager : MonoSingleton<SubscriptionMainManager>
+{
+}
