@@ -847,7 +847,7 @@ public class GameController : MonoSingleton<GameController>
 
     public void OnChapterSwitch()
     {
-        Locations.LoadLocationAssets();
+        Locations.LoadLocationAssets(null);
     }
 
     public bool TryBuyBoosters(BoosterType boosterType, int amount) => GameResources.TryBuyBoosters(boosterType, amount);
