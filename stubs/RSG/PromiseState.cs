@@ -1,7 +1,10 @@
-// Stand-in for RSG.PromiseState (members come with the work that needs them).
+// Stand-in for RSG.PromiseState: the states of a promise.
 namespace RSG
 {
     public enum PromiseState
     {
+        Pending,
+        Rejected,
+        Resolved
     }
 }

@@ -1,7 +1,8 @@
-// Stand-in for UnityEngine.EventSystems.EventSystem (members come with the work that needs them).
+// Stand-in for UnityEngine.EventSystems.EventSystem: keeps its settings (no input arrives here).
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem : UnityEngine.EventSystems.UIBehaviour
+    public class EventSystem : UIBehaviour
     {
+        public int pixelDragThreshold { get; set; } = 10;
     }
 }

@@ -1,7 +1,15 @@
-// Stand-in for UnityEngine.UI.Button (members come with the work that needs them).
+// Stand-in for UnityEngine.UI.Button: onClick is the event a click raises.
+using UnityEngine.Events;
+
 namespace UnityEngine.UI
 {
-    public class Button : UnityEngine.UI.Selectable
+    public class Button : Selectable
     {
+        [System.Serializable]
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
 }

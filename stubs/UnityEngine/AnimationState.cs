@@ -1,7 +1,10 @@
-// Stand-in for UnityEngine.AnimationState (members come with the work that needs them).
+// Stand-in for UnityEngine.AnimationState: the state's name, time and length.
 namespace UnityEngine
 {
     public class AnimationState
     {
+        public string name { get; set; }
+        public float time { get; set; }
+        public float length { get; set; }
     }
 }

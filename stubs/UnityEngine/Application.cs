@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application and PlayerPrefs: the data folder is under the system temp folder unless GAME_DATA_PATH names one.
+// Stand-in for UnityEngine.Application and PlayerPrefs: the data folder is under the system temp folder unless GAME_DATA_PATH names one; no network, no advertising id.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,15 +21,60 @@ namespace UnityEngine
             }
         }
 
+        private static readonly List<string> s_OpenedURLs = new List<string>();
+
         public static bool isPlaying
         {
             get { return true; }
+        }
+
+        public static string version
+        {
+            get { return "1.0"; }
+        }
+
+        /// <summary>The page URL of a web build; empty here.</summary>
+        public static string absoluteURL
+        {
+            get { return string.Empty; }
+        }
+
+        public static int targetFrameRate { get; set; } = -1;
+
+        /// <summary>This machine reaches no network.</summary>
+        public static NetworkReachability internetReachability
+        {
+            get { return NetworkReachability.NotReachable; }
+        }
+
+        /// <summary>Stand-in only: the URLs OpenURL was asked to open, in order (no browser here).</summary>
+        public static IReadOnlyList<string> openedURLs
+        {
+            get { return s_OpenedURLs; }
+        }
+
+        public static void OpenURL(string url)
+        {
+            s_OpenedURLs.Add(url);
+        }
+
+        /// <summary>No advertising identifier on this platform: false, and the callback is never called (as Unity does).</summary>
+        public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback delegateMethod)
+        {
+            return false;
         }
 
         public static void Quit()
         {
             EngineLoop.Quit();
         }
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork
     }
 
     /// <summary>Kept in memory, written to a file under Application.persistentDataPath on Save.</summary>

@@ -1,7 +1,11 @@
-// Stand-in for UnityEngine.Caching (members come with the work that needs them).
+// Stand-in for UnityEngine.Caching: the bundle cache is ready at once.
 namespace UnityEngine
 {
-    public class Caching
+    public static class Caching
     {
+        public static bool ready
+        {
+            get { return true; }
+        }
     }
 }

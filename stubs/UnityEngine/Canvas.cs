@@ -1,7 +1,12 @@
-// Stand-in for UnityEngine.Canvas (members come with the work that needs them).
+// Stand-in for UnityEngine.Canvas and Camera: they keep their settings, nothing is drawn.
 namespace UnityEngine
 {
-    public class Canvas : UnityEngine.Behaviour
+    public class Canvas : Behaviour
+    {
+        public Camera worldCamera { get; set; }
+    }
+
+    public class Camera : Behaviour
     {
     }
 }

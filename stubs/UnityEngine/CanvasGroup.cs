@@ -1,7 +1,8 @@
-// Stand-in for UnityEngine.CanvasGroup (members come with the work that needs them).
+// Stand-in for UnityEngine.CanvasGroup: keeps its settings.
 namespace UnityEngine
 {
-    public class CanvasGroup : UnityEngine.Behaviour
+    public class CanvasGroup : Behaviour
     {
+        public bool interactable { get; set; } = true;
     }
 }

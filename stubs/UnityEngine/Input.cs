@@ -1,7 +1,9 @@
-// Stand-in for UnityEngine.Input (members come with the work that needs them).
+// Stand-in for UnityEngine.Input: the touch switches (no touches arrive here).
 namespace UnityEngine
 {
-    public class Input
+    public static class Input
     {
+        public static bool multiTouchEnabled { get; set; } = true;
+        public static bool simulateMouseWithTouches { get; set; } = true;
     }
 }

@@ -1,7 +1,10 @@
-// Stand-in for UnityEngine.Resolution (members come with the work that needs them).
+// Stand-in for UnityEngine.Resolution.
 namespace UnityEngine
 {
     public struct Resolution
     {
+        public int width { get; set; }
+        public int height { get; set; }
+        public int refreshRate { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources, ScriptableObject and JsonUtility: assets are JSON files under Resources/.
+// Stand-in for UnityEngine.Resources, ScriptableObject and JsonUtility: assets are JSON files under Resources/, a TextAsset any file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -62,6 +62,12 @@ namespace UnityEngine
                     so.name = Path.GetFileName(path);
                     result = so;
                 }
+            }
+            else if (type == typeof(TextAsset))
+            {
+                string dir = Path.GetDirectoryName(file);
+                string any = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+                if (any != null) result = new TextAsset(File.ReadAllBytes(any)) { name = Path.GetFileName(path) };
             }
             else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {

@@ -1,7 +1,9 @@
-// Stand-in for UnityEngine.SleepTimeout (members come with the work that needs them).
+// Stand-in for UnityEngine.SleepTimeout.
 namespace UnityEngine
 {
-    public class SleepTimeout
+    public sealed class SleepTimeout
     {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
     }
 }

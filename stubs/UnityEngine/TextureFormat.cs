@@ -1,7 +1,9 @@
-// Stand-in for UnityEngine.TextureFormat (members come with the work that needs them).
+// Stand-in for UnityEngine.TextureFormat.
 namespace UnityEngine
 {
     public enum TextureFormat
     {
+        RGBA32 = 4,
+        DXT1 = 10
     }
 }
