@@ -1,3 +1,7 @@
 public class DefaultLoadingMode : BaseLoadingMode
 {
+    protected override string TextKey
+    {
+        get { return "LoadingScreen.Loading"; }
+    }
 }

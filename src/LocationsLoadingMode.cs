@@ -1,3 +1,7 @@
 public class LocationsLoadingMode : BaseLoadingMode
 {
+    protected override string TextKey
+    {
+        get { return "LoadingScreen.LoadingLocation"; }
+    }
 }

@@ -6,13 +6,42 @@ using UnityEngine;
 public static class ResourceManager
 {
     private static GeneralSettings _generalSettings;
+    private static GameSettings _gameSettings;
+    private static SceneSettings _sceneSettings;
+    private static BundlesLoadSettings _bundlesLoadSettings;
+    private static InitialBundlesTaskSettings _initialBundlesTaskSettings;
 
     public static GeneralSettings GetGeneralSettings()
     {
-        if (_generalSettings == null)
+        return Load(ref _generalSettings, "GeneralSettings");
+    }
+
+    public static GameSettings GetGameSettings()
+    {
+        return Load(ref _gameSettings, "GameSettings");
+    }
+
+    public static SceneSettings GetSceneSettings()
+    {
+        return Load(ref _sceneSettings, "SceneSettings");
+    }
+
+    public static BundlesLoadSettings GetBundlesLoadSettings()
+    {
+        return Load(ref _bundlesLoadSettings, "BundlesLoadSettings");
+    }
+
+    public static InitialBundlesTaskSettings GetInitialBundlesTaskSettings()
+    {
+        return Load(ref _initialBundlesTaskSettings, "InitialBundlesTaskSettings");
+    }
+
+    private static T Load<T>(ref T cached, string path) where T : ScriptableObject
+    {
+        if (cached == null)
         {
-            _generalSettings = Resources.Load<GeneralSettings>("GeneralSettings");
+            cached = Resources.Load<T>(path);
         }
-        return _generalSettings;
+        return cached;
     }
 }

@@ -1,3 +1,117 @@
-public class SceneModule
+using System;
+using System.Collections;
+using Assets.Scripts.Core;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Loads the game scenes (garden, island) and their location assets, shows the loading screen meanwhile and tells
+/// the game when a load has finished. Shipped as the Resources asset "SceneModule".
+/// </summary>
+public class SceneModule : ScriptableObject
 {
+    private const string LOADING_SCREEN = "SceneLoadingScreen";
+
+    public AssetBundleGameObject<UIGameWindow> GameUI;
+
+    private Action _onLoaded;
+    private AsyncOperation _sceneLoading;
+    private bool _waitingForAssets;
+
+    public string CurrentScene
+    {
+        get { return SceneManager.GetActiveScene().name; }
+    }
+
+    /// <summary>
+    /// 0..1 over the running load: the scene up to 0.9, then the location assets; 1 when nothing loads.
+    /// </summary>
+    public float LoadingProgress
+    {
+        get
+        {
+            if (_sceneLoading != null)
+            {
+                return _sceneLoading.progress * 0.9f;
+            }
+            return _waitingForAssets ? 0.9f : 1f;
+        }
+    }
+
+    /// <summary>
+    /// Loads the location assets of the scene already open (or first reloads the saved scene) and then calls onLoaded.
+    /// </summary>
+    public void InitialLoad(Action onLoaded, bool reloadScene)
+    {
+        _onLoaded = onLoaded;
+        if (reloadScene)
+        {
+            LoadScene(StorageController.Instance.SavesData.LastScene, true);
+        }
+        else
+        {
+            LoadLocationAssets();
+        }
+    }
+
+    public void LoadGameScene(string sceneName, bool showLoadingScreen)
+    {
+        _onLoaded = null;
+        GameController.Instance.Locations.UnloadAssets();
+        LoadScene(sceneName, showLoadingScreen);
+    }
+
+    private void LoadScene(string sceneName, bool showLoadingScreen)
+    {
+        if (showLoadingScreen)
+        {
+            UISceneLoadingScreen screen = UIMainController.Instance.GetWindow<UISceneLoadingScreen>(LOADING_SCREEN);
+            screen.ChangeLoadingMode(UISceneLoadingScreen.LoadingMode.SwitchScene);
+            screen.OpenWindow();
+        }
+        _sceneLoading = SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Single);
+        _sceneLoading.completed += operation =>
+        {
+            _sceneLoading = null;
+            LoadLocationAssets();
+        };
+    }
+
+    private void LoadLocationAssets()
+    {
+        _waitingForAssets = true;
+        GameController.Instance.Locations.LoadLocationAssets(null);
+    }
+
+    /// <summary>
+    /// Ends a scene load when its assets are in. Asset reloads inside a scene (chapter switch, back from match-3)
+    /// end nothing.
+    /// </summary>
+    public void OnLocationAssetsLoaded()
+    {
+        if (!_waitingForAssets)
+        {
+            return;
+        }
+        _waitingForAssets = false;
+        Action onLoaded = _onLoaded;
+        _onLoaded = null;
+        onLoaded?.Invoke();
+        GameController.Instance.SceneLoadingFinished();
+        GameController.Instance.StartCoroutine(CloseLoadingScreen());
+    }
+
+    private IEnumerator CloseLoadingScreen()
+    {
+        if (UIMainController.Instance.HasWindow(LOADING_SCREEN))
+        {
+            UISceneLoadingScreen screen = UIMainController.Instance.GetWindow<UISceneLoadingScreen>(LOADING_SCREEN);
+            screen.CloseWindow(true);
+            while (screen.IsWindowPlayAnim())
+            {
+                yield return null;
+            }
+        }
+        GameController.Instance.SceneLoadingFinishedAnim();
+    }
 }

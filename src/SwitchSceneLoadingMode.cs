@@ -1,3 +1,7 @@
 public class SwitchSceneLoadingMode : BaseLoadingMode
 {
+    protected override string TextKey
+    {
+        get { return "LoadingScreen.SwitchScene"; }
+    }
 }

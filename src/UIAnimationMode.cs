@@ -1,3 +1,7 @@
-public class UIAnimationMode
+/// <summary>
+/// How a UI part shows or hides.
+/// </summary>
+public enum UIAnimationMode
 {
+    Default
 }

@@ -1,3 +1,7 @@
+/// <summary>
+/// A UI event sent to the open windows and dialogs.
+/// </summary>
 public class UIEventsArgs
 {
+    public UIEventType eventType;
 }

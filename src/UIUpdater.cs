@@ -1,3 +1,35 @@
-public class UIUpdater : UnityEngine.MonoBehaviour
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Calls an action now and then every interval (real seconds) until stopped; one action at a time.
+/// </summary>
+public class UIUpdater : MonoBehaviour
 {
+    private Coroutine _routine;
+
+    public void StartUpdater(Action action, float interval)
+    {
+        StopUpdater();
+        _routine = StartCoroutine(UpdateRoutine(action, interval));
+    }
+
+    public void StopUpdater()
+    {
+        if (_routine != null)
+        {
+            StopCoroutine(_routine);
+            _routine = null;
+        }
+    }
+
+    private IEnumerator UpdateRoutine(Action action, float interval)
+    {
+        while (true)
+        {
+            action();
+            yield return new WaitForSecondsRealtime(interval);
+        }
+    }
 }

@@ -1,0 +1,40 @@
+using Assets.Scripts.Core;
+
+/// <summary>
+/// The player's currencies, kept in the progress save.
+/// </summary>
+public class CurrencyManager
+{
+    /// <summary>
+    /// The coins purse.
+    /// </summary>
+    public class Coins
+    {
+        /// <summary>
+        /// Adds coins (a negative amount spends); save writes the saves at once. Nothing flies on screen here.
+        /// </summary>
+        public void AddCoins(int amount, bool showAnimation, bool save)
+        {
+            StorageController.Instance.Progress.Coins += amount;
+            if (save)
+            {
+                StorageController.Instance.SaveAll();
+            }
+        }
+    }
+
+    private readonly Coins _coins = new Coins();
+
+    public Coins FindForCoins()
+    {
+        return _coins;
+    }
+
+    /// <summary>
+    /// The amount held; coins are the only currency.
+    /// </summary>
+    public int GetCurrency(CrossCurrency currency)
+    {
+        return StorageController.Instance.Progress.Coins;
+    }
+}

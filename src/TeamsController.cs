@@ -1,0 +1,13 @@
+/// <summary>
+/// The player's team, which the game server keeps; it can be had only while the server is online (it is offline here).
+/// </summary>
+public class TeamsController
+{
+    /// <summary>The team data could be asked of the server.</summary>
+    public bool IsLoaded { get; private set; }
+
+    public void Init()
+    {
+        IsLoaded = GameServer.Instance.IsOnline();
+    }
+}
