@@ -1,3 +1,25 @@
+/// <summary>
+/// A part of a special event (a rule, a reward, a match-3 logic); SpecialEventsController finds
+/// parts by type across the running events.
+/// </summary>
 public class EventPart
 {
+    public SpecialEventItem EventItem;
+
+    /// <summary>
+    /// A disabled part stays in its event but takes no part in the game.
+    /// </summary>
+    public bool Enabled = true;
+
+    public bool IsEnabled()
+    {
+        return Enabled;
+    }
+
+    /// <summary>
+    /// Called for every part when the player comes back to the garden from a match-3 level.
+    /// </summary>
+    public virtual void OnReturnFromMatch3()
+    {
+    }
 }

@@ -1,3 +1,6 @@
-public class InviteController : IGameUnit
+/// <summary>
+/// Friend invitations unit; its hooks are BaseGameUnit's.
+/// </summary>
+public class InviteController : BaseGameUnit
 {
 }

@@ -1,3 +1,6 @@
-public class RemindersController : IGameUnit
+/// <summary>
+/// Reminders unit; its hooks are BaseGameUnit's.
+/// </summary>
+public class RemindersController : BaseGameUnit
 {
 }

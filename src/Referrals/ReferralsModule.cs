@@ -1,6 +1,20 @@
+using UnityEngine;
+
 namespace Referrals
 {
-    public class ReferralsModule
+    /// <summary>
+    /// Referral settings module, loaded from the referrals bundle.
+    /// </summary>
+    public class ReferralsModule : ScriptableObject
     {
+        /// <summary>
+        /// An install that came through a referral link saves the referring user.
+        /// </summary>
+        public void Initialize()
+        {
+            string referrer = AppUtils.GetInstallReferrer();
+            if (!string.IsNullOrEmpty(referrer))
+                RefferalsManager.GetInstance().SaveUser(referrer);
+        }
     }
 }

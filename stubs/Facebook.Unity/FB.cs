@@ -1,7 +1,19 @@
-// Stand-in for Facebook.Unity.FB (members come with the work that needs them).
+// Stand-in for the Facebook SDK's FB: initializes at once and is never logged in unless a test sets IsLoggedIn.
 namespace Facebook.Unity
 {
-    public class FB
+    public delegate void InitDelegate();
+
+    public static class FB
     {
+        public static bool IsInitialized { get; private set; }
+
+        /// <summary>False here: no sign-in happens unless a test's own code sets it.</summary>
+        public static bool IsLoggedIn { get; set; }
+
+        public static void Init(InitDelegate onInitComplete = null)
+        {
+            IsInitialized = true;
+            if (onInitComplete != null) onInitComplete();
+        }
     }
 }

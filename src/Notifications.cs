@@ -1,6 +1,0 @@
-public class Notifications
-{
-    public class NotificationsController
-    {
-    }
-}
