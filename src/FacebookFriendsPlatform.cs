@@ -7,7 +7,7 @@ using Facebook.Unity;
 public class FacebookFriendsPlatform
 {
     /// <summary>
-    /// Raised with the result when a Facebook login ends.
+    /// Raised with the result when a Facebook login ends (no login flow runs in this build).
     /// </summary>
     public event Action<bool> OnFbLogin;
 
@@ -17,7 +17,7 @@ public class FacebookFriendsPlatform
     }
 
     /// <summary>
-    /// Asks the game server for the account's friends; without an answer there are none to add.
+    /// Asks the game server for the account's friends; without an answer (offline) there are none.
     /// </summary>
     public void LoadFriends()
     {

@@ -20,7 +20,8 @@ public class SpecialEventsController : BaseGameUnit
     }
 
     /// <summary>
-    /// The events are set by the server; without an answer the current ones stay.
+    /// Asks the game server for the profile's events. Without an answer (offline) the current
+    /// events stay; the special-events work reads the answer into the list.
     /// </summary>
     public void ReloadFromServer()
     {
