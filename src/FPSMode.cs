@@ -1,5 +1,5 @@
 /// <summary>
-/// Frame rate presets, chosen from the graphics quality.
+/// Frame-rate profile chosen from the graphics quality; see AppUtils.OnLocationStarted.
 /// </summary>
 public enum FPSMode
 {
