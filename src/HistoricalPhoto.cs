@@ -1,3 +1,17 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// A journal photo put together from fragments.
+/// </summary>
+[Serializable]
 public class HistoricalPhoto
 {
+    public string Id;
+    public List<PhotoFragment> Fragments = new List<PhotoFragment>();
+
+    public List<PhotoFragment> GetUnlockedFragments()
+    {
+        return Fragments.FindAll(x => x.Unlocked);
+    }
 }

@@ -1,3 +1,23 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The special events save block (SavesData "SE"): each event's saved state as text, by event id.
+/// </summary>
+[TypeSerializer(typeof(ExtendedSaveItemSerializer<SpecialEventsBlock>))]
 public class SpecialEventsBlock
 {
+    [ExtendedDataMember("d")]
+    public Dictionary<string, string> Data;
+
+    /// <summary>
+    /// Before a save: the special events controller writes its running events into Data.
+    /// </summary>
+    public void UpdateBlock()
+    {
+        if (Data == null)
+        {
+            Data = new Dictionary<string, string>();
+        }
+        MonoSingleton<GameController>.Instance.SpecialEvents.UpdateSaves(Data);
+    }
 }
