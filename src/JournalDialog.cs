@@ -1,3 +1,6 @@
-public class JournalDialog
+/// <summary>
+/// The journal window (quests, story photos, friends), opened from the dialog queue.
+/// </summary>
+public class JournalDialog : BaseDialog
 {
 }

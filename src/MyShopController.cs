@@ -1,3 +1,28 @@
-public class MyShopController : IGameUnit
+using Assets.Scripts.Quests;
+
+/// <summary>
+/// Keeps the shop lots' availability in step with the quests.
+/// </summary>
+public class MyShopController : BaseGameUnit
 {
+    public override void OnGameReset()
+    {
+        UpdateStatus();
+    }
+
+    /// <summary>
+    /// A lot becomes available once its unlock quest is complete (or when it has none); an
+    /// available lot stays so.
+    /// </summary>
+    public void UpdateStatus()
+    {
+        foreach (ShopElement element in GameController.Instance.MagicBox.GetAllShopElements())
+        {
+            if (!element.Available)
+            {
+                Quest quest = string.IsNullOrEmpty(element.UnlockQuest) ? null : QuestSystem.Instance.GetQuestByName(element.UnlockQuest);
+                element.Available = string.IsNullOrEmpty(element.UnlockQuest) || (quest != null && quest.Status == Quest.State.Complete);
+            }
+        }
+    }
 }

@@ -1,3 +1,21 @@
+using System;
+
+/// <summary>
+/// A lot of the magic box shop: locked until bought, available once its quest is complete.
+/// </summary>
+[Serializable]
 public class ShopElement
 {
+    public string Id;
+
+    public int SaveId;
+
+    /// <summary>
+    /// Quest that makes the lot available; none means available from the start.
+    /// </summary>
+    public string UnlockQuest;
+
+    public bool Available;
+
+    public bool Locked = true;
 }
