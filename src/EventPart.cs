@@ -1,8 +1,10 @@
+using UnityEngine;
+
 /// <summary>
 /// A part of a special event (a rule, a reward, a match-3 logic); SpecialEventsController finds
 /// parts by type across the running events.
 /// </summary>
-public class EventPart
+public class EventPart : ScriptableObject
 {
     public SpecialEventItem EventItem;
 

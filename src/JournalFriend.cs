@@ -1,11 +1,12 @@
 using System;
 
 /// <summary>
-/// A character in the journal's friends page.
+/// A friend page of the journal.
 /// </summary>
 [Serializable]
 public class JournalFriend
 {
     public string Id;
+
     public bool Unlocked;
 }

@@ -1,28 +1,32 @@
+using System;
 using System.Collections.Generic;
 
 namespace Assets.Scripts.Quests
 {
     /// <summary>
-    /// A quest chapter: its days in order, played in one location.
+    /// A chapter of the story: a location and its days, played one day after another.
     /// </summary>
+    [Serializable]
     public class Chapter
     {
-        public List<Day> Days = new List<Day>();
-
-        /// <summary>
-        /// Index into Days.
-        /// </summary>
-        public int CurrentDayId;
+        public string Id;
 
         public int LocationIndex;
 
+        public List<Day> Days = new List<Day>();
+
+        /// <summary>
+        /// Index of the current day in Days.
+        /// </summary>
+        public int CurrentDayId { get; set; }
+
         public Day GetCurrentDay()
         {
-            return Days[CurrentDayId];
+            return Days[Math.Min(CurrentDayId, Days.Count - 1)];
         }
 
         /// <summary>
-        /// Moves to the next day; the last day stays current.
+        /// The last day stays current.
         /// </summary>
         public void NextDay()
         {
