@@ -22,4 +22,28 @@ public class GameSettings : ScriptableObject
     /// <summary>Pixels a touch must move before it drags, in the garden and in match-3.</summary>
     public int sceneDragThreshold;
     public int match3DragThreshold;
+    /// <summary>The match-3 level that asks for feedback once; 0 never asks.</summary>
+    public int userFeedbackLevel;
+    public List<BoosterSettings> boosters = new List<BoosterSettings>();
+
+    [System.Serializable]
+    public class BoosterSettings
+    {
+        public BoosterType type;
+        public int price;
+        public int unlockLevel;
+    }
+
+    /// <summary>Coins for one booster; 0 for a booster with no settings.</summary>
+    public int GetBoosterPrice(BoosterType type)
+    {
+        BoosterSettings booster = boosters.Find(x => x.type == type);
+        return booster == null ? 0 : booster.price;
+    }
+
+    public int GetBoosterUnlockLevel(BoosterType type)
+    {
+        BoosterSettings booster = boosters.Find(x => x.type == type);
+        return booster == null ? 0 : booster.unlockLevel;
+    }
 }

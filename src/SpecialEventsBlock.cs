@@ -9,15 +9,11 @@ public class SpecialEventsBlock
     [ExtendedDataMember("d")]
     public Dictionary<string, string> Data;
 
-    /// <summary>
-    /// Before a save: the special events controller writes its running events into Data.
-    /// </summary>
     public void UpdateBlock()
     {
         if (Data == null)
         {
             Data = new Dictionary<string, string>();
         }
-        MonoSingleton<GameController>.Instance.SpecialEvents.UpdateSaves(Data);
     }
 }

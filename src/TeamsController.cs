@@ -8,6 +8,6 @@ public class TeamsController
 
     public void Init()
     {
-        IsLoaded = GameServer.Instance.IsOnline();
+        GameServer.Instance.Request(GetType().Name, null, response => IsLoaded = response != null);
     }
 }

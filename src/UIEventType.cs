@@ -10,5 +10,6 @@ public enum UIEventType
     LevelEnd,
     UpdateFrendiesIcon,
     GameEventStarted,
-    GameEventCompleted
+    GameEventCompleted,
+    AdsUpdated
 }

@@ -1,8 +1,9 @@
 /// <summary>
-/// The user feedback save block (SavesData "UF"); it holds no values yet and is written as an
-/// empty object.
+/// The user feedback save block (SavesData "UF"): whether the player was asked for feedback.
 /// </summary>
 [TypeSerializer(typeof(ExtendedSaveItemSerializer<UserFeedbackBlock>))]
 public class UserFeedbackBlock
 {
+    [ExtendedDataMember("r")]
+    public bool FeedbackRequested;
 }

@@ -15,5 +15,19 @@ namespace Facebook.Unity
             IsInitialized = true;
             if (onInitComplete != null) onInitComplete();
         }
+
+        private class AppLinkResult : IAppLinkResult
+        {
+            public string Ref
+            {
+                get { return null; }
+            }
+        }
+
+        /// <summary>The game was not opened from an app link here: the result has no ref.</summary>
+        public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
+        {
+            callback(new AppLinkResult());
+        }
     }
 }

@@ -85,29 +85,11 @@ namespace Assets.Scripts.Core
         }
 
         /// <summary>
-        /// Sets the journal's stories, friends and photo fragments unlocked exactly as the save
-        /// lists them (fragment n is bit n-1 of the photo's mask).
+        /// Unlocks in the journal what the saved journal block lists.
         /// </summary>
         public void ApplyJournalProgress()
         {
-            JournalBlock saved = SavesData.JournalBlock;
-            JournalController journal = MonoSingleton<GameController>.Instance.Journal;
-            foreach (StoryPhoto story in journal.GetAllStoryPhotos())
-            {
-                story.Unlocked = saved.stories.Contains(story.Id);
-            }
-            foreach (JournalFriend friend in journal.GetAllJournalFriends())
-            {
-                friend.Unlocked = saved.friends.Contains(friend.Id);
-            }
-            foreach (HistoricalPhoto photo in journal.GetAllHistoricalPhotos())
-            {
-                HistoricalPhotoSaveItem item = saved.historical.Find(x => x.Id == photo.Id);
-                foreach (PhotoFragment fragment in photo.Fragments)
-                {
-                    fragment.Unlocked = item != null && (item.Frags & 1L << fragment.Id - 1) != 0;
-                }
-            }
+            MonoSingleton<GameController>.Instance.Journal.ApplyProgress(SavesData.JournalBlock);
         }
 
         /// <summary>
