@@ -15,6 +15,8 @@ public class SceneModule : ScriptableObject
     public AssetBundleGameObject<UIGameWindow> GameUI;
 
     private Action _onLoaded;
+    private bool _initialLoading;
+    private float _initialProgress;
     private AsyncOperation _sceneLoading;
     private bool _waitingForAssets;
 
@@ -34,24 +36,34 @@ public class SceneModule : ScriptableObject
             {
                 return _sceneLoading.progress * 0.9f;
             }
+            if (_initialLoading)
+            {
+                return _initialProgress * 0.9f;
+            }
             return _waitingForAssets ? 0.9f : 1f;
         }
     }
 
     /// <summary>
-    /// Loads the location assets of the scene already open (or first reloads the saved scene) and then calls onLoaded.
+    /// Loads the saved scene through InitialLoadSceneOperation behind the loading screen, then its location
+    /// assets, then calls onLoaded. reloadScene: the current location's assets are unloaded first.
     /// </summary>
     public void InitialLoad(Action onLoaded, bool reloadScene)
     {
         _onLoaded = onLoaded;
         if (reloadScene)
         {
-            LoadScene(StorageController.Instance.SavesData.LastScene, true);
+            GameController.Instance.Locations.UnloadAssets();
         }
-        else
+        ShowLoadingScreen();
+        _initialLoading = true;
+        _initialProgress = 0f;
+        OperationsLoader loader = new GameObject("OperationsLoader").AddComponent<OperationsLoader>();
+        loader.LoadAsync(new GameLoadOperation[] { new InitialLoadSceneOperation() }, progress => _initialProgress = progress, done =>
         {
+            _initialLoading = false;
             LoadLocationAssets();
-        }
+        });
     }
 
     public void LoadGameScene(string sceneName, bool showLoadingScreen)
@@ -65,9 +77,7 @@ public class SceneModule : ScriptableObject
     {
         if (showLoadingScreen)
         {
-            UISceneLoadingScreen screen = UIMainController.Instance.GetWindow<UISceneLoadingScreen>(LOADING_SCREEN);
-            screen.ChangeLoadingMode(UISceneLoadingScreen.LoadingMode.SwitchScene);
-            screen.OpenWindow();
+            ShowLoadingScreen();
         }
         _sceneLoading = SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Single);
         _sceneLoading.completed += operation =>
@@ -75,6 +85,13 @@ public class SceneModule : ScriptableObject
             _sceneLoading = null;
             LoadLocationAssets();
         };
+    }
+
+    private void ShowLoadingScreen()
+    {
+        UISceneLoadingScreen screen = UIMainController.Instance.GetWindow<UISceneLoadingScreen>(LOADING_SCREEN);
+        screen.ChangeLoadingMode(UISceneLoadingScreen.LoadingMode.SwitchScene);
+        screen.OpenWindow();
     }
 
     private void LoadLocationAssets()

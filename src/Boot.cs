@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using Assets.Scripts.Core;
+using UnityEngine;
+
+/// <summary>
+/// The boot scene's own object: loads the modules and the save, runs the start-up operations, then
+/// starts the game (GameController.FullReset loads the saved scene and resets the game).
+/// </summary>
+public class Boot : MonoBehaviour
+{
+    private void Start()
+    {
+        GameManager.Init();
+        StorageController.Instance.ReadAll();
+        GameController game = GameController.Instance;
+
+        var operations = new List<GameLoadOperation> { new ShowInitialBundlesSizeOperation() };
+        foreach (InitialBundlesTaskSettings.InitialBundleTask task in ResourceManager.GetInitialBundlesTaskSettings().tasks)
+        {
+            operations.Add(new LoadInitialBundleOperation(task.GetBundleId()));
+        }
+        operations.Add(new CompareProgressOperation());
+        operations.Add(new LoadAdvertisingOperation());
+
+        OperationsLoader loader = new GameObject("OperationsLoader").AddComponent<OperationsLoader>();
+        loader.LoadAsync(operations.ToArray(), null, done => game.FullReset());
+    }
+}
