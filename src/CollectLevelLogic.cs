@@ -1,3 +1,94 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Match3Engine;
+using UnityEngine;
+
+/// <summary>
+/// A level won by collecting its goals within the moves allowed. Once the board is idle, a
+/// completed goal list wins and running out of moves loses; the finish then runs through the
+/// task handlers and ends the session.
+/// </summary>
 public class CollectLevelLogic : LevelLogic
 {
+    private bool _finished;
+
+    public CollectingProgressData[] Collecting { get; private set; } = new CollectingProgressData[0];
+
+    public bool IsComplete
+    {
+        get { return Array.TrueForAll(Collecting, c => c.collected >= c.need); }
+    }
+
+    /// <summary>
+    /// Moves and goals come from the level data; input opens for the new level.
+    /// </summary>
+    public void Initialize(int levelNum, LevelDataSO ld)
+    {
+        CurrLevelId = levelNum;
+        MovesCount = ld != null ? ld.steps : 0;
+        Collecting = GameManager.Match3Module.TasksManager.GetTargetsList(ld != null ? ld.fieldData : null).ToArray();
+        _finished = false;
+        ControlAssistant.Instance.UnlockInput();
+        EventManager.Instance.Call<IMatch3LevelAnalyticsHandler>(x => x.OnLevelLogicInit(this));
+    }
+
+    public void DeInitialize()
+    {
+        _finished = true;
+        StopAllCoroutines();
+    }
+
+    /// <summary>
+    /// Counts the item towards the first unfinished goal of its id.
+    /// </summary>
+    public void Collect(CollectItemData item)
+    {
+        CollectingProgressData goal = Array.Find(Collecting, c => c.id == item.id && c.collected < c.need);
+        if (goal != null)
+        {
+            goal.collected++;
+            goal.collectedNow++;
+        }
+    }
+
+    private void Update()
+    {
+        SessionAssistant session = SessionAssistant.Instance;
+        if (_finished || !session.isPlaying || session.shuffling || !session.CanIFinish() || (!IsComplete && MovesCount > 0))
+        {
+            return;
+        }
+        bool win = IsComplete;
+        session.FinishLevel();
+        StartCoroutine(FinishLevelRoutine(win));
+    }
+
+    /// <summary>
+    /// Lets every task handler finish, reports the result to the analytics and the handlers,
+    /// then ends the session and returns to the garden.
+    /// </summary>
+    public IEnumerator FinishLevelRoutine(bool win)
+    {
+        _finished = true;
+        List<IEnumerator> routines = new List<IEnumerator>();
+        EventManager.Instance.Call<IMatch3TaskLogicHandler>(x => routines.Add(x.FinishLevel()));
+        foreach (IEnumerator routine in routines)
+        {
+            yield return routine;
+        }
+        LevelFinishData data = new LevelFinishData {win = win};
+        EventManager.Instance.Call<IMatch3LevelAnalyticsHandler>(x => x.OnLevelFinish());
+        if (win)
+        {
+            EventManager.Instance.Call<IMatch3LevelAnalyticsHandler>(x => x.OnLevelSuccess(data));
+        }
+        else
+        {
+            EventManager.Instance.Call<IMatch3LevelAnalyticsHandler>(x => x.OnLevelFail());
+        }
+        EventManager.Instance.Call<IMatch3TaskLogicHandler>(x => x.OnLevelWasFinished(data));
+        SessionAssistant.Instance.EndSession();
+        MonoSingleton<GameController>.Instance.TryReturnFromMatch3();
+    }
 }

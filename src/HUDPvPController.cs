@@ -1,3 +1,6 @@
+/// <summary>
+/// The HUD of a PvP match.
+/// </summary>
 public class HUDPvPController : HUDController
 {
 }

@@ -1,3 +1,17 @@
+using Match3Engine;
+
+/// <summary>
+/// Told about a level's life for analytics: its logic, start, finish and result.
+/// </summary>
 public interface IMatch3LevelAnalyticsHandler
 {
+    void OnLevelLogicInit(LevelLogic levelLogic);
+
+    void OnLevelStart();
+
+    void OnLevelFinish();
+
+    void OnLevelSuccess(LevelFinishData lfd);
+
+    void OnLevelFail();
 }

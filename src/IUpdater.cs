@@ -1,3 +1,7 @@
+/// <summary>
+/// Ticks the running session once a frame.
+/// </summary>
 public interface IUpdater
 {
+    void Update();
 }

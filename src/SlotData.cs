@@ -1,3 +1,47 @@
+using System;
+using System.Collections.Generic;
+using Match3Engine;
+
+/// <summary>
+/// One slot of the level data: its cell, gravity side (below 1 means the default), whether new
+/// chips are born there, and the element data placed on it.
+/// </summary>
+[Serializable]
 public class SlotData
 {
+    public int x;
+    public int y;
+    public int gravitySide;
+    public bool birth;
+    public List<BaseElementData> elements = new List<BaseElementData>();
+
+    public T GetElementData<T>() where T : BaseElementData
+    {
+        return elements.Find(e => e is T) as T;
+    }
+
+    /// <summary>
+    /// The first non-zero generation id of the elements (one-based colour, -1 for no chip); 0
+    /// means a random berry.
+    /// </summary>
+    public int GetChipGenerationId()
+    {
+        foreach (BaseElementData element in elements)
+        {
+            int id = element.GetChipGenerationId();
+            if (id != 0)
+            {
+                return id;
+            }
+        }
+        return 0;
+    }
+
+    public void GenerateElements(Slot slot)
+    {
+        foreach (BaseElementData element in elements)
+        {
+            element.GenerateNewElement(slot);
+        }
+    }
 }

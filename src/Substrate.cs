@@ -1,3 +1,11 @@
-public class Substrate : UnityEngine.MonoBehaviour
+using System;
+using Match3Engine;
+using UnityEngine;
+
+/// <summary>
+/// A layer under a slot's chip (portal, transporter, road).
+/// </summary>
+public class Substrate : MonoBehaviour
 {
+    [NonSerialized] public Slot slot;
 }

@@ -1,6 +1,9 @@
 namespace Match3Engine
 {
-    public class Berry : Match3Engine.Chip
+    /// <summary>
+    /// A plain fruit chip; its Id is its colour.
+    /// </summary>
+    public class Berry : Chip
     {
     }
 }

@@ -1,6 +1,191 @@
+using System;
+using Match3Engine.Core;
+using Match3Engine.Features;
+using UnityEngine;
+
 namespace Match3Engine
 {
-    public class Chip : Match3Engine.Core.Element
+    /// <summary>
+    /// A piece on the board, identified by its colour id. It lives in a slot, falls with gravity,
+    /// and is collected towards the level goals when matched.
+    /// </summary>
+    public class Chip : Element
     {
+        [SerializeField] protected int _id;
+
+        public bool LockSwap;
+        public bool LockMatch;
+        public bool LockReplace;
+
+        [NonSerialized] public bool matching;
+        [NonSerialized] public bool destroing;
+        /// <summary>
+        /// Set when gravity moves the chip; cleared once the chip has reached its slot.
+        /// </summary>
+        [NonSerialized] public bool falling;
+        [NonSerialized] public int movementID;
+
+        private int _flashEvent = -1;
+
+        public virtual int Id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        /// <summary>
+        /// The slot holding the chip, also through a chip it is nested in.
+        /// </summary>
+        public Slot parentSlot
+        {
+            get
+            {
+                Slot slot = Parent as Slot;
+                if (slot != null)
+                {
+                    return slot;
+                }
+                Chip chip = Parent as Chip;
+                return chip != null ? chip.parentSlot : null;
+            }
+        }
+
+        /// <summary>
+        /// The clip the chip was last told to play (no visible effect here).
+        /// </summary>
+        public string AnimationName { get; private set; } = "Idle";
+
+        protected virtual void Awake()
+        {
+            if (GetComponent<GravityFeature>() == null)
+            {
+                gameObject.AddComponent<GravityFeature>();
+            }
+        }
+
+        /// <summary>
+        /// Collects the chip for the level goals and removes it. A chip already being destroyed
+        /// is not counted twice.
+        /// </summary>
+        public virtual bool OnMatch()
+        {
+            if (destroing)
+            {
+                return false;
+            }
+            destroing = true;
+            if (SessionAssistant.logic != null)
+            {
+                SessionAssistant.logic.Collect(new CollectItemData {id = Id, item = transform, bornPos = transform.position});
+            }
+            MonoSingleton<AudioAssistant>.Instance.Shot(AudioFXData.MatchClipName);
+            DestroyChip();
+            return true;
+        }
+
+        /// <summary>
+        /// A match of colour nearId happened next to the chip; true when the chip reacted.
+        /// </summary>
+        public virtual bool OnMatchNear(int nearId)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Hit by an explosion: a plain chip is collected like a match.
+        /// </summary>
+        public virtual bool OnExplode()
+        {
+            return OnMatch();
+        }
+
+        public bool CanInteract()
+        {
+            return !destroing && !matching && !falling && gameObject.activeSelf;
+        }
+
+        public void PlayAnimation(string name)
+        {
+            AnimationName = name;
+        }
+
+        public void PlayIdleAnimation()
+        {
+            PlayAnimation("Idle");
+        }
+
+        /// <summary>
+        /// Flashes as a hint until the session's EventCount moves past eventCount.
+        /// </summary>
+        public void Flashing(int eventCount)
+        {
+            _flashEvent = eventCount;
+            PlayAnimation("Flashing");
+        }
+
+        public void StopFlashingAnim()
+        {
+            _flashEvent = -1;
+            if (AnimationName == "Flashing")
+            {
+                PlayIdleAnimation();
+            }
+        }
+
+        /// <summary>
+        /// Hides a chip covered by a bigger one; a hidden chip takes no part in play.
+        /// </summary>
+        public void HideChip()
+        {
+            gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// Runs the action on the chip's feature component of type TFeature, if it has one.
+        /// </summary>
+        public void MakeAction<TFeature>(Action<TFeature> action) where TFeature : Component
+        {
+            TFeature feature = GetComponent<TFeature>();
+            if (feature != null)
+            {
+                action(feature);
+            }
+        }
+
+        /// <summary>
+        /// Slides the chip towards its slot; falling ends when it arrives. A stale hint stops.
+        /// </summary>
+        public void OnUpdate(float deltaTime)
+        {
+            if (_flashEvent >= 0 && SessionAssistant.Instance.EventCount != _flashEvent)
+            {
+                StopFlashingAnim();
+            }
+            Vector3 pos = transform.localPosition;
+            float distance = pos.magnitude;
+            if (distance <= 0f)
+            {
+                falling = false;
+                return;
+            }
+            FieldManager fieldManager = GameManager.Match3Module.FieldManager;
+            GravitySettings settings = fieldManager.GravitySettings;
+            float step = (settings != null ? settings.fallSpeed : GravitySettings.DefaultFallSpeed) * fieldManager.slotDistance * deltaTime;
+            transform.localPosition = distance <= step ? Vector3.zero : pos - pos * (step / distance);
+        }
+
+        protected virtual void DestroyChip()
+        {
+            if (Parent != null)
+            {
+                Parent.Remove(this);
+            }
+            transform.SetParent(null, true);
+            Destroy(gameObject);
+            if (FieldAssistant.HasInstance)
+            {
+                FieldAssistant.Instance.WakeGravity();
+            }
+        }
     }
 }

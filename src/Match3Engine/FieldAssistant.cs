@@ -1,6 +1,123 @@
+using System.Collections.Generic;
+using Match3Level;
+using UnityEngine;
+
 namespace Match3Engine
 {
-    public class FieldAssistant
+    /// <summary>
+    /// Runs the live board between matches: gravity, the generators and the chips' movement.
+    /// While anything falls or is born, it holds the session's Gravity counter at one.
+    /// </summary>
+    public class FieldAssistant : MonoSingleton<FieldAssistant>
     {
+        public FieldDataSO fieldData;
+
+        private Match3Field _field;
+        private readonly List<SlotGravity> _gravity = new List<SlotGravity>();
+        private readonly List<SlotGenerator> _generators = new List<SlotGenerator>();
+        private bool _active;
+        private bool _spawned;
+
+        /// <summary>
+        /// Takes over a built board; gravity is solved from the slots deepest along their
+        /// gravity side upwards.
+        /// </summary>
+        public void PrepareField(FieldDataSO fd, Match3Field field)
+        {
+            fieldData = fd;
+            _field = field;
+            _gravity.Clear();
+            _generators.Clear();
+            foreach (Slot slot in field.allSlots)
+            {
+                _gravity.Add(slot.GetComponent<SlotGravity>());
+                SlotGenerator generator = slot.GetComponent<SlotGenerator>();
+                if (generator != null)
+                {
+                    _generators.Add(generator);
+                }
+            }
+            _gravity.Sort((a, b) => Depth(b.Slot).CompareTo(Depth(a.Slot)));
+        }
+
+        private static int Depth(Slot slot)
+        {
+            int[] d = Utils.DirMap[(int)slot.gravitySide];
+            return slot.x * d[0] + slot.y * d[1];
+        }
+
+        public void RemoveField()
+        {
+            SetGravityActive(false);
+            GameManager.Match3Module.FieldManager.DestroyField();
+            _field = null;
+            fieldData = null;
+            _gravity.Clear();
+            _generators.Clear();
+        }
+
+        /// <summary>
+        /// Something left the board: gravity counts as running until the board has settled.
+        /// </summary>
+        public void WakeGravity()
+        {
+            SetGravityActive(true);
+        }
+
+        /// <summary>
+        /// One gravity pass: each empty slot takes a chip from the slot feeding it. The board is
+        /// settled once a pass moves nothing, nothing was born and no chip is still sliding.
+        /// </summary>
+        public void GravityUpdate()
+        {
+            if (_field == null || !SessionAssistant.Instance.CanISolveGravity())
+            {
+                return;
+            }
+            bool active = _spawned;
+            _spawned = false;
+            foreach (SlotGravity gravity in _gravity)
+            {
+                active |= gravity.Step();
+            }
+            foreach (Chip chip in _field.allChips)
+            {
+                active |= chip.falling;
+            }
+            SetGravityActive(active);
+        }
+
+        public void SpawnerUpdate()
+        {
+            if (_field == null || !SessionAssistant.Instance.CanISolveGravity())
+            {
+                return;
+            }
+            foreach (SlotGenerator generator in _generators)
+            {
+                _spawned |= generator.Generate();
+            }
+        }
+
+        public void FieldUpdate(float deltaTime)
+        {
+            if (_field == null)
+            {
+                return;
+            }
+            foreach (Chip chip in _field.allChips)
+            {
+                chip.OnUpdate(deltaTime);
+            }
+        }
+
+        private void SetGravityActive(bool value)
+        {
+            if (_active != value)
+            {
+                _active = value;
+                SessionAssistant.Instance.Gravity(value ? 1 : -1);
+            }
+        }
     }
 }

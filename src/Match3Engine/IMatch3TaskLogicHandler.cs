@@ -1,6 +1,30 @@
+using System;
+using System.Collections;
+
 namespace Match3Engine
 {
-    public interface IMatch3TaskLogicHandler
+    /// <summary>
+    /// A part of the level's rules told about its start and finish. Handlers are sorted by
+    /// descending Priority.
+    /// </summary>
+    public interface IMatch3TaskLogicHandler : IComparable<IMatch3TaskLogicHandler>
     {
+        int Priority { get; }
+
+        void Init(CollectLevelLogic logic);
+
+        void StartLevel();
+
+        /// <summary>
+        /// Runs to its end before the result is reported.
+        /// </summary>
+        IEnumerator FinishLevel();
+
+        void OnLevelWasFinished(LevelFinishData levelFinishData);
+
+        int IComparable<IMatch3TaskLogicHandler>.CompareTo(IMatch3TaskLogicHandler other)
+        {
+            return other.Priority.CompareTo(Priority);
+        }
     }
 }

@@ -1,6 +1,33 @@
+using System.Collections.Generic;
+
 namespace Match3Engine
 {
-    public class Rainbow : Match3Engine.Chip
+    /// <summary>
+    /// Bonus chip from a match of five: swapped with a chip, it clears every chip of that colour.
+    /// </summary>
+    public class Rainbow : Chip
     {
+        protected override void Awake()
+        {
+            base.Awake();
+            LockMatch = true;
+        }
+
+        /// <summary>
+        /// Clears every berry of colour id (all berries for id -1), then the rainbow itself.
+        /// </summary>
+        public void Activate(int id)
+        {
+            Match3Field field = parentSlot.Field;
+            OnMatch();
+            List<Berry> berries = field.GetChips<Berry>();
+            for (int i = 0; i < berries.Count; i++)
+            {
+                if ((id < 0 || berries[i].Id == id) && berries[i].CanInteract())
+                {
+                    berries[i].OnMatch();
+                }
+            }
+        }
     }
 }

@@ -1,6 +1,28 @@
+using System;
+using UnityEngine;
+
 namespace Match3Level
 {
-    public class FieldDataSO
+    /// <summary>
+    /// The board of a level: size, slots ordered x-outer then y-inner, fruit chances and goals.
+    /// </summary>
+    public class FieldDataSO : ScriptableObject
     {
+        [Serializable]
+        public class Fruit
+        {
+            /// <summary>
+            /// Zero-based colour id.
+            /// </summary>
+            public int num;
+            public int probability;
+        }
+
+        public int width;
+        public int height;
+        public SlotData[] slots = new SlotData[0];
+        public Fruit[] fruits = new Fruit[0];
+        public Goal[] goals = new Goal[0];
+        public GoalSettings lizardSettings = new GoalSettings();
     }
 }

@@ -1,6 +1,17 @@
+using UnityEngine;
+
 namespace Match3Engine.Features
 {
-    public class GravityFeature
+    /// <summary>
+    /// Lets gravity move the chip; switched off, the chip stays where it is.
+    /// </summary>
+    public class GravityFeature : MonoBehaviour
     {
+        public bool IsActive = true;
+
+        public void ActivateGravity(bool status)
+        {
+            IsActive = status;
+        }
     }
 }
