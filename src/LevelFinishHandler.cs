@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// The level's own finish, run after every other handler: it marks the level started in the
 /// save, and on finish waits for an idle board, saves the progress (a win moves the mode to the
-/// next level; a lost main level adds to the losing streak) and reports the end.
+/// next level, except PvP, which has no level line; a lost main level adds to the losing
+/// streak) and reports the end.
 /// </summary>
 public class LevelFinishHandler : IMatch3TaskLogicHandler
 {
@@ -41,7 +42,7 @@ public class LevelFinishHandler : IMatch3TaskLogicHandler
     {
         Match3Type type = LevelLoadController.Match3Type;
         Block.SetMatch3LevelStarted(false);
-        if (levelFinishData.win)
+        if (levelFinishData.win && type != Match3Type.PVP)
         {
             Block.SaveMatch3Data(type, LevelLoadController.PromoType, _logic.CurrLevelId + 1);
         }

@@ -992,6 +992,7 @@ namespace Match3Engine
         private void ResetLevelWhenCantShuffle()
         {
             LevelLoadController.Instance.HUDGetter.HideShufflePopup();
+            Waiting(-1);
             var g = gravity;
             FinishLevel();
             EndSession();

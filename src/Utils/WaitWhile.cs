@@ -4,14 +4,15 @@ using UnityEngine;
 namespace Utils
 {
     /// <summary>
-    /// Waits while the condition holds, then until it has stayed false for the delay (game time).
-    /// The same instance can be yielded again: each wait starts anew.
+    /// Waits until the condition has held without a break for the delay (game time); each
+    /// break starts the count again. The same instance can be yielded again: each wait starts
+    /// anew.
     /// </summary>
     public class WaitWhile : CustomYieldInstruction
     {
         private readonly Func<bool> _predicate;
         private readonly float _delay;
-        private float _freeSince = -1f;
+        private float _heldSince = -1f;
 
         public WaitWhile(Func<bool> predicate, float delay)
         {
@@ -23,14 +24,20 @@ namespace Utils
         {
             get
             {
-                if (_predicate())
+                if (!_predicate())
                 {
-                    _freeSince = -1f;
+                    _heldSince = -1f;
                     return true;
                 }
-                if (_freeSince < 0f) _freeSince = Time.time;
-                if (Time.time - _freeSince < _delay) return true;
-                _freeSince = -1f;
+                if (_heldSince < 0f)
+                {
+                    _heldSince = Time.time;
+                }
+                if (Time.time - _heldSince < _delay)
+                {
+                    return true;
+                }
+                _heldSince = -1f;
                 return false;
             }
         }
