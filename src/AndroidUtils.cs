@@ -6,11 +6,15 @@ using UnityEngine;
 public static class AndroidUtils
 {
     /// <summary>
-    /// The install referrer the store passed to the app, or null when there is none.
+    /// The install referrer the store passed to the app, or null when there is none (and off Android).
     /// </summary>
     public static string GetInstallReferrer()
     {
+#if UNITY_ANDROID
         var activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
         return activity == null ? null : activity.Call<string>("getInstallReferrer");
+#else
+        return null;
+#endif
     }
 }

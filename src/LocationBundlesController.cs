@@ -31,17 +31,22 @@ public class LocationBundlesController
             _loaded.Remove(gone);
         }
         string bundle = GetCurrentBundleName();
-        if (!_loaded.ContainsKey(bundle))
+        if (_loaded.ContainsKey(bundle))
         {
-            BuildingGameObjectsContainer asset = MonoSingleton<AssetBundlesLoader>.Instance.GetBundleAssetByName<BuildingGameObjectsContainer>(bundle, LOCATION_ASSET);
+            onLoaded(GameController.Instance.Locations.ReadConfig(Resources.Load<TextAsset>(LocationController.CONFIG_PATH)));
+            return;
+        }
+        MonoSingleton<AssetBundlesLoader>.Instance.LoadAssetBundle(bundle, true, (bundleName, result) =>
+        {
+            BuildingGameObjectsContainer asset = result ? MonoSingleton<AssetBundlesLoader>.Instance.GetBundleAssetByName<BuildingGameObjectsContainer>(bundle, LOCATION_ASSET) : null;
             if (asset != null)
             {
                 GameObject location = UnityEngine.Object.Instantiate(asset.gameObject, LocationAssetsHolder.Instance.transform);
                 location.name = LOCATION_ASSET;
                 _loaded.Add(bundle, location);
             }
-        }
-        onLoaded(GameController.Instance.Locations.ReadConfig(Resources.Load<TextAsset>(LocationController.CONFIG_PATH)));
+            onLoaded(GameController.Instance.Locations.ReadConfig(Resources.Load<TextAsset>(LocationController.CONFIG_PATH)));
+        });
     }
 
     public IEnumerable<LocationController.LoadedBundle> GetLoadedBundlesByLocationIndex()

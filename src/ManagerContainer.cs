@@ -14,6 +14,7 @@ public class ManagerContainer : ScriptableObject
     private CurrencyManager _currency;
     private TeamsController _teams;
     private RatingController _rating;
+    private IOfferManager _offers;
 
     /// <summary>Kept across scene loads.</summary>
     public EnergyManager EnergyManager
@@ -46,6 +47,8 @@ public class ManagerContainer : ScriptableObject
         get { return _rating ?? (_rating = new RatingController()); }
     }
 
-    /// <summary>The offers manager, set by the offers code that makes it.</summary>
-    public IOfferManager OfferManagerGetter { get; set; }
+    public IOfferManager OfferManagerGetter
+    {
+        get { return _offers ?? (_offers = new OfferManager()); }
+    }
 }

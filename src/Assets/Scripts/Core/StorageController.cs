@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Assets.Scripts.Core
 {
     /// <summary>
@@ -30,6 +32,13 @@ namespace Assets.Scripts.Core
             get { return SavesData.IAPHistoryBlock; }
         }
 
+        protected override void Init()
+        {
+            base.Init();
+            // The save lives as long as the game, across scene loads.
+            DontDestroyOnLoad(gameObject);
+        }
+
         /// <summary>
         /// Uses the SavesData already set (a profile taken from elsewhere, see
         /// GameController.ResetProgress), else the stored save, else a new one; then fills its
@@ -46,6 +55,7 @@ namespace Assets.Scripts.Core
             // A profile never saved has no earlier session, so no time away is counted.
             _lastSessionTime = Progress.SaveTime > 0 ? Progress.SaveTime : DateTimeUtils.GetCurrentTime();
             isReady = true;
+            LogSave("Save read");
         }
 
         /// <summary>
@@ -64,6 +74,15 @@ namespace Assets.Scripts.Core
             if (endSession)
             {
                 _lastSessionTime = Progress.SaveTime;
+                LogSave("Save written");
+            }
+        }
+
+        private void LogSave(string what)
+        {
+            if (ResourceManager.GetGeneralSettings().DebugMode)
+            {
+                Debug.LogFormat("{0}: LastScene {1}, SignInCount {2}, SaveTime {3}", what, SavesData.LastScene, Progress.SignInCount, Progress.SaveTime);
             }
         }
 
