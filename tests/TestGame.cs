@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as start/Program.cs does: the boot scene's objects, then frames until it has started.
+/// </summary>
+public static class TestGame
+{
+    static TestGame()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
+        SceneManager.sceneLoaded += (scene, mode) => new GameObject("Main Camera").AddComponent<CameraController>();
+    }
+
+    /// <summary>No objects, no save, the clock back in place.</summary>
+    public static void Clear()
+    {
+        EngineLoop.Clear();
+        PlayerPrefs.DeleteAll();
+        DateTimeUtils.Shift = 0;
+    }
+
+    /// <summary>Boots on whatever save is stored (Clear first for a new player).</summary>
+    public static GameController Boot()
+    {
+        EngineLoop.Clear();
+        GameObject boot = new GameObject("Boot");
+        boot.AddComponent<Entry>();
+        boot.AddComponent<Boot>();
+        Assert.True(EngineLoop.Until(() => GameController.HasInstance && GameController.Instance.GameStarted, 3000));
+        return GameController.Instance;
+    }
+
+    public static GameController Start()
+    {
+        Clear();
+        return Boot();
+    }
+}
