@@ -16,3 +16,11 @@ public class AssetBundleGameObject<T> where T : Component
         return source != null ? source.gameObject : null;
     }
 }
+
+/// <summary>
+/// A prefab kept in a bundle whose root may hold any component.
+/// </summary>
+[Serializable]
+public class AssetBundleGameObject : AssetBundleGameObject<Transform>
+{
+}

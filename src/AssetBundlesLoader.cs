@@ -94,9 +94,23 @@ public class AssetBundlesLoader : MonoSingleton<AssetBundlesLoader>
                 asset = ScriptableObject.CreateInstance(typeof(T));
                 asset.name = assetName;
             }
+            else if (asset == null && typeof(T) == typeof(Sprite))
+            {
+                asset = Sprite.Create(null, new Rect(), Vector2.zero);
+                asset.name = assetName;
+            }
             _assets[key] = asset;
         }
         return (T)asset;
+    }
+
+    /// <summary>
+    /// A settings asset, loading its bundle if needed. In the bundle it sits at folder/assetName.extension (folder
+    /// null for the root); bundle assets are found by name here.
+    /// </summary>
+    public T GetSettingsAsset<T>(string bundleName, string folder, string assetName, string extension) where T : UnityEngine.Object
+    {
+        return GetBundleAssetByName<T>(bundleName, assetName, true);
     }
 
     /// <summary>

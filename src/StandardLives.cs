@@ -227,6 +227,7 @@ public class StandardLives : BaseLives
 	{
 		this.infiniteLivesLeftDuration = MonoSingleton<Assets.Scripts.Core.StorageController>.Instance.Progress.InfLeftDuration;
 		this.lives = MonoSingleton<Assets.Scripts.Core.StorageController>.Instance.Progress.Hearts;
+		this.infiniteLivesLeftFinishTime = MonoSingleton<Assets.Scripts.Core.StorageController>.Instance.Progress.InfEndTime;
 		return;
 	}
 
