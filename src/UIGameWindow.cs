@@ -25,9 +25,14 @@ public class UIGameWindow : UIBaseWindow
     /// <summary>
     /// Nothing animates here, so every mode hides at once.
     /// </summary>
-    public void HideHUD(UIAnimationMode mode)
+    public void HideHUD(UIAnimationMode mode = UIAnimationMode.Default)
     {
         hud.SetActive(false);
+    }
+
+    public void OpenJournal()
+    {
+        ManagerLocator.Get<IDialogManager>().Open<JournalDialog>("JournalDialog");
     }
 
     public void ShowHideIcons(bool show)

@@ -13,6 +13,12 @@ public class UIMainController : MonoSingleton<UIMainController>
     /// <summary>While set, the back button does not close dialogs.</summary>
     public bool BlockEscapeButton { get; set; }
 
+    /// <summary>The garden's main window (the HUD).</summary>
+    public UIGameWindow MainUIDialog
+    {
+        get { return GetWindow<UIGameWindow>("GameUI"); }
+    }
+
     protected override void Init()
     {
         base.Init();

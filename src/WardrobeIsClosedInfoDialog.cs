@@ -31,10 +31,10 @@ public class WardrobeIsClosedInfoDialog : BaseDialog
     /// </summary>
     public override void Close()
     {
+        base.Close();
         if (!ManagerLocator.Get<IDialogManager>().HasOpenedDialogs())
         {
             _gameUI.ShowHUD();
         }
-        base.Close();
     }
 }

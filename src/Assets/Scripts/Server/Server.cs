@@ -16,10 +16,11 @@ namespace Assets.Scripts.Server
             get { return _instance ?? (_instance = new Server()); }
         }
 
-        public bool IsConnected
-        {
-            get { return false; }
-        }
+        /// <summary>
+        /// False: there is no server. Only a test's own call sets it, for the game's online branches; requests
+        /// still fail.
+        /// </summary>
+        public bool IsConnected { get; set; }
 
         /// <summary>
         /// Sends a command; onResponse gets the answer, or null when the request failed.
