@@ -94,6 +94,11 @@ public class AssetBundlesLoader : MonoSingleton<AssetBundlesLoader>
                 asset = ScriptableObject.CreateInstance(typeof(T));
                 asset.name = assetName;
             }
+            else if (asset == null && typeof(T) == typeof(Sprite))
+            {
+                asset = Sprite.Create(null, new Rect(), Vector2.zero);
+                asset.name = assetName;
+            }
             _assets[key] = asset;
         }
         return (T)asset;

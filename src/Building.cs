@@ -103,6 +103,18 @@ public class Building
         UpdateView();
     }
 
+    /// <summary>
+    /// Back to the choice of a customization: the state is Customizeable and the skin shown the first
+    /// bought one (none when none is bought).
+    /// </summary>
+    public void MakeCustomizeable()
+    {
+        CurrentState = State.Customizeable;
+        BuildingSkinOption bought = SkinOptions.Values.FirstOrDefault(x => x.Purchased);
+        CurrentSkin = bought == null ? null : bought.Name;
+        UpdateView();
+    }
+
     public void SetGameObject(BuildingGameObject buildingObject)
     {
         Object = buildingObject;

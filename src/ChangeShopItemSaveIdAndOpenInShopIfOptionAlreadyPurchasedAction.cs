@@ -23,7 +23,7 @@ public class ChangeShopItemSaveIdAndOpenInShopIfOptionAlreadyPurchasedAction : S
         base.ForceFinish();
         if (!GameManager.SceneModule.CurrentScene.Equals(_sceneName))
             return;
-        var building = GameController.Instance.Locations == null ? null : GameController.Instance.Locations.GetBuildingByName(_elementName, _sceneName);
+        var building = GameController.Instance.Locations == null ? null : GameController.Instance.Locations.GetBuildingByName(_elementName);
         if (building != null && building.SkinOptions.ContainsKey(_skinOption))
         {
             BuildingSkinOption option = building.SkinOptions[_skinOption];

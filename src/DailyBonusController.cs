@@ -6,6 +6,24 @@ using Assets.Scripts.Core;
 /// </summary>
 public class DailyBonusController : BaseGameUnit
 {
+    /// <summary>
+    /// Today's place in the bonus days, zero-based: the counter counts today.
+    /// </summary>
+    public int CurrentDay
+    {
+        get { return StorageController.Instance.SavesData.DailyBonusBlock.DaysCounter - 1; }
+    }
+
+    /// <summary>
+    /// Seconds until the calendar day (UTC) after the last update begins and Refresh opens the next
+    /// day; negative once that day has begun.
+    /// </summary>
+    public int GetNextRewardTimeLeft()
+    {
+        System.DateTime next = DateTimeUtils.UnixTimeToDateTime(StorageController.Instance.SavesData.DailyBonusBlock.LastDateUpdated).Date.AddDays(1);
+        return (int)new System.DateTimeOffset(next).ToUnixTimeSeconds() - DateTimeUtils.GetCurrentTime();
+    }
+
     public void Refresh()
     {
         DailyBonusBlock block = StorageController.Instance.SavesData.DailyBonusBlock;

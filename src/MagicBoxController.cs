@@ -56,6 +56,19 @@ public class MagicBoxController
     }
 
     /// <summary>
+    /// Null when no lot has the id.
+    /// </summary>
+    public ShopElement GetShopElementById(string id)
+    {
+        return _elements.FirstOrDefault(x => x.Id == id);
+    }
+
+    public ShopElement GetShopElementBySaveId(int saveId)
+    {
+        return _elements.FirstOrDefault(x => x.SaveId == saveId);
+    }
+
+    /// <summary>
     /// Back to the config, then the current save applied.
     /// </summary>
     public void Reset()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Assets.Scripts.Core;
+using Assets.Scripts.Cutscene;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -101,11 +102,14 @@ public class SceneModule : ScriptableObject
     }
 
     /// <summary>
-    /// Ends a scene load when its assets are in. Asset reloads inside a scene (chapter switch, back from match-3)
-    /// end nothing.
+    /// Ends a scene load when its assets are in and resumes the cutscenes. Asset reloads inside a scene (chapter
+    /// switch, back from match-3) end nothing else.
     /// </summary>
     public void OnLocationAssetsLoaded()
     {
+        // The buildings are in: scenario steps may act on them again (LoadLocationAssets paused them),
+        // unless a match-3 level covers the garden.
+        ActionManager.Instance.Pause(ActionManager.Instance.IsCutSceneOpen);
         if (!_waitingForAssets)
         {
             return;

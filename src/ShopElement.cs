@@ -18,4 +18,9 @@ public class ShopElement
     public bool Available;
 
     public bool Locked = true;
+
+    /// <summary>
+    /// Set once the lot's skin is on the thing it dresses (a pet the player owns).
+    /// </summary>
+    public bool skinApplied;
 }

@@ -3,13 +3,14 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Calls an action now and then every interval (real seconds) until stopped; one action at a time.
+/// Calls an action now and then every interval (real seconds, one by default) until stopped; one
+/// action at a time.
 /// </summary>
 public class UIUpdater : MonoBehaviour
 {
     private Coroutine _routine;
 
-    public void StartUpdater(Action action, float interval)
+    public void StartUpdater(Action action, float interval = 1f)
     {
         StopUpdater();
         _routine = StartCoroutine(UpdateRoutine(action, interval));

@@ -5,6 +5,7 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour
     {
+        public bool interactable { get; set; } = true;
     }
 
     public class Graphic : UIBehaviour

@@ -61,7 +61,7 @@ namespace UnityEngine
                 .SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
         }
 
-        /// <summary>One frame: time, scene loads, Start, Update, coroutines, Invoke, LateUpdate, end of frame, destroys.</summary>
+        /// <summary>One frame: time, scene loads, Start, Update, coroutines, Invoke, LateUpdate, OnGUI, end of frame, destroys.</summary>
         public static void Frame()
         {
             Time.Advance(FrameTime);
@@ -91,6 +91,11 @@ namespace UnityEngine
             {
                 if (mb.started && mb.isActiveAndEnabled) Messages.Send(mb, "LateUpdate");
             }
+            foreach (MonoBehaviour mb in LiveBehaviours())
+            {
+                if (mb.started && mb.isActiveAndEnabled) Messages.Send(mb, "OnGUI");
+            }
+            GUI.clicked = null;
             StepCoroutines(true);
             foreach (KeyValuePair<Object, float> pair in s_Destroys.Where(p => p.Value <= Time.time).ToList())
             {
@@ -106,6 +111,12 @@ namespace UnityEngine
                 if (!c.done && c.Ready(endOfFrame)) c.Advance();
             }
             coroutines.RemoveAll(c => c.done);
+        }
+
+        /// <summary>The next OnGUI pass clicks the GUI button with this text.</summary>
+        public static void ClickGUI(string text)
+        {
+            GUI.clicked = text;
         }
 
         public static void Frames(int n)

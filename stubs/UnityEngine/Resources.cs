@@ -42,7 +42,8 @@ namespace UnityEngine
             return Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
         }
 
-        /// <summary>A ScriptableObject from Resources/path.json (null when there is none); a prefab is a blank placeholder.</summary>
+        /// <summary>A ScriptableObject from Resources/path.json (null when there is none); a prefab is a blank placeholder,
+        /// with the components its JSON file lists, if any.</summary>
         public static T Load<T>(string path) where T : Object
         {
             return (T)Load(path, typeof(T));
@@ -71,7 +72,7 @@ namespace UnityEngine
             }
             else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                GameObject prefab = Cloner.Placeholder(Path.GetFileName(path), type);
+                GameObject prefab = Cloner.Placeholder(Path.GetFileName(path), type, File.Exists(file) ? File.ReadAllText(file) : null);
                 result = type == typeof(GameObject) ? prefab : (Object)prefab.GetComponent(type);
             }
             return s_Loaded[key] = result;

@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+using UnityEngine.Purchasing;
+
+/// <summary>
+/// The game's store: its products, bought through the platform's billing (here the billing
+/// stand-in, which pays only when a test has set it paid).
+/// </summary>
+public class IapController : MonoSingleton<IapController>
+{
+    public const string PRODUCTS_PATH = "IapProducts";
+
+    public IapProductsStorage ProductsStorage { get; private set; }
+
+    protected override void Init()
+    {
+        base.Init();
+        ProductsStorage = Resources.Load<IapProductsStorage>(PRODUCTS_PATH);
+        if (ProductsStorage == null)
+        {
+            ProductsStorage = ScriptableObject.CreateInstance<IapProductsStorage>();
+        }
+    }
+
+    /// <summary>
+    /// The callback gets SUCCESS once the store has taken the payment, FAILED otherwise; only mobile
+    /// store products can be bought.
+    /// </summary>
+    public void BuyProductID(IIapProduct product, Action<IIapProduct, TXN_RESULT> callback)
+    {
+        IAPMobileProduct mobileProduct = product as IAPMobileProduct;
+        bool paid = mobileProduct != null && Billing.Purchase(mobileProduct.MobileKey);
+        callback(product, paid ? TXN_RESULT.SUCCESS : TXN_RESULT.FAILED);
+    }
+}

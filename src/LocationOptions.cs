@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// The gardens a thing belongs to, as bit flags: the main scene, the island or both.
+/// </summary>
+[Flags]
+public enum LocationOptions
+{
+    MainScene = 1,
+    Island = 2
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The outcome of a store purchase.
+/// </summary>
+public enum TXN_RESULT
+{
+    SUCCESS,
+    FAILED
+}
