@@ -4,9 +4,6 @@ using Debug = UnityEngine.Debug;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-using Logic;
-using UniRx;
-using SimpleLib;
 
 public class FueUtils
 {
