@@ -3,7 +3,6 @@ using Assets.Scripts.Quests;
 using CharacterSystem;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.UI.BlackScreen;
 
 public class CallEventMult : StateMachineBehaviour
 {

@@ -1,9 +1,3 @@
-using Assets.Scripts.Common;
-using Assets.Scripts.Data.UI.State.Island;
-using Assets.Scripts.UI.Bubble;
-using Assets.Scripts.UI.Islands.Zobina.Operations.Buildings;
-using Assets.Scripts.UI.Trade;
-using SpecialEvents.DataProviding;
 using UnityEngine;
 
 /// <summary>

@@ -30,7 +30,7 @@ public class SoccerBallController : MonoBehaviour
     /// </summary>
     public void ThrowBall(bool _isFirstKid)
     {
-        if (_ballForward == null || HeightCurve == null || _ballUp == null || _ballForward == null) return;
+        if (_ballForward == null || HeightCurve == null || _ballUp == null || ForwardCurve == null) return;
 
         if (_isFirstKid)
         {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Canvas and Camera: they keep their settings, nothing is drawn.
+// Stand-in for UnityEngine.Canvas and Camera: they keep their settings (the camera its background colour), nothing is drawn.
 namespace UnityEngine
 {
     public class Canvas : Behaviour
@@ -8,5 +8,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
+        public Color backgroundColor { get; set; }
     }
 }

@@ -64,6 +64,7 @@ namespace UnityEngine
 
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta) { float d = Distance(current, target); return d <= maxDistanceDelta || d == 0f ? target : current + (target - current) / d * maxDistanceDelta; }
 
         public bool Equals(Vector3 other) { return x == other.x && y == other.y && z == other.z; }
         public override bool Equals(object other) { return other is Vector3 v && Equals(v); }
