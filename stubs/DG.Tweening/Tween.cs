@@ -75,7 +75,7 @@ namespace DG.Tweening
             if (!m_Playing) return;
             m_Elapsed += Time.deltaTime;
             float span = m_Duration <= 0f ? 0f : m_Elapsed / m_Duration;
-            int loop = (int)Math.Min(span, int.MaxValue - 1);
+            int loop = (int)span;
             bool done = m_Duration <= 0f || loops >= 0 && loop >= loops;
             float t = done ? 1f : span - loop;
             if (loopType == LoopType.Yoyo && (done ? Math.Max(loops, 1) - 1 : loop) % 2 == 1) t = 1f - t;
