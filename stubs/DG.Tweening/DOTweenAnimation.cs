@@ -1,58 +1,88 @@
-// Stand-in for DOTween Pro's DOTweenAnimation: a tween set up on a component, restarted by id; the Scale type tweens the scale.
+// Stand-in for DOTween Pro's DOTweenAnimation component (and its base ABSAnimationComponent): a move, local move, rotation, scale or sprite fade set up on the object, made in Start or on a restart.
+using System;
 using DG.Tweening.Core;
-using UnityEngine;
 
 namespace DG.Tweening.Core
 {
     public enum DOTweenAnimationType
     {
-        None,
+        Move,
+        LocalMove,
+        Rotate,
+        Fade,
         Scale
+    }
+
+    public abstract class ABSAnimationComponent : UnityEngine.MonoBehaviour
+    {
+        [NonSerialized]
+        public Tween tween;
+
+        /// <summary>Nothing happens before the tween is made (Start), or once it is killed.</summary>
+        public virtual void DORestart()
+        {
+            if (tween != null) tween.Restart();
+        }
+
+        public virtual void DOPause()
+        {
+            if (tween != null) tween.Pause();
+        }
     }
 }
 
 namespace DG.Tweening
 {
-    public class DOTweenAnimation : MonoBehaviour
+    public class DOTweenAnimation : ABSAnimationComponent
     {
         public DOTweenAnimationType animationType;
-        public string id = "";
         public float duration = 1f;
-        public Vector3 endValueV3;
-        private Tween m_Tween;
+        public int loops = 1;
+        public LoopType loopType;
+        public string id = string.Empty;
+        public bool autoPlay = true;
+        public bool autoKill = true;
+        public UnityEngine.Vector3 endValueV3;
+        public float endValueFloat;
 
-        /// <summary>Restarts every animation in the scene with this id, from the values its target has now.</summary>
-        public void DORestartById(string id)
+        private void Start()
         {
-            foreach (DOTweenAnimation animation in FindObjectsOfType<DOTweenAnimation>())
-            {
-                if (animation.id != id) continue;
-                animation.m_Tween?.Kill();
-                if (animation.animationType == DOTweenAnimationType.Scale) animation.m_Tween = new ScaleTweener(animation.transform, animation.endValueV3, animation.duration);
-            }
+            if (tween == null) Make();
         }
 
-        private sealed class ScaleTweener : Tweener
+        private void Make()
         {
-            private readonly Transform m_Target;
-            private readonly Vector3 m_From;
-            private readonly Vector3 m_To;
-
-            internal ScaleTweener(Transform target, Vector3 to, float duration) : base(duration)
+            switch (animationType)
             {
-                m_Target = target;
-                m_From = target.localScale;
-                m_To = to;
+                case DOTweenAnimationType.LocalMove:
+                    tween = transform.DOLocalMove(endValueV3, duration);
+                    break;
+                case DOTweenAnimationType.Rotate:
+                    tween = transform.DORotate(endValueV3, duration);
+                    break;
+                case DOTweenAnimationType.Scale:
+                    UnityEngine.Vector3 from = transform.localScale;
+                    tween = new Tweener(transform, duration, t => transform.localScale = from + (endValueV3 - from) * t);
+                    break;
+                case DOTweenAnimationType.Fade:
+                    tween = GetComponent<UnityEngine.SpriteRenderer>().DOFade(endValueFloat, duration);
+                    break;
+                default:
+                    tween = transform.DOMove(endValueV3, duration);
+                    break;
             }
+            tween.SetLoops(loops, loopType).autoKill = autoKill;
+            if (!autoPlay) tween.Pause();
+        }
 
-            protected override bool TargetGone()
+        /// <summary>Restarts the tweens of this object's animations that have the id (made first if Start has not run).</summary>
+        public void DORestartById(string id)
+        {
+            foreach (DOTweenAnimation animation in GetComponents<DOTweenAnimation>())
             {
-                return !m_Target;
-            }
-
-            protected override void Apply(float t)
-            {
-                m_Target.localScale = m_From + (m_To - m_From) * t;
+                if (animation.id != id) continue;
+                if (animation.tween == null) animation.Make();
+                animation.DORestart();
             }
         }
     }
