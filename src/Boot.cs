@@ -4,12 +4,16 @@ using UnityEngine;
 
 /// <summary>
 /// The boot scene's own object: loads the modules and the save, runs the start-up operations, then
-/// starts the game (GameController.FullReset loads the saved scene and resets the game).
+/// starts the game (GameController.FullReset loads the saved scene and resets the game). The game
+/// server's callbacks go to GSEventHandler.
 /// </summary>
 public class Boot : MonoBehaviour
 {
+    private static readonly GSEventHandler ServerEvents = new GSEventHandler();
+
     private void Start()
     {
+        EventManager.Instance.AddHandlers(new[] { ServerEvents });
         GameManager.Init();
         StorageController.Instance.ReadAll();
         GameController game = GameController.Instance;

@@ -4,7 +4,7 @@ using Assets.Scripts.Core;
 /// The daily bonus: each new calendar day (UTC) moves the save's day counter on by one, which makes
 /// that day's reward available.
 /// </summary>
-public class DailyBonusController : BaseGameUnit
+public class DailyBonusController : BaseGameUnit, IUpdateableUnit
 {
     public void Refresh()
     {
@@ -16,5 +16,13 @@ public class DailyBonusController : BaseGameUnit
             block.LastDateUpdated = now;
             StorageController.Instance.SaveAll();
         }
+    }
+
+    /// <summary>
+    /// A day that begins while the game runs brings its reward at once.
+    /// </summary>
+    public void Update()
+    {
+        Refresh();
     }
 }

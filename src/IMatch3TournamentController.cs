@@ -1,6 +1,12 @@
+using System.Collections.Generic;
+using M3Tournaments;
+
 /// <summary>
 /// The match-3 tournaments unit of GameController.
 /// </summary>
 public interface IMatch3TournamentController : IGameUnit
 {
+    void UpdateTournaments(List<M3TournamentDTO> tournaments);
+
+    void OnConnected();
 }

@@ -3,4 +3,11 @@
 /// </summary>
 public class LocationAssetsHolder : MonoSingleton<LocationAssetsHolder>
 {
+    /// <summary>
+    /// The parts of the location the holder keeps: the loaded "Locations" object with the buildings.
+    /// </summary>
+    public enum LocationPart
+    {
+        Locations
+    }
 }

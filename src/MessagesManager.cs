@@ -3,8 +3,10 @@ using System.Collections.Generic;
 /// <summary>
 /// Friends' gifts and requests received from the game server for the inbox.
 /// </summary>
-public class MessagesManager : MonoSingleton<MessagesManager>
+public class MessagesManager : SimpleMonoSingleton<MessagesManager>
 {
+    public const string NotificationKey = "Messages";
+
     public List<string> Messages { get; } = new List<string>();
 
     /// <summary>
@@ -14,5 +16,13 @@ public class MessagesManager : MonoSingleton<MessagesManager>
     public void Init()
     {
         Messages.Clear();
+    }
+
+    /// <summary>
+    /// Puts the number of waiting messages on the inbox icon's badge.
+    /// </summary>
+    public void UpdateMessagesCount(int count)
+    {
+        GameController.Instance.UINotifications.SetCount(NotificationKey, count);
     }
 }

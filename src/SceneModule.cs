@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Assets.Scripts.Core;
+using Assets.Scripts.Cutscene;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -102,10 +103,14 @@ public class SceneModule : ScriptableObject
 
     /// <summary>
     /// Ends a scene load when its assets are in. Asset reloads inside a scene (chapter switch, back from match-3)
-    /// end nothing.
+    /// end nothing. Either way the location is in: the cutscenes (paused by the load), the passers and the animals
+    /// (paused by match-3 or a progress reset) go on.
     /// </summary>
     public void OnLocationAssetsLoaded()
     {
+        ActionManager.Instance.Pause(false);
+        PassersController.Instance.PauseSystem(false);
+        AnimalsController.Instance.PauseSystem(false);
         if (!_waitingForAssets)
         {
             return;

@@ -42,6 +42,11 @@ public class UIBaseWindow : MonoBehaviour
         gameObject.SetActive(false);
     }
 
+    public bool IsWindowVisible()
+    {
+        return gameObject.activeInHierarchy;
+    }
+
     public bool IsWindowPlayAnim()
     {
         return windowAnimation && windowAnimation.isPlaying;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Assets.Scripts.Quests;
 using UnityEngine;
@@ -14,6 +15,10 @@ namespace Assets.Scripts.Cutscene
         public const string CUTSCENES_PATH = "Cutscenes/";
 
         private readonly Queue<KeyValuePair<string, Quest>> _queue = new Queue<KeyValuePair<string, Quest>>();
+
+        private readonly Queue<KeyValuePair<Action, Action<Quest>>> _callbacks = new Queue<KeyValuePair<Action, Action<Quest>>>();
+
+        private Action _onFinish;
 
         private CutsceneStep[] _steps;
 
@@ -37,11 +42,12 @@ namespace Assets.Scripts.Cutscene
 
         /// <summary>
         /// Queued behind a cutscene already playing. A missing cutscene has no steps and ends on the
-        /// next update.
+        /// next update. onStart runs when it starts, onFinish when it ends (not when it is stopped).
         /// </summary>
-        public void TryPlayCutscene(string cutsceneName, Quest quest)
+        public void TryPlayCutscene(string cutsceneName, Quest quest, Action onFinish = null, Action<Quest> onStart = null)
         {
             _queue.Enqueue(new KeyValuePair<string, Quest>(cutsceneName, quest));
+            _callbacks.Enqueue(new KeyValuePair<Action, Action<Quest>>(onFinish, onStart));
             if (_steps == null)
             {
                 Next();
@@ -75,6 +81,8 @@ namespace Assets.Scripts.Cutscene
                 Release(queued.Value);
             }
             _queue.Clear();
+            _callbacks.Clear();
+            _onFinish = null;
             _steps = null;
             _quest = null;
         }
@@ -134,13 +142,19 @@ namespace Assets.Scripts.Cutscene
             _steps = string.IsNullOrEmpty(next.Key) ? new CutsceneStep[0] : Resources.Load<GameObject>(CUTSCENES_PATH + next.Key).GetComponents<CutsceneStep>();
             _step = 0;
             _begun = false;
+            KeyValuePair<Action, Action<Quest>> callbacks = _callbacks.Dequeue();
+            _onFinish = callbacks.Key;
+            callbacks.Value?.Invoke(_quest);
         }
 
         private void Finish()
         {
             Quest quest = _quest;
+            Action onFinish = _onFinish;
             _steps = null;
             _quest = null;
+            _onFinish = null;
+            onFinish?.Invoke();
             if (quest != null)
             {
                 quest.Status = Quest.State.Complete;
