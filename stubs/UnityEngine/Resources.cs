@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources, ScriptableObject and JsonUtility: assets are JSON files under Resources/, a TextAsset any file.
+// Stand-in for UnityEngine.Resources, ScriptableObject and JsonUtility: assets are JSON files under Resources/, a TextAsset any file, a prefab a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -71,7 +71,11 @@ namespace UnityEngine
             }
             else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                GameObject prefab = Cloner.Placeholder(Path.GetFileName(path), type);
+                // A GameObject prefab may name the component its root holds in Resources/path.json: {"component": "Type"}.
+                Type holds = type == typeof(GameObject) && File.Exists(file)
+                    ? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType((string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file))["component"])).First(t => t != null)
+                    : type;
+                GameObject prefab = Cloner.Placeholder(Path.GetFileName(path), holds);
                 result = type == typeof(GameObject) ? prefab : (Object)prefab.GetComponent(type);
             }
             return s_Loaded[key] = result;
