@@ -355,7 +355,7 @@ public class RunningGameTests
         game.GoToProgress("L1D2Q1Gazebo", false);
         Assert.All(QuestSystem.Instance.AllQuests.Values, q => Assert.Equal(Quest.State.Complete, q.Status));
         Assert.Equal(1, QuestSystem.Instance.GetCurrentChapter().CurrentDayId);
-        Assert.False(game.isQuestsPassImmediately || ResourceManager.GetGeneralSettings().DebugMode != true);
+        Assert.True(!game.isQuestsPassImmediately && ResourceManager.GetGeneralSettings().DebugMode);
 
         game.LoadCustomActions("CustomScene");
         Assert.True(ActionManager.Instance.IsRunning);
@@ -477,6 +477,19 @@ public class RunningGameTests
         Assert.Equal(Building.State.Built, fountain.CurrentState);
         Assert.Equal("FountainGold", fountain.CurrentSkin);
         Assert.True(fountain.SkinOptions.Values.All(x => x.Purchased));
+
+        // Scene objects in the loaded location are linked on the next load: the bought skin shows, the interior gets its icon.
+        GameObject location = GameObject.Find("Locations");
+        BuildingGameObject view = new GameObject("View").AddComponent<BuildingGameObject>();
+        view.buildingName = "Fountain";
+        foreach (string skin in new[] { "FountainStone", "FountainGold" })
+            view.buildingSkins.Add(new GameObject(skin));
+        location.GetComponent<BuildingGameObjectsContainer>().list = new[] { view };
+        new GameObject("Interior").AddComponent<BuildingContainer>().Name = "Fountain";
+        GameController.Instance.OnChapterSwitch();
+        Assert.Same(view, fountain.Object);
+        Assert.Equal(new[] { false, true }, view.buildingSkins.Select(x => x.activeSelf));
+        Assert.NotNull(GameUI.iconsContainer.transform.Find("Fountain"));
 
         var park = new GameObject("Park");
         park.SetActive(false);
