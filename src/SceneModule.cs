@@ -102,15 +102,20 @@ public class SceneModule : ScriptableObject
     }
 
     /// <summary>
-    /// Ends a scene load when its assets are in. Asset reloads inside a scene (chapter switch, back from match-3)
-    /// end nothing. Either way the location is in: the cutscenes (paused by the load), the passers and the animals
-    /// (paused by match-3 or a progress reset) go on.
+    /// Ends a scene load when its assets are in and resumes the cutscenes. Asset reloads inside a scene (chapter
+    /// switch, back from match-3) end nothing else.
     /// </summary>
     public void OnLocationAssetsLoaded()
     {
-        ActionManager.Instance.Pause(false);
-        PassersController.Instance.PauseSystem(false);
-        AnimalsController.Instance.PauseSystem(false);
+        // The buildings are in: scenario steps may act on them again (LoadLocationAssets paused them),
+        // unless a match-3 level covers the garden.
+        ActionManager.Instance.Pause(ActionManager.Instance.IsCutSceneOpen);
+        // So may the passers and animals (paused by match-3 or a progress reset), once no level covers the garden.
+        if (!GameController.Instance.IsMatch3State)
+        {
+            PassersController.Instance.PauseSystem(false);
+            AnimalsController.Instance.PauseSystem(false);
+        }
         if (!_waitingForAssets)
         {
             return;

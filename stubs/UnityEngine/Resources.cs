@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources, ScriptableObject and JsonUtility: assets are JSON files under Resources/, a TextAsset any file, a prefab a blank placeholder.
+// Stand-in for UnityEngine.Resources, ScriptableObject and JsonUtility: assets are JSON files under Resources/, a TextAsset any file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,7 +42,8 @@ namespace UnityEngine
             return Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
         }
 
-        /// <summary>A ScriptableObject from Resources/path.json (null when there is none); a prefab is a blank placeholder.</summary>
+        /// <summary>A ScriptableObject from Resources/path.json (null when there is none); a prefab is a blank placeholder,
+        /// with the components its JSON file lists, if any.</summary>
         public static T Load<T>(string path) where T : Object
         {
             return (T)Load(path, typeof(T));
@@ -71,11 +72,7 @@ namespace UnityEngine
             }
             else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                // A GameObject prefab may name the component its root holds in Resources/path.json: {"component": "Type"}.
-                Type holds = type == typeof(GameObject) && File.Exists(file)
-                    ? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType((string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file))["component"])).First(t => t != null)
-                    : type;
-                GameObject prefab = Cloner.Placeholder(Path.GetFileName(path), holds);
+                GameObject prefab = Cloner.Placeholder(Path.GetFileName(path), type, File.Exists(file) ? File.ReadAllText(file) : null);
                 result = type == typeof(GameObject) ? prefab : (Object)prefab.GetComponent(type);
             }
             return s_Loaded[key] = result;
