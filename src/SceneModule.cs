@@ -110,6 +110,12 @@ public class SceneModule : ScriptableObject
         // The buildings are in: scenario steps may act on them again (LoadLocationAssets paused them),
         // unless a match-3 level covers the garden.
         ActionManager.Instance.Pause(ActionManager.Instance.IsCutSceneOpen);
+        // So may the passers and animals (paused by match-3 or a progress reset), once no level covers the garden.
+        if (!GameController.Instance.IsMatch3State)
+        {
+            PassersController.Instance.PauseSystem(false);
+            AnimalsController.Instance.PauseSystem(false);
+        }
         if (!_waitingForAssets)
         {
             return;
