@@ -16,3 +16,18 @@ public class AssetBundleGameObject<T> where T : Component
         return source != null ? source.gameObject : null;
     }
 }
+
+/// <summary>
+/// A prefab kept in a bundle, of any kind (reward items, fly effects).
+/// </summary>
+[Serializable]
+public class AssetBundleGameObject
+{
+    public string bundleName;
+    public string assetName;
+
+    public GameObject GetSource()
+    {
+        return AssetBundlesLoader.Instance.GetBundleAssetByName<GameObject>(bundleName, assetName, true);
+    }
+}

@@ -68,6 +68,17 @@ public class DialogManager : IDialogManager
         }
     }
 
+    public void CloseAllOpenedDialogs(BaseDialog except)
+    {
+        foreach (BaseDialog dialog in _opened.ToArray())
+        {
+            if (dialog != null && dialog != except)
+            {
+                dialog.Close();
+            }
+        }
+    }
+
     public bool HasOpenedDialogs()
     {
         _opened.RemoveAll(x => x == null);

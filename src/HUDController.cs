@@ -14,6 +14,8 @@ public class HUDController : BaseDialog
     public bool IsInventoryShown { get; private set; }
     public bool IsBoosterPanelShown { get; private set; }
     public bool IsShufflePopupShown { get; private set; }
+    /// <summary>The booster buttons' panel (the settings button shows and hides it).</summary>
+    public bool IsBoosterButtonsShown { get; private set; }
 
     /// <summary>
     /// The HUD as a level starts: shown, with the character, no inventory, booster panel or
@@ -64,6 +66,11 @@ public class HUDController : BaseDialog
     public void UpdateSelectedBoosterPanel(bool show = false)
     {
         IsBoosterPanelShown = show;
+    }
+
+    public void OnSettingsPressed(bool show)
+    {
+        IsBoosterButtonsShown = show;
     }
 
     public void ShowShufflePopup()

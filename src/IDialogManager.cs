@@ -21,4 +21,7 @@ public interface IDialogManager
     void ProccessDialogs();
 
     bool HasOpenedDialogs();
+
+    /// <summary>Closes every open dialog but the one given (none: all).</summary>
+    void CloseAllOpenedDialogs(BaseDialog except);
 }

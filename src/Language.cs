@@ -25,7 +25,7 @@ public static class Language
 
     private static readonly Dictionary<string, Dictionary<string, string>> _tables = new Dictionary<string, Dictionary<string, string>>();
 
-    public static string Get(string key, string table)
+    public static string Get(string key, string table = "Common")
     {
         Dictionary<string, string> texts;
         if (!_tables.TryGetValue(table, out texts))

@@ -50,6 +50,20 @@ public class MagicBoxController
         }
     }
 
+    public ShopElement GetShopElementById(string id)
+    {
+        return _elements.FirstOrDefault(x => x.Id == id);
+    }
+
+    /// <summary>
+    /// The wardrobe category of the lot; null for an unknown id.
+    /// </summary>
+    public string GetCategoryById(string id)
+    {
+        ShopElement element = GetShopElementById(id);
+        return element == null ? null : element.Data.Category;
+    }
+
     public IEnumerable<ShopElement> GetAllShopElements()
     {
         return _elements;

@@ -13,6 +13,7 @@ public class ManagerContainer : ScriptableObject
     private EnergyManager _energyManager;
     private CurrencyManager _currency;
     private TeamsController _teams;
+    private AvatarManager _avatars;
     private RatingController _rating;
     private IOfferManager _offers;
 
@@ -29,6 +30,20 @@ public class ManagerContainer : ScriptableObject
                 DontDestroyOnLoad(_energyManager.gameObject);
             }
             return _energyManager;
+        }
+    }
+
+    /// <summary>Kept across scene loads.</summary>
+    public AvatarManager AvatarManager
+    {
+        get
+        {
+            if (_avatars == null)
+            {
+                _avatars = new GameObject("AvatarManager").AddComponent<AvatarManager>();
+                DontDestroyOnLoad(_avatars.gameObject);
+            }
+            return _avatars;
         }
     }
 

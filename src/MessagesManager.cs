@@ -1,11 +1,17 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Friends' gifts and requests received from the game server for the inbox.
 /// </summary>
 public class MessagesManager : MonoSingleton<MessagesManager>
 {
-    public List<string> Messages { get; } = new List<string>();
+    /// <summary>Seconds the reward animation of an accepted gift lasts.</summary>
+    public const float REWARD_ANIMATION_TIME = 1f;
+
+    public List<InboxMessage> Messages { get; } = new List<InboxMessage>();
 
     /// <summary>
     /// Starts a new session of the inbox: earlier messages are dropped until the server sends
@@ -14,5 +20,19 @@ public class MessagesManager : MonoSingleton<MessagesManager>
     public void Init()
     {
         Messages.Clear();
+    }
+
+    /// <summary>
+    /// Plays the reward animation of the product (no art here: it only takes its time), then calls onDone.
+    /// </summary>
+    public void ShowAnimtion(Products.Product product, Action onDone)
+    {
+        StartCoroutine(AnimationRoutine(onDone));
+    }
+
+    private IEnumerator AnimationRoutine(Action onDone)
+    {
+        yield return new WaitForSeconds(REWARD_ANIMATION_TIME);
+        onDone();
     }
 }

@@ -1,3 +1,4 @@
+using Assets.Scripts.Core;
 using Assets.Scripts.Quests;
 
 /// <summary>
@@ -5,6 +6,27 @@ using Assets.Scripts.Quests;
 /// </summary>
 public class MyShopController : BaseGameUnit
 {
+    public const string NotificationKey = "MyShop";
+
+    /// <summary>
+    /// Unlocks the lot and saves; with notify the shop icon's badge tells of it.
+    /// </summary>
+    public void UnlockElement(ShopElement element, bool notify)
+    {
+        element.Locked = false;
+        element.Available = true;
+        StorageController.Instance.SaveAll();
+        if (notify)
+        {
+            GameController.Instance.UINotifications.SetCount(NotificationKey, GameController.Instance.UINotifications.GetCount(NotificationKey) + 1);
+        }
+    }
+
+    public void UnlockLotSilent(string id)
+    {
+        UnlockElement(GameController.Instance.MagicBox.GetShopElementById(id), false);
+    }
+
     public override void OnGameReset()
     {
         UpdateStatus();

@@ -26,6 +26,14 @@ public class SceneModule : ScriptableObject
     }
 
     /// <summary>
+    /// A lot of the location that is loaded (the island's on the island, the garden's elsewhere).
+    /// </summary>
+    public bool IsLocationItem(LocationOptions options)
+    {
+        return options.HasFlag(CurrentScene == "Island" ? LocationOptions.Island : LocationOptions.MainScene);
+    }
+
+    /// <summary>
     /// 0..1 over the running load: the scene up to 0.9, then the location assets; 1 when nothing loads.
     /// </summary>
     public float LoadingProgress

@@ -18,4 +18,14 @@ public class ShopElement
     public bool Available;
 
     public bool Locked = true;
+
+    public ShopElementData Data = new ShopElementData();
+
+    /// <summary>
+    /// The skin a location lot puts on its building; none for a lot without one.
+    /// </summary>
+    public ShopCustomization CreateCustomization()
+    {
+        return string.IsNullOrEmpty(Data.Building) ? null : new ShopCustomization(Data.Building, Data.Skin);
+    }
 }

@@ -30,6 +30,14 @@ public class UIGameWindow : UIBaseWindow
         hud.SetActive(false);
     }
 
+    /// <summary>
+    /// Opens the wardrobe at the category, showing the item.
+    /// </summary>
+    public void OpenWardrobe(string category, string itemId)
+    {
+        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("WardrobeDialog", null, category, itemId);
+    }
+
     public void ShowHideIcons(bool show)
     {
         icons.SetActive(show);

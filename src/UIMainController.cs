@@ -10,6 +10,12 @@ public class UIMainController : MonoSingleton<UIMainController>
 {
     private readonly Dictionary<string, UIBaseWindow> _windows = new Dictionary<string, UIBaseWindow>();
 
+    /// <summary>The garden's main window.</summary>
+    public UIGameWindow MainUIDialog
+    {
+        get { return GetWindow<UIGameWindow>("GameUI"); }
+    }
+
     /// <summary>While set, the back button does not close dialogs.</summary>
     public bool BlockEscapeButton { get; set; }
 

@@ -39,11 +39,12 @@ public class UIServerLetterItem : UIRequestItem
 	{
 		var request = Origin as ServerLetterInfo;
 
-		// With a non-letter origin the item is hidden but execution goes on to the next lines.
+		// With a non-letter origin the item is hidden.
 		if (request == null)
 		{
 			InboxContainer.Remove(this);
 			gameObject.SetActive(false);
+			return;
 		}
 
         data = request.info;
@@ -67,8 +68,8 @@ public class UIServerLetterItem : UIRequestItem
             }
             else
             {
-                // The result of Remove is discarded, so baseText is formatted unchanged.
-                baseText.Remove(0, 1);
+                // The first character is dropped before formatting.
+                baseText = baseText.Remove(0, 1);
 				OperationTextElement.text = string.Format(baseText, data.args);
 
                 isLetter = true;

@@ -24,11 +24,12 @@ public class UIServerRequestItem : UIRequestItem
 	{
 		var request = Origin as ServerRequestInfo;
 
-		// With a non-request origin the item is hidden but execution goes on and reads request.
+		// With a non-request origin the item is hidden.
 		if (request == null)
 		{
 			InboxContainer.Remove(this);
 			gameObject.SetActive(false);
+			return;
 		}
         
 		// An empty sender name falls back to the localized default player name.

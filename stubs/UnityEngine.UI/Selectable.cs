@@ -5,10 +5,12 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour
     {
+        public bool interactable { get; set; } = true;
     }
 
     public class Graphic : UIBehaviour
     {
+        public Color color { get; set; } = Color.white;
     }
 
     public class MaskableGraphic : Graphic

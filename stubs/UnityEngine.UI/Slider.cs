@@ -1,9 +1,16 @@
-// Stand-in for UnityEngine.UI.Slider: a value kept between minValue and maxValue (0..1 unless set).
+// Stand-in for UnityEngine.UI.Slider: a value kept between minValue and maxValue (0..1 unless set); a change raises onValueChanged.
 namespace UnityEngine.UI
 {
     public class Slider : Selectable
     {
+        public class SliderEvent : Events.UnityEvent<float>
+        {
+        }
+
         private float m_Value;
+
+        public RectTransform handleRect { get; set; }
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
         public float minValue { get; set; }
         public float maxValue { get; set; } = 1f;
@@ -11,7 +18,12 @@ namespace UnityEngine.UI
         public float value
         {
             get { return m_Value; }
-            set { m_Value = Mathf.Clamp(value, minValue, maxValue); }
+            set
+            {
+                float old = m_Value;
+                m_Value = Mathf.Clamp(value, minValue, maxValue);
+                if (old != m_Value) onValueChanged.Invoke(m_Value);
+            }
         }
     }
 }

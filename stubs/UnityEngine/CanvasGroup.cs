@@ -4,5 +4,6 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public bool interactable { get; set; } = true;
+        public float alpha { get; set; } = 1f;
     }
 }

@@ -88,6 +88,10 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             if (typeof(Transform).IsAssignableFrom(type) && transform.GetType() == type) return transform;
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
+            }
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             if (activeInHierarchy && !EngineLoop.Building) Messages.Added(c);

@@ -1,0 +1,7 @@
+/// <summary>
+/// The game's UI sounds.
+/// </summary>
+public enum AudioClipType
+{
+    DefaultClick
+}
