@@ -19,7 +19,8 @@ namespace Metagame
         public Placement placement;
         public List<int> segments = new List<int>();
         public AdvertisingPlacementData Data = new AdvertisingPlacementData();
-        /// <summary>Resources path of the reward's product source, and its count.</summary>
+        /// <summary>The reward's product source: its class and Resources path; and its count.</summary>
+        public string rewardType;
         public string rewardSource;
         public int rewardCount;
 
@@ -81,7 +82,7 @@ namespace Metagame
             unit.Product.Show(() =>
             {
                 StorageController.Instance.SavesData.AdsHistoryBlock.AddView((int)placement);
-                new Products.Product(Resources.Load<Products.ProductSourceExtended>(rewardSource), rewardCount).Use();
+                new Products.Product((Products.ProductSourceExtended)Resources.Load(rewardSource, Type.GetType(rewardType)), rewardCount).Use();
                 StorageController.Instance.SaveAll();
                 onDone(true);
             });

@@ -3,6 +3,7 @@ namespace UnityEngine.UI
 {
     public class Slider : Selectable
     {
+        [System.Serializable]
         public class SliderEvent : Events.UnityEvent<float>
         {
         }
