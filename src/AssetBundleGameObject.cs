@@ -18,16 +18,9 @@ public class AssetBundleGameObject<T> where T : Component
 }
 
 /// <summary>
-/// A prefab kept in a bundle, of any kind (reward items, fly effects).
+/// A prefab kept in a bundle whose root may hold any component.
 /// </summary>
 [Serializable]
-public class AssetBundleGameObject
+public class AssetBundleGameObject : AssetBundleGameObject<Transform>
 {
-    public string bundleName;
-    public string assetName;
-
-    public GameObject GetSource()
-    {
-        return AssetBundlesLoader.Instance.GetBundleAssetByName<GameObject>(bundleName, assetName, true);
-    }
 }

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A sprite kept in a bundle (art: none here, so it reads null).
+/// A sprite kept in a bundle, named by bundle and asset.
 /// </summary>
 [Serializable]
 public class AssetBundleSprite

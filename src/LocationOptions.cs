@@ -1,12 +1,11 @@
 using System;
 
 /// <summary>
-/// The locations a shop lot belongs to; None for a lot of no location (a wardrobe item).
+/// The gardens a thing belongs to, as bit flags: the main scene, the island or both.
 /// </summary>
 [Flags]
 public enum LocationOptions
 {
-    None = 0,
     MainScene = 1,
     Island = 2
 }

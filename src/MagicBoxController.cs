@@ -50,11 +50,6 @@ public class MagicBoxController
         }
     }
 
-    public ShopElement GetShopElementById(string id)
-    {
-        return _elements.FirstOrDefault(x => x.Id == id);
-    }
-
     /// <summary>
     /// The wardrobe category of the lot; null for an unknown id.
     /// </summary>
@@ -67,6 +62,19 @@ public class MagicBoxController
     public IEnumerable<ShopElement> GetAllShopElements()
     {
         return _elements;
+    }
+
+    /// <summary>
+    /// Null when no lot has the id.
+    /// </summary>
+    public ShopElement GetShopElementById(string id)
+    {
+        return _elements.FirstOrDefault(x => x.Id == id);
+    }
+
+    public ShopElement GetShopElementBySaveId(int saveId)
+    {
+        return _elements.FirstOrDefault(x => x.SaveId == saveId);
     }
 
     /// <summary>

@@ -19,6 +19,11 @@ public class ShopElement
 
     public bool Locked = true;
 
+    /// <summary>
+    /// Set once the lot's skin is on the thing it dresses (a pet the player owns).
+    /// </summary>
+    public bool skinApplied;
+
     public ShopElementData Data = new ShopElementData();
 
     /// <summary>

@@ -25,9 +25,14 @@ public class UIGameWindow : UIBaseWindow
     /// <summary>
     /// Nothing animates here, so every mode hides at once.
     /// </summary>
-    public void HideHUD(UIAnimationMode mode)
+    public void HideHUD(UIAnimationMode mode = UIAnimationMode.Default)
     {
         hud.SetActive(false);
+    }
+
+    public void OpenJournal()
+    {
+        ManagerLocator.Get<IDialogManager>().Open<JournalDialog>("JournalDialog");
     }
 
     /// <summary>
@@ -35,7 +40,7 @@ public class UIGameWindow : UIBaseWindow
     /// </summary>
     public void OpenWardrobe(string category, string itemId)
     {
-        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>("WardrobeDialog", null, category, itemId);
+        ManagerLocator.Get<IDialogManager>().Open<WardrobeDialog>("WardrobeDialog", null, category, itemId);
     }
 
     public void ShowHideIcons(bool show)

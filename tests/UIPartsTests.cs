@@ -196,7 +196,7 @@ public class UIPartsTests
         game.RemoveOneHeart();
         foreach (string name in new[] { "RewardLives", "Reward" })
         {
-            var item = Resources.Load<GameObject>(name).AddComponent<UIRewardItem>();
+            var item = Resources.Load<Transform>(name).gameObject.AddComponent<UIRewardItem>();
             item.textElement = new GameObject("amount");
             item.icon = new GameObject("icon").AddComponent<Image>();
         }
@@ -249,12 +249,13 @@ public class UIPartsTests
         Assert.True(Opened("RouletteRewardDialog"));
 
         // A wardrobe lot is unlocked and shown in the wardrobe at once.
+        game.MagicBox.GetShopElementById("BenchWhite").Data.Category = "Benches";
         row = Object.Instantiate(Resources.Load<UIGiftRequestItem>("GiftRow"));
         row.Origin = new InboxMessage { Product = new Product(Source<ShopItemSource>("{'shopItemId':'BenchWhite','m_Prefab':{'bundleName':'rewards','assetName':'Reward'},'icon':{'bundleName':'rewards','assetName':'Bench'}}"), 1) };
         Assert.Equal(string.Empty, row.giftAmount.text);
         row.OnButtonClick();
         Assert.False(game.MagicBox.GetShopElementById("BenchWhite").Locked);
-        Assert.True(Opened("WardrobeDialog"));
+        Assert.Equal("Benches", ManagerLocator.Get<IDialogManager>().GetDialog<WardrobeDialog>("WardrobeDialog").Category);
 
         row = Object.Instantiate(Resources.Load<UIGiftRequestItem>("GiftRow"));
         row.Origin = new InboxMessage();

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace Products
 {
     /// <summary>
-    /// The look of a reward: its icon and its amount text.
+    /// The view of a reward on a source's prefab.
     /// </summary>
     public class UIRewardItem : MonoBehaviour
     {
