@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// The gardens a thing belongs to, as bit flags: the main scene, the island or both.
+/// The locations a thing belongs to: the main garden scene, the island, or both.
 /// </summary>
 [Flags]
 public enum LocationOptions
