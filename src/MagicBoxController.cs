@@ -50,6 +50,15 @@ public class MagicBoxController
         }
     }
 
+    /// <summary>
+    /// The wardrobe category of the lot; null for an unknown id.
+    /// </summary>
+    public string GetCategoryById(string id)
+    {
+        ShopElement element = GetShopElementById(id);
+        return element == null ? null : element.Data.Category;
+    }
+
     public IEnumerable<ShopElement> GetAllShopElements()
     {
         return _elements;

@@ -1,4 +1,7 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Friends' gifts and requests received from the game server for the inbox.
@@ -7,7 +10,10 @@ public class MessagesManager : SimpleMonoSingleton<MessagesManager>
 {
     public const string NotificationKey = "Messages";
 
-    public List<string> Messages { get; } = new List<string>();
+    /// <summary>Seconds the reward animation of an accepted gift lasts.</summary>
+    public const float REWARD_ANIMATION_TIME = 1f;
+
+    public List<InboxMessage> Messages { get; } = new List<InboxMessage>();
 
     /// <summary>
     /// Starts a new session of the inbox: earlier messages are dropped until the server sends
@@ -24,5 +30,19 @@ public class MessagesManager : SimpleMonoSingleton<MessagesManager>
     public void UpdateMessagesCount(int count)
     {
         GameController.Instance.UINotifications.SetCount(NotificationKey, count);
+    }
+
+    /// <summary>
+    /// Plays the reward animation of the product (no art here: it only takes its time), then calls onDone.
+    /// </summary>
+    public void ShowAnimtion(Products.Product product, Action onDone)
+    {
+        StartCoroutine(AnimationRoutine(onDone));
+    }
+
+    private IEnumerator AnimationRoutine(Action onDone)
+    {
+        yield return new WaitForSeconds(REWARD_ANIMATION_TIME);
+        onDone();
     }
 }

@@ -23,4 +23,14 @@ public class ShopElement
     /// Set once the lot's skin is on the thing it dresses (a pet the player owns).
     /// </summary>
     public bool skinApplied;
+
+    public ShopElementData Data = new ShopElementData();
+
+    /// <summary>
+    /// The skin a location lot puts on its building; none for a lot without one.
+    /// </summary>
+    public ShopCustomization CreateCustomization()
+    {
+        return string.IsNullOrEmpty(Data.Building) ? null : new ShopCustomization(Data.Building, Data.Skin);
+    }
 }

@@ -35,6 +35,14 @@ public class UIGameWindow : UIBaseWindow
         ManagerLocator.Get<IDialogManager>().Open<JournalDialog>("JournalDialog");
     }
 
+    /// <summary>
+    /// Opens the wardrobe at the category, showing the item.
+    /// </summary>
+    public void OpenWardrobe(string category, string itemId)
+    {
+        ManagerLocator.Get<IDialogManager>().Open<WardrobeDialog>("WardrobeDialog", null, category, itemId);
+    }
+
     public void ShowHideIcons(bool show)
     {
         icons.SetActive(show);

@@ -66,7 +66,7 @@ namespace DG.Tweening
         {
             if (!active) return;
             // The target is gone (a destroyed Unity object): the tween dies with it, as in DOTween's safe mode.
-            if (!m_Target)
+            if (!ReferenceEquals(m_Target, null) && !m_Target)
             {
                 Kill();
                 return;
