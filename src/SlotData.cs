@@ -4,7 +4,8 @@ using Match3Engine;
 
 /// <summary>
 /// One slot of the level data: its cell, gravity side (below 1 means the default), whether new
-/// chips are born there, and the element data placed on it.
+/// chips are born there, and the element data placed on it. A level may give what stands on the
+/// slot in the editor's cell form instead (cell), turned into element data when it is read.
 /// </summary>
 [Serializable]
 public class SlotData
@@ -14,6 +15,7 @@ public class SlotData
     public int gravitySide;
     public bool birth;
     public List<BaseElementData> elements = new List<BaseElementData>();
+    public Match3Level.CellData cell;
 
     public T GetElementData<T>() where T : BaseElementData
     {

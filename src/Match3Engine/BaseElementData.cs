@@ -9,6 +9,13 @@ namespace Match3Engine
     public abstract class BaseElementData : ScriptableObject
     {
         /// <summary>
+        /// Takes the values this data keeps from a level cell (ElementDataTools); none by default.
+        /// </summary>
+        public virtual void SetData(Match3Level.CellData cell)
+        {
+        }
+
+        /// <summary>
         /// Builds the element on parent; null when the data only configures the slot.
         /// </summary>
         public abstract MonoBehaviour GenerateNewElement(Element parentElement);

@@ -91,9 +91,21 @@ namespace Match3Engine
             return ld;
         }
 
+        /// <summary>
+        /// The board of a level; cells given in the editor's form become element data once.
+        /// </summary>
         public FieldDataSO GetFieldData(int level)
         {
-            return Resources.Load<FieldDataSO>(levelsPath + "Field" + level);
+            FieldDataSO fd = Resources.Load<FieldDataSO>(levelsPath + "Field" + level);
+            foreach (SlotData slot in fd != null ? fd.slots : new SlotData[0])
+            {
+                if (slot.cell != null)
+                {
+                    ElementDataTools.SetElementDataFromCellData(slot.cell, fd, slot.x, slot.y, slot.elements.Add);
+                    slot.cell = null;
+                }
+            }
+            return fd;
         }
 
         public void RemoveEventsMechanicsSO()
