@@ -9,6 +9,7 @@ public class TileAudioFXData
     public string appear = "Appear";
     public string match = "Match";
     public string crush = "Crush";
+    public string click = "Click";
 
     public string AppearClipName
     {
@@ -23,5 +24,10 @@ public class TileAudioFXData
     public string CrushClipName
     {
         get { return crush; }
+    }
+
+    public string ClickClipName
+    {
+        get { return click; }
     }
 }

@@ -25,6 +25,8 @@ namespace Match3Engine
         [NonSerialized] public bool falling;
         [NonSerialized] public int movementID;
 
+        [SerializeField] protected string _tapAnimClipName = "Tap";
+
         private int _flashEvent = -1;
 
         public virtual int Id
@@ -97,6 +99,30 @@ namespace Match3Engine
         public virtual bool OnExplode()
         {
             return OnMatch();
+        }
+
+        /// <summary>
+        /// The name of the chip's mechanic (its effects and settings).
+        /// </summary>
+        public virtual string MechSetName
+        {
+            get { return GetType().Name; }
+        }
+
+        /// <summary>
+        /// A tap on the chip's slot; true when the chip reacted (a plain chip does not).
+        /// </summary>
+        public virtual bool OnDefaultClick(Slot selected)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Where the chip's art is centred; a chip covering several slots overrides it.
+        /// </summary>
+        public virtual Vector3 GetElementCenter()
+        {
+            return transform.position;
         }
 
         public bool CanInteract()
@@ -172,6 +198,14 @@ namespace Match3Engine
             GravitySettings settings = fieldManager.GravitySettings;
             float step = (settings != null ? settings.fallSpeed : GravitySettings.DefaultFallSpeed) * fieldManager.slotDistance * deltaTime;
             transform.localPosition = distance <= step ? Vector3.zero : pos - pos * (step / distance);
+        }
+
+        /// <summary>
+        /// Removes the chip after delay seconds (its destroy animation).
+        /// </summary>
+        protected void DestroyChip(float delay)
+        {
+            InvokeHelper.Invoke(DestroyChip, delay);
         }
 
         protected virtual void DestroyChip()

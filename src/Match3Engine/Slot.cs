@@ -109,6 +109,14 @@ namespace Match3Engine
             _linked = chip;
         }
 
+        public void UnLinkChip(Chip chip)
+        {
+            if (_linked == chip)
+            {
+                _linked = null;
+            }
+        }
+
         public void AddSubstrate(Substrate substrate)
         {
             _substrates.Add(substrate);

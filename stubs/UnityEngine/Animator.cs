@@ -48,6 +48,7 @@ namespace UnityEngine
         }
 
         private readonly Dictionary<string, float> m_Parameters = new Dictionary<string, float>();
+        private readonly Dictionary<int, float> m_LayerWeights = new Dictionary<int, float>();
         private readonly HashSet<string> m_Triggers = new HashSet<string>();
         private readonly List<State> m_States = new List<State>();
         private State m_Current;
@@ -84,6 +85,11 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             m_Triggers.Add(name);
+        }
+
+        public void SetLayerWeight(int layerIndex, float weight)
+        {
+            m_LayerWeights[layerIndex] = weight;
         }
 
         public void Play(string stateName)

@@ -49,7 +49,15 @@ namespace Match3Engine.Core
             if (_childs.Remove(element))
             {
                 element.Parent = null;
+                element.OnRemoved(this);
             }
+        }
+
+        /// <summary>
+        /// Called on the element once it has been taken out of fromElement.
+        /// </summary>
+        public virtual void OnRemoved(Element fromElement)
+        {
         }
 
         public virtual Element GetChild(bool last = false)
