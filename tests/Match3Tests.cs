@@ -7,8 +7,19 @@ using Match3Engine;
 using UnityEngine;
 using Xunit;
 
-public class Match3Tests
+public class Match3Tests : IDisposable
 {
+    /// <summary>A level left unfinished is left as the game leaves it, so the garden runs on (its dialog queue).</summary>
+    public void Dispose()
+    {
+        EventManager.Instance.RemoveHandlers(new[] {_recorder});
+        if (GameController.HasInstance && GameController.Instance.IsMatch3State)
+        {
+            SessionAssistant.Instance.EndSession();
+            GameController.Instance.ReturnFromMatch3();
+        }
+    }
+
     /// <summary>Told what a game unit and the level analytics are told.</summary>
     private class Recorder : IGameUnit, IMatch3LevelAnalyticsHandler
     {
@@ -30,13 +41,14 @@ public class Match3Tests
     /// The running game enters a level as the program does; the level's scene objects (the field
     /// camera, the level controller with its HUD canvas) come as the scene would hold them.
     /// </summary>
-    private static Recorder Play(int level)
+    private Recorder _recorder;
+
+    private Recorder Play(int level)
     {
         GameController game = TestGame.Start();
-        typeof(EventManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); // a level left unfinished by an earlier test
         Randomizing.RandomProvider.Current = new Randomizing.RandomProvider(level);
         UnityEngine.Random.InitState(level);
-        Recorder recorder = new Recorder();
+        Recorder recorder = _recorder = new Recorder();
         typeof(GameController).GetMethod("AddGameUnit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, new object[] {recorder});
         EventManager.Instance.AddHandlers(new[] {recorder});
         new GameObject("FieldCamera").AddComponent<FieldCamera>();
