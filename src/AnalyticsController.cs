@@ -1,11 +1,12 @@
 using DevToDev;
+using Christmas2019.Analytics;
 using Game.Analytics;
 
 /// <summary>
 /// Sends the game's analytics events to the analytics SDK. It is registered with EventManager for
 /// the product-movement events.
 /// </summary>
-public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductMovementAnalytics
+public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductMovementAnalytics, IChristmasAnalytics, IMultiOffersAnalytics
 {
     protected override void Init()
     {
@@ -47,5 +48,19 @@ public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductM
         eventParams.AddParam("triggerId", source.triggerId);
         eventParams.AddParam("triggerSourceId", source.triggerSourceId);
         Analytics.CustomEvent("currencyMovement", eventParams);
+    }
+
+    public void OnChristmasFUE()
+    {
+        Analytics.CustomEvent("christmasFue", new CustomEventParams());
+    }
+
+    public void OnOfferShowUp(MultiOfferEventItem eventItem)
+    {
+        CustomEventParams eventParams = new CustomEventParams();
+        eventParams.AddParam("eventId", eventItem.id);
+        eventParams.AddParam("packsPurchased", eventItem.GetTotalPacksPurchased());
+        eventParams.AddParam("auto", eventItem.IsAutoOpened ? 1 : 0);
+        Analytics.CustomEvent("multiOfferShowUp", eventParams);
     }
 }

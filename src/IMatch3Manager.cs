@@ -14,4 +14,9 @@ public interface IMatch3Manager
     /// Counts the unfinished level as lost.
     /// </summary>
     void LoseMatch3Level(string reason);
+
+    /// <summary>
+    /// Opens the start window of the mode's current level, at once or in the dialog queue.
+    /// </summary>
+    void ShowStartWindow(bool immediately, System.Action<BaseDialog> onClose);
 }

@@ -4,10 +4,8 @@ using System;
 /// A lot of the magic box shop: locked until bought, available once its quest is complete.
 /// </summary>
 [Serializable]
-public class ShopElement
+public class ShopElement : BaseLockedObject
 {
-    public string Id;
-
     public int SaveId;
 
     /// <summary>
@@ -17,10 +15,32 @@ public class ShopElement
 
     public bool Available;
 
-    public bool Locked = true;
+    /// <summary>
+    /// The lot's price and the currency it is paid in; other currencies read a price of 0.
+    /// </summary>
+    public int Price;
+    public SoftCurrencyType Currency;
 
     /// <summary>
     /// Set once the lot's skin is on the thing it dresses (a pet the player owns).
     /// </summary>
     public bool skinApplied;
+
+    public int GetPrice(SoftCurrencyType currency)
+    {
+        return currency == Currency ? Price : 0;
+    }
+
+    public bool IsPurchased()
+    {
+        return !Locked;
+    }
+
+    /// <summary>
+    /// A lot not bought yet whose price in that currency the amount covers.
+    /// </summary>
+    public bool CanPurchase(SoftCurrencyType currency, int amount)
+    {
+        return !IsPurchased() && Currency == currency && amount >= Price;
+    }
 }

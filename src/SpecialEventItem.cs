@@ -1,14 +1,30 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Cutscene;
+using UnityEngine;
 
 /// <summary>
-/// One special event: the time it runs and the parts that carry its rules.
+/// One special event (an asset): the time it runs, its dialogs, the parts that carry its rules and the
+/// conditions to enter it. Its progress is saved by SpecialEventsController under its id.
 /// </summary>
-public class SpecialEventItem
+public class SpecialEventItem : ScriptableObject
 {
-    public readonly List<EventPart> Parts = new List<EventPart>();
+    public string id;
 
     /// <summary>
-    /// Unix seconds; the event runs from StartTime up to, not including, EndTime.
+    /// The event's dialog, and the dialog that opens first while the player has not started the event
+    /// (none: the event's dialog at once).
+    /// </summary>
+    public string popupName;
+    public string startPopupName;
+
+    public List<EventPart> Parts = new List<EventPart>();
+    public List<ConditionNode> Conditions = new List<ConditionNode>();
+
+    /// <summary>
+    /// Unix seconds; the event runs from StartTime up to, not including, EndTime. An EndTime of 0 means
+    /// no end (an untimed event).
     /// </summary>
     public int StartTime;
     public int EndTime;
@@ -18,14 +34,81 @@ public class SpecialEventItem
     /// </summary>
     public bool FueCompleted;
 
-    public bool IsAvailable()
+    private bool _userStarted;
+
+    /// <summary>
+    /// Raised whenever the event's progress changes.
+    /// </summary>
+    public event Action OnModelUpdate;
+
+    public virtual bool IsAvailable()
     {
         int now = DateTimeUtils.GetCurrentTime();
-        return now >= StartTime && now < EndTime;
+        return now >= StartTime && (!IsTimedEvent() || now < EndTime);
     }
 
     public bool IsFueCompleted()
     {
         return FueCompleted;
+    }
+
+    public bool IsTimedEvent()
+    {
+        return EndTime > 0;
+    }
+
+    public int GetSecondsLeft()
+    {
+        return Math.Max(0, EndTime - DateTimeUtils.GetCurrentTime());
+    }
+
+    public T GetPart<T>() where T : EventPart
+    {
+        return Parts.OfType<T>().FirstOrDefault();
+    }
+
+    public T GetCondition<T>() where T : ConditionNode
+    {
+        return Conditions.OfType<T>().FirstOrDefault();
+    }
+
+    public bool IsUserStartEvent()
+    {
+        return _userStarted;
+    }
+
+    public void OnUserStartEvent()
+    {
+        _userStarted = true;
+        Save();
+    }
+
+    /// <summary>
+    /// The event icon's click: the start dialog until the player has started the event, then the
+    /// event's dialog.
+    /// </summary>
+    public virtual void OnIconClick()
+    {
+        string dialog = _userStarted || string.IsNullOrEmpty(startPopupName) ? popupName : startPopupName;
+        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(dialog, null, this);
+    }
+
+    public virtual void ApplyData(SpecialEventSaveItem eventItem)
+    {
+        _userStarted = eventItem.GetValue(SpecialEventSaveKey.UserStarted) == 1;
+    }
+
+    public virtual void UpdateData(SpecialEventSaveItem eventItem)
+    {
+        eventItem.SetValue(SpecialEventSaveKey.UserStarted, _userStarted ? 1 : 0);
+    }
+
+    /// <summary>
+    /// Writes the event's progress into the save and tells the views.
+    /// </summary>
+    protected void Save()
+    {
+        MonoSingleton<GameController>.Instance.SpecialEvents.Save(this);
+        OnModelUpdate?.Invoke();
     }
 }

@@ -1,12 +1,26 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Assets.Scripts.Core;
+using GameDevWare.Serialization;
+using UnityEngine;
 
 /// <summary>
-/// The special events of the current profile, and lookup of their parts by type.
+/// The special events of the current profile, and lookup of their parts by type. The events ship
+/// in Resources/SpecialEvents; each keeps its progress in the save's SpecialEventsBlock under its id.
 /// </summary>
 public class SpecialEventsController : BaseGameUnit
 {
+    public const string DATA_PATH = "SpecialEvents";
+
+    /// <summary>
+    /// The shipped events, each with its parts and conditions.
+    /// </summary>
+    public class Data : ScriptableObject
+    {
+        public List<SpecialEventItem> events = new List<SpecialEventItem>();
+    }
+
     private readonly List<SpecialEventItem> _events = new List<SpecialEventItem>();
 
     public List<T> GetParts<T>()
@@ -19,6 +33,11 @@ public class SpecialEventsController : BaseGameUnit
         return _events.SelectMany(x => x.Parts).OfType<T>().Where(match).ToList();
     }
 
+    public SpecialEventItem GetSpecialItemById(string id)
+    {
+        return _events.FirstOrDefault(x => x.id == id);
+    }
+
     /// <summary>
     /// Asks the game server for the profile's events. Without an answer (offline) the current
     /// events stay; the special-events work reads the answer into the list.
@@ -29,10 +48,43 @@ public class SpecialEventsController : BaseGameUnit
     }
 
     /// <summary>
-    /// Drops the events of the previous profile; ReloadFromServer brings the new profile's.
+    /// Drops the events of the previous profile and loads the shipped ones (a fresh copy each time)
+    /// with the current save's progress; ReloadFromServer brings the new profile's.
     /// </summary>
     public void Reset()
     {
         _events.Clear();
+        Data data = Resources.Load<Data>(DATA_PATH);
+        if (data == null)
+        {
+            return;
+        }
+        Dictionary<string, string> saved = StorageController.Instance.SavesData.SpecialEvents.Data;
+        foreach (SpecialEventItem asset in data.events)
+        {
+            SpecialEventItem item = UnityEngine.Object.Instantiate(asset);
+            foreach (EventPart part in item.Parts)
+            {
+                part.EventItem = item;
+            }
+            if (saved != null && saved.TryGetValue(item.id, out string text))
+            {
+                item.ApplyData(Json.Deserialize<SpecialEventSaveItem>(text));
+            }
+            _events.Add(item);
+        }
+    }
+
+    /// <summary>
+    /// Puts the event's progress into the save and writes it.
+    /// </summary>
+    public void Save(SpecialEventItem item)
+    {
+        SpecialEventSaveItem saveItem = new SpecialEventSaveItem();
+        item.UpdateData(saveItem);
+        SpecialEventsBlock block = StorageController.Instance.SavesData.SpecialEvents;
+        block.UpdateBlock();
+        block.Data[item.id] = Json.SerializeToString(saveItem);
+        StorageController.Instance.SaveAll();
     }
 }

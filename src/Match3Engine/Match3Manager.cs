@@ -35,6 +35,7 @@ namespace Match3Engine
 
         private class TypeManager : IMatch3Manager
         {
+            private const string START_WINDOW = "Match3StartDialog";
             private readonly Match3Type _type;
 
             public TypeManager(Match3Type type)
@@ -71,6 +72,21 @@ namespace Match3Engine
                     Block.DefaultLevelLosingStreak++;
                 }
                 Debug.Log("Match3 level lost: " + reason);
+            }
+
+            /// <summary>
+            /// The dialog gets the mode and its level.
+            /// </summary>
+            public void ShowStartWindow(bool immediately, System.Action<BaseDialog> onClose)
+            {
+                if (immediately)
+                {
+                    ManagerLocator.Get<IDialogManager>().Open(START_WINDOW, onClose, _type, GetMatch3Level());
+                }
+                else
+                {
+                    ManagerLocator.Get<IDialogManager>().OpenInQueue(START_WINDOW, onClose, _type, GetMatch3Level());
+                }
             }
         }
     }

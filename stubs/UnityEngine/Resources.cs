@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
@@ -78,6 +79,12 @@ namespace UnityEngine
             return s_Loaded[key] = result;
         }
 
+        /// <summary>Frees a loaded asset: a later Load reads it again.</summary>
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            foreach (string key in s_Loaded.Where(x => x.Value == assetToUnload).Select(x => x.Key).ToList()) s_Loaded.Remove(key);
+        }
+
         internal static void Clear()
         {
             s_Loaded.Clear();
@@ -91,20 +98,51 @@ namespace UnityEngine
         {
             protected override List<MemberInfo> GetSerializableMembers(Type objectType)
             {
-                return Cloner.SerializedFields(objectType).Where(f => !typeof(Object).IsAssignableFrom(f.FieldType)).Cast<MemberInfo>().ToList();
+                return Cloner.SerializedFields(objectType).Where(f => !typeof(Object).IsAssignableFrom(f.FieldType) || typeof(ScriptableObject).IsAssignableFrom(f.FieldType)).Cast<MemberInfo>().ToList();
             }
 
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
             {
                 JsonProperty property = base.CreateProperty(member, memberSerialization);
                 property.Readable = property.Writable = true;
+                if (typeof(Object).IsAssignableFrom(property.PropertyType)) property.ShouldSerialize = x => false;
                 return property;
+            }
+        }
+
+        /// <summary>A ScriptableObject held by an asset (a sub-asset) is read from its JSON object, whose "type" may name
+        /// a subclass; it is never written.</summary>
+        private class SubAssets : JsonConverter
+        {
+            public override bool CanWrite
+            {
+                get { return false; }
+            }
+
+            public override bool CanConvert(Type objectType)
+            {
+                return typeof(ScriptableObject).IsAssignableFrom(objectType);
+            }
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                if (reader.TokenType == JsonToken.Null) return null;
+                JObject json = JObject.Load(reader);
+                string type = (string)json["type"];
+                json.Remove("type");
+                return ScriptableObject.CreateInstance(type == null ? objectType : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(type)).FirstOrDefault(t => t != null) ?? throw new TypeLoadException(type), json.ToString());
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+            {
+                throw new NotSupportedException();
             }
         }
 
         private static readonly JsonSerializerSettings s_Settings = new JsonSerializerSettings
         {
             ContractResolver = new UnityFields(),
+            Converters = { new SubAssets() },
             ObjectCreationHandling = ObjectCreationHandling.Replace
         };
 

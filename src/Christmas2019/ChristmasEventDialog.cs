@@ -1,0 +1,47 @@
+using TMPro;
+using UnityEngine;
+
+namespace Christmas2019
+{
+    /// <summary>
+    /// The event's dialog: the points collected and the event shop, kept up to date while open; its
+    /// play button goes to the next match-3 level.
+    /// </summary>
+    public class ChristmasEventDialog : BaseDialogEventDialog<ChristmasEventItem>
+    {
+        [SerializeField] private UIChristmasShopContainer _shop;
+        [SerializeField] private TMP_Text _pointsText;
+
+        private bool _shopReady;
+
+        public override void OpenWindow(ChristmasEventItem specialEvent, UISpecialEventParams parameters = null)
+        {
+            base.OpenWindow(specialEvent, parameters);
+            if (!_shopReady)
+            {
+                _shop.Init();
+                _shopReady = true;
+            }
+            UpdateView();
+            _specialEvent.OnModelUpdate += UpdateView;
+        }
+
+        public override void Close()
+        {
+            base.Close();
+            _specialEvent.OnModelUpdate -= UpdateView;
+        }
+
+        public override void OnAcceptButtonClick()
+        {
+            base.OnAcceptButtonClick();
+            GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow(true, null);
+        }
+
+        private void UpdateView()
+        {
+            _pointsText.text = _specialEvent.GetCollectedPointsFromSave().ToString();
+            _shop.UpdateContainer(_specialEvent);
+        }
+    }
+}

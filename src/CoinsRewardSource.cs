@@ -1,0 +1,10 @@
+/// <summary>
+/// Gives coins.
+/// </summary>
+public class CoinsRewardSource : RewardSource
+{
+    public override void Give(int amount)
+    {
+        GameManager.Managers.CurrencyGetter.FindForCoins().AddCoins(amount, false, true);
+    }
+}

@@ -1,0 +1,4 @@
+public interface IMultiOffersAnalytics
+{
+    void OnOfferShowUp(MultiOfferEventItem eventItem);
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The kinds of shop lots.
+/// </summary>
+public enum ShopElementType
+{
+    Unknown,
+    CharacterSkin,
+    Pet,
+    Building
+}

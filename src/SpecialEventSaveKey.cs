@@ -1,0 +1,10 @@
+/// <summary>
+/// The values an event keeps in its save (SpecialEventSaveItem).
+/// </summary>
+public enum SpecialEventSaveKey
+{
+    UserStarted,
+    MultiOfferCurrentPackIndex,
+    Points,
+    ModificatorEndTime
+}

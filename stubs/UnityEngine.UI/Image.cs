@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.UI.Image: keeps its sprite (nothing is drawn).
+namespace UnityEngine.UI
+{
+    public class Image : MaskableGraphic
+    {
+        public Sprite sprite { get; set; }
+    }
+}
