@@ -52,6 +52,12 @@ public class SpecialEventItem : ScriptableObject
         return FueCompleted;
     }
 
+    public void CompleteFue()
+    {
+        FueCompleted = true;
+        Save();
+    }
+
     public bool IsTimedEvent()
     {
         return EndTime > 0;
@@ -96,11 +102,13 @@ public class SpecialEventItem : ScriptableObject
     public virtual void ApplyData(SpecialEventSaveItem eventItem)
     {
         _userStarted = eventItem.GetValue(SpecialEventSaveKey.UserStarted) == 1;
+        FueCompleted |= eventItem.GetValue(SpecialEventSaveKey.FueCompleted) == 1;
     }
 
     public virtual void UpdateData(SpecialEventSaveItem eventItem)
     {
         eventItem.SetValue(SpecialEventSaveKey.UserStarted, _userStarted ? 1 : 0);
+        eventItem.SetValue(SpecialEventSaveKey.FueCompleted, FueCompleted ? 1 : 0);
     }
 
     /// <summary>

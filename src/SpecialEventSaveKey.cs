@@ -4,6 +4,7 @@
 public enum SpecialEventSaveKey
 {
     UserStarted,
+    FueCompleted,
     MultiOfferCurrentPackIndex,
     Points,
     ModificatorEndTime

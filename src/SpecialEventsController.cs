@@ -48,6 +48,14 @@ public class SpecialEventsController : BaseGameUnit
     }
 
     /// <summary>
+    /// The unit is made with the game: the shipped events come in at once.
+    /// </summary>
+    public override void OnGameReset()
+    {
+        Reset();
+    }
+
+    /// <summary>
     /// Drops the events of the previous profile and loads the shipped ones (a fresh copy each time)
     /// with the current save's progress; ReloadFromServer brings the new profile's.
     /// </summary>
@@ -59,7 +67,8 @@ public class SpecialEventsController : BaseGameUnit
         {
             return;
         }
-        Dictionary<string, string> saved = StorageController.Instance.SavesData.SpecialEvents.Data;
+        SavesData save = StorageController.Instance.SavesData;
+        Dictionary<string, string> saved = save == null || save.SpecialEvents == null ? null : save.SpecialEvents.Data;
         foreach (SpecialEventItem asset in data.events)
         {
             SpecialEventItem item = UnityEngine.Object.Instantiate(asset);

@@ -20,9 +20,17 @@ public class UIRichFUEObject : MonoBehaviour
     private int _currentStage;
     private Action _updateAction;
 
+    /// <summary>
+    /// Content without stages (no art) closes the window at once.
+    /// </summary>
     public virtual void OnOpen(GameFUEDialog fueWindow)
     {
         _fueWindow = fueWindow;
+        if (stages.Length == 0)
+        {
+            fueWindow.Close();
+            return;
+        }
         SwitchStage(0);
     }
 

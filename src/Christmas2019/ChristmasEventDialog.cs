@@ -4,13 +4,14 @@ using UnityEngine;
 namespace Christmas2019
 {
     /// <summary>
-    /// The event's dialog: the points collected and the event shop, kept up to date while open; its
-    /// play button goes to the next match-3 level.
+    /// The event's dialog: the points collected and the event shop, kept up to date while open, with
+    /// the event tutorial the first time; its play button goes to the next match-3 level.
     /// </summary>
     public class ChristmasEventDialog : BaseDialogEventDialog<ChristmasEventItem>
     {
         [SerializeField] private UIChristmasShopContainer _shop;
         [SerializeField] private TMP_Text _pointsText;
+        [SerializeField] private string _fueDialog = "ChristmasFUEDialog";
 
         private bool _shopReady;
 
@@ -24,6 +25,12 @@ namespace Christmas2019
             }
             UpdateView();
             _specialEvent.OnModelUpdate += UpdateView;
+            // The tutorial shows over the dialog the first time it opens.
+            if (!_specialEvent.IsFueCompleted())
+            {
+                _specialEvent.CompleteFue();
+                ManagerLocator.Get<IDialogManager>().Open<GameFUEDialog>(_fueDialog);
+            }
         }
 
         public override void Close()

@@ -24,7 +24,7 @@ namespace Christmas2019
             // of opening.
             if(_rootHelper == null)
             {
-                _fueWindow.Close();
+                fueWindow.Close();
                 return;
             }
 
