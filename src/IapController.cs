@@ -4,13 +4,16 @@ using UnityEngine.Purchasing;
 
 /// <summary>
 /// The game's store: its products, bought through the platform's billing (here the billing
-/// stand-in, which pays only when a test has set it paid).
+/// stand-in, which pays only when a test has set it paid). PaymentSystem is the platform's: Facebook
+/// payments in the web build (the Facebook canvas), the mobile store elsewhere.
 /// </summary>
 public class IapController : MonoSingleton<IapController>
 {
     public const string PRODUCTS_PATH = "IapProducts";
 
     public IapProductsStorage ProductsStorage { get; private set; }
+
+    public object PaymentSystem { get; set; }
 
     protected override void Init()
     {
@@ -20,6 +23,11 @@ public class IapController : MonoSingleton<IapController>
         {
             ProductsStorage = ScriptableObject.CreateInstance<IapProductsStorage>();
         }
+#if UNITY_WEBGL
+        PaymentSystem = new FBPaymentSystem();
+#else
+        PaymentSystem = new MobileStorePaymentSystem();
+#endif
     }
 
     /// <summary>

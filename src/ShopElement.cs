@@ -26,6 +26,16 @@ public class ShopElement : BaseLockedObject
     /// </summary>
     public bool skinApplied;
 
+    public ShopElementData Data = new ShopElementData();
+
+    /// <summary>
+    /// The skin a location lot puts on its building; none for a lot without one.
+    /// </summary>
+    public ShopCustomization CreateCustomization()
+    {
+        return string.IsNullOrEmpty(Data.Building) ? null : new ShopCustomization(Data.Building, Data.Skin);
+    }
+
     public int GetPrice(SoftCurrencyType currency)
     {
         return currency == Currency ? Price : 0;

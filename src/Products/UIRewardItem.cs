@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Products
 {
@@ -7,5 +8,12 @@ namespace Products
     /// </summary>
     public class UIRewardItem : MonoBehaviour
     {
+        public Image icon;
+        public GameObject textElement;
+
+        public void SetIcon(Sprite sprite)
+        {
+            icon.sprite = sprite;
+        }
     }
 }

@@ -4,10 +4,10 @@ using UnityEngine;
 namespace TriggerOffers
 {
     /// <summary>
-    /// The purchase part of an offer's view: its additional price text (a reference price, a
-    /// discount) shows the arguments as they come.
+    /// The purchase part of an offer view (its price and buy button); its additional price text (a
+    /// reference price, a discount) shows the arguments as they come.
     /// </summary>
-    public class ViewPurchase : MonoBehaviour
+    public class ViewPurchase : View, IViewPurchase
     {
         [SerializeField] private TMP_Text _additionalPriceText;
 
