@@ -36,7 +36,10 @@ namespace Christmas2019
         public override void Close()
         {
             base.Close();
-            _specialEvent.OnModelUpdate -= UpdateView;
+            if (_specialEvent != null)
+            {
+                _specialEvent.OnModelUpdate -= UpdateView;
+            }
         }
 
         public override void OnAcceptButtonClick()
