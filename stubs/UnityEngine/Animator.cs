@@ -92,6 +92,11 @@ namespace UnityEngine
             m_LayerWeights[layerIndex] = weight;
         }
 
+        public void ResetTrigger(string name)
+        {
+            m_Triggers.Remove(name);
+        }
+
         public void Play(string stateName)
         {
             m_Next = stateName;

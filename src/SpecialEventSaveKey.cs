@@ -1,0 +1,11 @@
+/// <summary>
+/// The values an event keeps in its save (SpecialEventSaveItem).
+/// </summary>
+public enum SpecialEventSaveKey
+{
+    UserStarted,
+    FueCompleted,
+    MultiOfferCurrentPackIndex,
+    Points,
+    ModificatorEndTime
+}
