@@ -114,6 +114,10 @@ public class AnimationAssistant : MonoSingleton<AnimationAssistant>
         }
         if (made)
         {
+            if (!SessionAssistant.logic.IsFirstMoveMaked)
+            {
+                SessionAssistant.logic.ProcessFirstMove();
+            }
             session.MovesCount--;
             LevelLoadController.Instance.HUDGetter.SetMovesCount(session.MovesCount);
         }

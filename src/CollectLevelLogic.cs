@@ -21,6 +21,24 @@ public class CollectLevelLogic : LevelLogic
     }
 
     /// <summary>
+    /// Set by the level's first move (a swap, or a mechanic clearing a slot for the player).
+    /// </summary>
+    public bool IsFirstMoveMaked { get; private set; }
+
+    public void ProcessFirstMove()
+    {
+        IsFirstMoveMaked = true;
+    }
+
+    /// <summary>
+    /// True while an unfinished goal still needs tiles of this id.
+    /// </summary>
+    public bool IsTileNeedForCompleteTarget(int id)
+    {
+        return Array.Exists(Collecting, c => c.id == id && c.collected < c.need);
+    }
+
+    /// <summary>
     /// Moves and goals come from the level data; input opens for the new level.
     /// </summary>
     public void Initialize(int levelNum, LevelDataSO ld)

@@ -167,6 +167,7 @@ public static class Constants
     /// </summary>
     public const int SEC_IN_HOUR = 60 * 60;
     public const int SEC_IN_MINUTE = 60;
+    public static readonly UnityEngine.Color TRANSPARENT_COLOR = new UnityEngine.Color(1f, 1f, 1f, 0f);
     /// <summary>
     /// PlayerPrefs keys; changing any of them orphans values already stored on devices.
     /// </summary>

@@ -20,9 +20,12 @@ public class PoolManager : MonoSingleton<PoolManager>
 		return MonoSingleton<PoolManager>.CreateInstance(false);
 	}
 
+	public UnityPool<Match3Engine.ParticleEffectBase> FlyParticle_Pool;
+
 	protected override void Init()
 	{
 		base.Init();
+		InitPool("FlyParticle", name => Instantiate(Resources.Load<Match3Engine.ParticleEffectBase>("Match3/Effects/" + name)), out FlyParticle_Pool, false);
 		return;
 	}
 

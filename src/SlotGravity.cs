@@ -59,7 +59,7 @@ public class SlotGravity : MonoBehaviour
     /// </summary>
     public bool Step()
     {
-        if (_slot.locked || _slot.GetChild<Chip>() != null)
+        if (_slot.locked || _slot.waitChip || _slot.GetChild<Chip>() != null)
         {
             return false;
         }
@@ -95,7 +95,7 @@ public class SlotGravity : MonoBehaviour
     private static Chip Movable(Slot slot)
     {
         Chip chip = slot != null && !slot.locked ? slot.GetChildFromList<Chip>() : null;
-        if (chip == null || chip.destroing || chip.matching || !chip.gameObject.activeSelf)
+        if (chip == null || chip.destroing || chip.matching || chip.LockGravity || !chip.gameObject.activeSelf)
         {
             return null;
         }

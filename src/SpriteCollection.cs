@@ -16,6 +16,14 @@ public class SpriteCollection : ScriptableObject
     public SpriteGroup[] groups = new SpriteGroup[0];
 
     /// <summary>
+    /// The first group.
+    /// </summary>
+    public SpriteGroup GetDefaultSpriteGroup()
+    {
+        return groups[0];
+    }
+
+    /// <summary>
     /// Null when no group has the id.
     /// </summary>
     public SpriteGroup GetSpriteGroup(string id)

@@ -10,6 +10,8 @@ public class TileAudioFXData
     public string match = "Match";
     public string crush = "Crush";
     public string click = "Click";
+    public string move = "Move";
+    public string collect = "Collect";
 
     public string AppearClipName
     {
@@ -29,5 +31,15 @@ public class TileAudioFXData
     public string ClickClipName
     {
         get { return click; }
+    }
+
+    public string MoveClipName
+    {
+        get { return move; }
+    }
+
+    public string CollectClipName
+    {
+        get { return collect; }
     }
 }

@@ -116,6 +116,118 @@ namespace Match3Engine
     }
 
     /// <summary>
+    /// An alarm clock wound to the cell's start level (0-4); it stands in for the chip.
+    /// </summary>
+    public class AlarmClockElementData : BaseElementData
+    {
+        public int level;
+
+        public override void SetData(CellData cell)
+        {
+            level = cell.alarmClock;
+        }
+
+        public override MonoBehaviour GenerateNewElement(Element parentElement)
+        {
+            AlarmClock clock = GameManager.Match3Module.FieldManager.GetNewElement<AlarmClock>("AlarmClock", parentElement);
+            clock.Initialize(level);
+            return clock;
+        }
+
+        public override int GetChipGenerationId()
+        {
+            return -1;
+        }
+    }
+
+    /// <summary>
+    /// An umbrella of the cell's power (levels) and colour; it stands in for the chip.
+    /// </summary>
+    public class UmbrellaElementData : BaseElementData
+    {
+        public int power;
+        public int color;
+
+        public override void SetData(CellData cell)
+        {
+            power = cell.umbrella;
+            color = cell.umbrellaColor;
+        }
+
+        public override MonoBehaviour GenerateNewElement(Element parentElement)
+        {
+            Umbrella umbrella = GameManager.Match3Module.FieldManager.GetNewElement<Umbrella>("Umbrella", parentElement);
+            umbrella.Initialize(power, color);
+            return umbrella;
+        }
+
+        public override int GetChipGenerationId()
+        {
+            return -1;
+        }
+    }
+
+    /// <summary>
+    /// A toaster; it stands in for the chip.
+    /// </summary>
+    public class ToasterElementData : BaseElementData
+    {
+        public override MonoBehaviour GenerateNewElement(Element parentElement)
+        {
+            return GameManager.Match3Module.FieldManager.GetNewElement<Toaster>("Toaster", parentElement);
+        }
+
+        public override int GetChipGenerationId()
+        {
+            return -1;
+        }
+    }
+
+    /// <summary>
+    /// A turtle heading right or left with its shell colours ("1,3,4"; empty or -1 for the
+    /// level's fruits at random); it stands in for the chip.
+    /// </summary>
+    public class TurtleElementData : BaseElementData
+    {
+        public bool moveRight;
+        public string colors;
+
+        public override MonoBehaviour GenerateNewElement(Element parentElement)
+        {
+            Turtle turtle = GameManager.Match3Module.FieldManager.GetNewElement<Turtle>("Turtle", parentElement);
+            turtle.Initialize(moveRight, colors);
+            return turtle;
+        }
+
+        public override int GetChipGenerationId()
+        {
+            return -1;
+        }
+    }
+
+    /// <summary>
+    /// One piece of octopus id with its power (level, 1-based, as the editor's OctopusChip sets
+    /// them); it stands in for the chip.
+    /// </summary>
+    public class OctopusElementData : BaseElementData
+    {
+        public int id;
+        public int level;
+
+        public override MonoBehaviour GenerateNewElement(Element parentElement)
+        {
+            Octopus octopus = GameManager.Match3Module.FieldManager.GetNewElement<Octopus>("Octopus", parentElement);
+            octopus.Initialize(id, level);
+            return octopus;
+        }
+
+        public override int GetChipGenerationId()
+        {
+            return -1;
+        }
+    }
+
+    /// <summary>
     /// Data of a mechanic whose element is not in this build: it is recognised in a level (goals,
     /// mini logics, analytics) and keeps its cell, but nothing is placed for it.
     /// </summary>
@@ -148,12 +260,10 @@ namespace Match3Engine
     public class GardenBoxElementData : MechanicElementData { }
     public class FruitBoxElementData : MechanicElementData { }
     public class AddMoveElementData : MechanicElementData { }
-    public class UmbrellaElementData : MechanicElementData { }
     public class CellphoneElementData : MechanicElementData { }
     public class GroundElementData : MechanicElementData { }
     public class AnimalTargetElementData : MechanicElementData { }
     public class AnimalElementData : MechanicElementData { }
-    public class AlarmClockElementData : MechanicElementData { }
     public class BottleElementData : MechanicElementData { }
     public class JamElementData : MechanicElementData { }
     public class NutElementData : MechanicElementData { }
@@ -162,7 +272,6 @@ namespace Match3Engine
     public class LizardElementData : MechanicElementData { }
     public class IcebergElementData : MechanicElementData { }
     public class CandleElementData : MechanicElementData { }
-    public class ToasterElementData : MechanicElementData { }
     public class CoffeeTrayElementData : MechanicElementData { }
     public class BoatElementData : MechanicElementData { }
     public class MossElementData : MechanicElementData { }

@@ -1,4 +1,5 @@
 using System;
+using Core.InputModule.GameHandlers;
 using Match3Engine.Core;
 using Match3Engine.Features;
 using UnityEngine;
@@ -16,6 +17,10 @@ namespace Match3Engine
         public bool LockSwap;
         public bool LockMatch;
         public bool LockReplace;
+        /// <summary>
+        /// Set when gravity may not move the chip.
+        /// </summary>
+        public bool LockGravity;
 
         [NonSerialized] public bool matching;
         [NonSerialized] public bool destroing;
@@ -24,8 +29,13 @@ namespace Match3Engine
         /// </summary>
         [NonSerialized] public bool falling;
         [NonSerialized] public int movementID;
+        /// <summary>
+        /// Set on a chip of a match that is about to become a bonus chip.
+        /// </summary>
+        [NonSerialized] public bool collapseToPowerup;
 
         [SerializeField] protected string _tapAnimClipName = "Tap";
+        [SerializeField] private ArtRootVerticalGroup _artRoot;
 
         private int _flashEvent = -1;
 
@@ -33,6 +43,27 @@ namespace Match3Engine
         {
             get { return _id; }
             set { _id = value; }
+        }
+
+        /// <summary>
+        /// The goal id the chip stands for: its own colour unless it makes chips of another.
+        /// </summary>
+        public virtual int CollectId
+        {
+            get { return Id; }
+        }
+
+        /// <summary>
+        /// The chip's renderers (art layers).
+        /// </summary>
+        public ArtRootComponent artRootComponent
+        {
+            get { return _artRoot; }
+        }
+
+        protected Transform _tr
+        {
+            get { return transform; }
         }
 
         /// <summary>
@@ -102,14 +133,6 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// The name of the chip's mechanic (its effects and settings).
-        /// </summary>
-        public virtual string MechSetName
-        {
-            get { return GetType().Name; }
-        }
-
-        /// <summary>
         /// A tap on the chip's slot; true when the chip reacted (a plain chip does not).
         /// </summary>
         public virtual bool OnDefaultClick(Slot selected)
@@ -130,14 +153,69 @@ namespace Match3Engine
             return !destroing && !matching && !falling && gameObject.activeSelf;
         }
 
-        public void PlayAnimation(string name)
+        /// <summary>
+        /// Plays the clip now, or once the current one ends when queued.
+        /// </summary>
+        public virtual void PlayAnimation(string name, bool queued = false)
         {
             AnimationName = name;
+            if (_animation && queued)
+            {
+                _animation.PlayQueued(name);
+            }
+            else if (_animation)
+            {
+                _animation.Play(name);
+            }
         }
 
-        public void PlayIdleAnimation()
+        public virtual void PlayIdleAnimation(bool queued = false)
         {
-            PlayAnimation("Idle");
+            PlayAnimation("Idle", queued);
+        }
+
+        public virtual void StopAnimation()
+        {
+            if (_animation)
+            {
+                _animation.Stop();
+            }
+        }
+
+        /// <summary>
+        /// The clip's length in seconds, 0 for a clip the chip does not have.
+        /// </summary>
+        public float GetAnimationLength(string name)
+        {
+            AnimationState state = _animation ? _animation[name] : null;
+            return state ? state.length : 0f;
+        }
+
+        /// <summary>
+        /// A clear takes the chip off the board without counting it for the goals; chips that
+        /// count when cleared add that.
+        /// </summary>
+        public override bool OnClear()
+        {
+            destroing = true;
+            DestroyChip();
+            return true;
+        }
+
+        /// <summary>
+        /// A tap while a booster handles taps: the visitor takes the chip by its kind.
+        /// </summary>
+        public virtual void OnClick(IHandlerVisitor visitor)
+        {
+            visitor.OnClick(this);
+        }
+
+        /// <summary>
+        /// The hammer hits a plain chip as an explosion does.
+        /// </summary>
+        public virtual void OnHammerClick(HammerHandlerVisitor visitor)
+        {
+            visitor.ApplyHammer(this, OnExplode);
         }
 
         /// <summary>
@@ -181,7 +259,7 @@ namespace Match3Engine
         /// <summary>
         /// Slides the chip towards its slot; falling ends when it arrives. A stale hint stops.
         /// </summary>
-        public void OnUpdate(float deltaTime)
+        public override void OnUpdate(float deltaTime)
         {
             if (_flashEvent >= 0 && SessionAssistant.Instance.EventCount != _flashEvent)
             {

@@ -10,5 +10,14 @@ namespace Match3Engine
         public int id;
         public Transform item;
         public Vector3 bornPos;
+        /// <summary>
+        /// The mechanic whose art flies to the goal.
+        /// </summary>
+        public string mechSettingsName;
+        /// <summary>
+        /// Set when the item goes without the flight to its goal.
+        /// </summary>
+        public bool simple;
+        public string onCollectSound;
     }
 }

@@ -46,6 +46,14 @@ namespace Match3Engine
             return slot.x * d[0] + slot.y * d[1];
         }
 
+        /// <summary>
+        /// Fills result with the slots that pass the predicate, in the order given.
+        /// </summary>
+        public void GetSlotlist(List<Slot> slots, System.Predicate<Slot> predicate, ref List<Slot> result)
+        {
+            result = slots.FindAll(predicate);
+        }
+
         public void RemoveField()
         {
             SetGravityActive(false);

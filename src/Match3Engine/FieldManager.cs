@@ -396,8 +396,8 @@ namespace Match3Engine
 
         /// <summary>
         /// Links the slots to the right, above and diagonally from mainSl to its chip, hiding any
-        /// chip already there; multiplier 2 links three extra slots. Only those three lines are
-        /// covered, and every linked slot must exist.
+        /// chip already there: the whole block, so multiplier 3 links the 8 other slots of a 3x3
+        /// block. Every linked slot must exist.
         /// </summary>
         public void InitMultiChip<T>(Slot mainSl, int multiplier, Match3Field m3Field) where T:Chip
         {
@@ -422,8 +422,9 @@ namespace Match3Engine
                 childSlot.LinkChip(mainchip);
             }
             for (int i = 1; i < multiplier; i++)
+            for (int j = 1; j < multiplier; j++)
             {
-                childSlot = m3Field.GetSlot(mainSl.x + i, mainSl.y + i);
+                childSlot = m3Field.GetSlot(mainSl.x + i, mainSl.y + j);
                 if (childSlot.GetChild<Chip>(false))
                 {
                     childSlot.GetChild<Chip>(false).HideChip();

@@ -18,6 +18,11 @@ namespace Match3Engine
         private Slot[,] _slots;
 
         /// <summary>
+        /// Chips a mechanic keeps track of (umbrellas), added while they live.
+        /// </summary>
+        [NonSerialized] public readonly List<Chip> cachedItems = new List<Chip>();
+
+        /// <summary>
         /// The chips now on the board; hidden and removed chips are left out.
         /// </summary>
         public List<Chip> allChips
@@ -41,6 +46,16 @@ namespace Match3Engine
                 return null;
             }
             return _slots[x, y];
+        }
+
+        public void CacheItem(Chip item)
+        {
+            cachedItems.Add(item);
+        }
+
+        public void RemoveCachedItem(Chip item)
+        {
+            cachedItems.Remove(item);
         }
 
         public void SetSlot(int x, int y, Slot slot)

@@ -37,6 +37,11 @@ namespace Match3Engine
             get { return GetModuleSettings<TasksManager>(); }
         }
 
+        public MechanicsInteraction MechanicsInteraction
+        {
+            get { return GetModuleSettings<MechanicsInteraction>(); }
+        }
+
         public Match3Manager Match3Manager
         {
             get { return _match3Manager ?? (_match3Manager = new Match3Manager()); }

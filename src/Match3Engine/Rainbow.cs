@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace Match3Engine
@@ -7,10 +8,26 @@ namespace Match3Engine
     /// </summary>
     public class Rainbow : Chip
     {
+        /// <summary>
+        /// Called once the rainbow is gone (a turtle waits for it to step in).
+        /// </summary>
+        [NonSerialized] public Action OnRainbowDestroy;
+
         protected override void Awake()
         {
             base.Awake();
             LockMatch = true;
+        }
+
+        protected override void DestroyChip()
+        {
+            base.DestroyChip();
+            Action destroyed = OnRainbowDestroy;
+            OnRainbowDestroy = null;
+            if (destroyed != null)
+            {
+                destroyed();
+            }
         }
 
         /// <summary>

@@ -19,6 +19,10 @@ namespace Match3Engine
         public bool locked;
         public bool LockSwap;
         public bool LockReplace;
+        /// <summary>
+        /// Set while a chip is on its way here (a spawn or a move): gravity leaves the slot alone.
+        /// </summary>
+        public bool waitChip;
 
         private Match3Field _field;
         private Chip _linked;
@@ -165,6 +169,15 @@ namespace Match3Engine
             {
                 chip.OnExplode();
             }
+        }
+
+        /// <summary>
+        /// Clears the slot's chip (a linked chip first).
+        /// </summary>
+        public override bool OnClear()
+        {
+            Chip chip = GetChild<Chip>();
+            return chip && chip.OnClear();
         }
 
         /// <summary>

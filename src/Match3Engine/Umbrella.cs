@@ -220,7 +220,7 @@ namespace Match3Engine
 				PlayAnimation(_umbrellaTapOpened);
 			}
 
-			MonoSingleton<AudioAssistant>.Instance.Shot(Match3Engine.AudioFXData.ClickClipName);
+			MonoSingleton<AudioAssistant>.Instance.Shot(AudioFXData.ClickClipName);
 			return false;
 		}
 	}

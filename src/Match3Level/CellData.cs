@@ -13,6 +13,7 @@ namespace Match3Level
         public int leaf, subId, streamNum, rabbitHole, block, gardenBox, countFreeMoves, umbrella, cellphoneLevel, bombPower;
         public int mud, rock, ladyBug, cBCapacity, grassSpawner, rocketBox, soil, ice, yogurt, locks, statue;
         public int fruit = -1, colorBoxColorId = -1, fruitBox = -1, alarmClock = -1, boatColorId = -1, lifebuoy = -1;
+        public int umbrellaColor;
         public string cbColorId;
         public bool lizardBirth, lizardExtBirth, isColletor, streamCel, star, animalTarget, iceberg, candle, toaster;
         public bool coffeeTray, moss, water, snail, butterfly;

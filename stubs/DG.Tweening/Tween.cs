@@ -1,5 +1,6 @@
 // Stand-in for DOTween: tweens run over the stand-in's frames on Time.deltaTime, ease their value, loop, pause and restart, and call OnComplete.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -26,9 +27,11 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal bool autoKill = true;
-        private readonly Object m_Target;
+        internal float delay;
+        internal readonly Object m_Target;
         private readonly Action<float> m_Apply;
         private readonly float m_Duration;
+        internal static readonly List<Tween> live = new List<Tween>();
         private float m_Elapsed;
         private bool m_Playing = true;
 
@@ -38,6 +41,8 @@ namespace DG.Tweening
             m_Target = target;
             m_Duration = duration;
             m_Apply = apply;
+            live.RemoveAll(t => !t.active);
+            live.Add(this);
             EngineLoop.beforeFrame.Add(Step);
         }
 
@@ -74,7 +79,8 @@ namespace DG.Tweening
             EngineLoop.beforeFrame.Add(Step);
             if (!m_Playing) return;
             m_Elapsed += Time.deltaTime;
-            float span = m_Duration <= 0f ? 0f : m_Elapsed / m_Duration;
+            if (m_Elapsed < delay) return;
+            float span = m_Duration <= 0f ? 0f : (m_Elapsed - delay) / m_Duration;
             int loop = (int)span;
             bool done = m_Duration <= 0f || loops >= 0 && loop >= loops;
             float t = done ? 1f : span - loop;

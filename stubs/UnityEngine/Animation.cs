@@ -36,6 +36,15 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>Plays the named state once the current one has ended.</summary>
+        public AnimationState PlayQueued(string animation)
+        {
+            float start = isPlaying ? m_StartedAt + m_Playing.length : Time.time;
+            Play(animation);
+            m_StartedAt = start;
+            return m_Playing;
+        }
+
         public void Stop()
         {
             m_Playing = null;

@@ -6,5 +6,10 @@ namespace UnityEngine
         public string name { get; set; }
         public float time { get; set; }
         public float length { get; set; }
+
+        public static implicit operator bool(AnimationState state)
+        {
+            return !ReferenceEquals(state, null);
+        }
     }
 }

@@ -34,6 +34,9 @@ namespace UnityEngine
     {
         private bool m_Instanced;
 
+        public string sortingLayerName { get; set; } = "Default";
+        public int sortingOrder { get; set; }
+
         public Material sharedMaterial { get; set; } = new Material();
 
         /// <summary>The renderer's own copy of its shared material, made on first use, as Unity does.</summary>

@@ -1,8 +1,10 @@
-// Stand-in for UnityEngine.SpriteRenderer: keeps its colour (rendering has no effect).
+// Stand-in for UnityEngine.SpriteRenderer: keeps its sprite, colour and flip (rendering has no effect).
 namespace UnityEngine
 {
-    public class SpriteRenderer : Component
+    public class SpriteRenderer : Renderer
     {
         public Color color { get; set; } = Color.white;
+        public Sprite sprite { get; set; }
+        public bool flipX { get; set; }
     }
 }

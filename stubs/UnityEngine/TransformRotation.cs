@@ -37,6 +37,11 @@ namespace UnityEngine
             localRotation = localRotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z);
         }
 
+        public void Rotate(Vector3 axis, float angle)
+        {
+            Rotate(axis * angle);
+        }
+
         /// <summary>Points the forward axis (z) at the target with no roll (the up is taken as the world's y).</summary>
         public void LookAt(Transform target, Vector3 worldUp)
         {

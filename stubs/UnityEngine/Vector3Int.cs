@@ -12,6 +12,11 @@ namespace UnityEngine
             this.z = z;
         }
 
+        public static Vector3Int zero
+        {
+            get { return new Vector3Int(0, 0, 0); }
+        }
+
         public static Vector3Int one
         {
             get { return new Vector3Int(1, 1, 1); }

@@ -10,6 +10,7 @@ namespace Match3Engine.Core
     public abstract class Element : MonoBehaviour
     {
         [SerializeField] private TileAudioFXData _audioFXData = new TileAudioFXData();
+        [SerializeField] protected Animation _animation;
 
         private readonly List<Element> _childs = new List<Element>();
 
@@ -28,6 +29,49 @@ namespace Match3Engine.Core
         public TileAudioFXData AudioFXData
         {
             get { return _audioFXData; }
+        }
+
+        /// <summary>
+        /// The name of the element's mechanic (its effects and settings).
+        /// </summary>
+        public virtual string MechSetName
+        {
+            get { return GetType().Name; }
+        }
+
+        /// <summary>
+        /// The effects of the element's mechanic (Match3/Mechanics/{MechSetName}).
+        /// </summary>
+        public MechanicSet MechSet
+        {
+            get { return Resources.Load<MechanicSet>("Match3/Mechanics/" + MechSetName); }
+        }
+
+        /// <summary>
+        /// Cleared off the board by a clear (not a match); true when the element reacted. A bare
+        /// element has nothing to clear.
+        /// </summary>
+        public virtual bool OnClear()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Shown lit (a hint or a booster target); an element without highlight art shows nothing.
+        /// </summary>
+        public virtual void OnHighlight(float duration, float delay = 0, float fadePower = 0.7f)
+        {
+        }
+
+        public virtual void OnUnHighlight(float duration, float delay = 0)
+        {
+        }
+
+        /// <summary>
+        /// One field update; an element that does not move has nothing to do.
+        /// </summary>
+        public virtual void OnUpdate(float deltaTime)
+        {
         }
 
         /// <summary>

@@ -1,0 +1,6 @@
+/// <summary>
+/// An object a UnityPool can hand out.
+/// </summary>
+public interface IUnityPoolable
+{
+}

@@ -1,0 +1,33 @@
+namespace Match3Engine
+{
+    /// <summary>
+    /// A chip with power that hits take away.
+    /// </summary>
+    public interface IPower
+    {
+        int Power { get; set; }
+    }
+
+    /// <summary>
+    /// An item that leaves the board for its goal once it is ready.
+    /// </summary>
+    public interface ICollectableItem
+    {
+        void Collect();
+    }
+
+    /// <summary>
+    /// Names the slot a bomb rocket should aim at for the chip.
+    /// </summary>
+    public interface ITargetAnalyzer
+    {
+        Slot GetSlotForBRocket();
+    }
+
+    /// <summary>
+    /// A chip that drops out of the board, so a rocket aims below it.
+    /// </summary>
+    public interface IDropOutTargetAnalyzer
+    {
+    }
+}

@@ -1,0 +1,15 @@
+namespace Match3Engine
+{
+    /// <summary>
+    /// Told when a coloured chip (an umbrella) is collected.
+    /// </summary>
+    public interface IMatch3ColorChipHandler
+    {
+        void OnColorChipCollect(Chip chip);
+    }
+}
+
+namespace Core.EventManager
+{
+    // The event manager's namespace in the game (Umbrella.cs uses it); EventManager stands global here.
+}
