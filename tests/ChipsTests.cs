@@ -68,7 +68,7 @@ public class ChipsTests : IDisposable
         Play(10);
         Umbrella umbrella = At<Umbrella>(2, 0);
         Assert.Contains(umbrella, Field.cachedItems);
-        Assert.False(umbrella.OnMatchNear(0)); // not its colour (5)
+        Assert.False(umbrella.OnMatchNear(0) || umbrella.OnDefaultClick(umbrella.parentSlot)); // not its colour (5); a tap is no move
         Assert.True(umbrella.OnExplode()); // 2 -> 1
         Assert.False(umbrella.OnMatch()); // ignored while the level changes
         EngineLoop.Frames(5);

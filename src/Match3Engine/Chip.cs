@@ -30,7 +30,8 @@ namespace Match3Engine
         [NonSerialized] public bool falling;
         [NonSerialized] public int movementID;
         /// <summary>
-        /// Set on a chip of a match that is about to become a bonus chip.
+        /// Set on a chip of a match while it merges into a bonus chip (a match completes at once
+        /// here, so no chip is left with it set).
         /// </summary>
         [NonSerialized] public bool collapseToPowerup;
 
