@@ -1,22 +1,26 @@
 using DevToDev;
 using Game.Analytics;
+using SpecialEvents.Analytics;
+using UnityEngine;
 
 /// <summary>
 /// Sends the game's analytics events to the analytics SDK. It is registered with EventManager for
-/// the product-movement events.
+/// the product-movement events, with the event handlers that send the special events' analytics.
 /// </summary>
 public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductMovementAnalytics
 {
+    private object[] _handlers;
+
     protected override void Init()
     {
         base.Init();
         DontDestroyOnLoad(gameObject);
-        EventManager.Instance.AddHandlers(new[] { this });
+        EventManager.Instance.AddHandlers(_handlers = new object[] { this, ScriptableObject.CreateInstance<LastChanceAnalyticsImpl>() });
     }
 
     private void OnDestroy()
     {
-        EventManager.Instance.RemoveHandlers(new[] { this });
+        EventManager.Instance.RemoveHandlers(_handlers);
     }
 
     public void TrackGameLoaded()

@@ -11,11 +11,12 @@ public class CurrencyManager
     public class Coins
     {
         /// <summary>
-        /// Adds coins (a negative amount spends); save writes the saves at once. Nothing flies on screen here.
+        /// Adds coins (a negative amount spends) and tells the open windows; save writes the saves at once. Nothing flies on screen here.
         /// </summary>
         public void AddCoins(int amount, bool showAnimation, bool save)
         {
             StorageController.Instance.Progress.Coins += amount;
+            UIMainController.Instance.NotifyActiveWindows(new UIEventsValueChangedArgs { eventType = UIEventType.CoinsUpdated, NewValue = StorageController.Instance.Progress.Coins });
             if (save)
             {
                 StorageController.Instance.SaveAll();

@@ -45,6 +45,14 @@ public class GameServer
         });
     }
 
+    /// <summary>
+    /// While connected to the server (never here: the server is offline).
+    /// </summary>
+    public bool IsOnline()
+    {
+        return Server.Instance.IsConnected;
+    }
+
     public void SendAnalyticIEvent(string eventName)
     {
         Request("analytics", eventName, null);

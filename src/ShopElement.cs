@@ -23,4 +23,18 @@ public class ShopElement
     /// Set once the lot's skin is on the thing it dresses (a pet the player owns).
     /// </summary>
     public bool skinApplied;
+
+    /// <summary>
+    /// The lot's price, in one currency.
+    /// </summary>
+    public int Price;
+    public SoftCurrencyType Currency;
+
+    /// <summary>
+    /// 0 in any other currency than the lot's.
+    /// </summary>
+    public int GetPrice(SoftCurrencyType currency)
+    {
+        return currency == Currency ? Price : 0;
+    }
 }

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The special events save block (SavesData "SE"): each event's saved state as text, by event id.
+/// The special events save block (SavesData "SE"): each event's saved state as text, by event id, taken
+/// from the running events before each save.
 /// </summary>
 [TypeSerializer(typeof(ExtendedSaveItemSerializer<SpecialEventsBlock>))]
 public class SpecialEventsBlock
@@ -14,6 +15,10 @@ public class SpecialEventsBlock
         if (Data == null)
         {
             Data = new Dictionary<string, string>();
+        }
+        if (GameController.HasInstance && GameController.Instance.SpecialEvents != null)
+        {
+            GameController.Instance.SpecialEvents.UpdateData(Data);
         }
     }
 }

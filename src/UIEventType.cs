@@ -11,5 +11,6 @@ public enum UIEventType
     UpdateFrendiesIcon,
     GameEventStarted,
     GameEventCompleted,
-    AdsUpdated
+    AdsUpdated,
+    CoinsUpdated
 }

@@ -86,7 +86,7 @@ namespace Christmas2019
 
         private void OnWindowCloseHandler()
         {
-            OnWindowClose.RemoveListener(OnWindowCloseHandler);
+            OnWindowClosed.RemoveListener(OnWindowCloseHandler);
             // Tells the offer controller the view was closed, whatever closed it.
             OnCloseButtonClickEvent.InvokeNullable(this);
         }

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using Assets.Scripts.Core;
-using Assets.Scripts.Modules.Match3Wow.Match3Module.LuckyWheel;
-using GameManager.Match3Module;
-using GameManager.Match3Module.DataManager;
 using Match3Engine;
-using Match3Engine.DataManager;
-using PlayerStateTracker;
 using UnityEngine;
 
 namespace SpecialEvents.Analytics
@@ -21,7 +16,7 @@ namespace SpecialEvents.Analytics
                 prize = prize,
                 timeToEnd = timeToEnd,
                 price = price,
-                levelId = Match3Manager.GetMatch3TypeByType(Match3Type.Default).GetMatch3Level(),
+                levelId = GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Type.Default).GetMatch3Level(),
                 isClientDepositor = MonoSingleton<StorageController>.Instance.IAPHistory.IsDepositor(),
                 bundleVersion = ResourceManager.GetGeneralSettings().MajorBundleVersionInt
             };
@@ -37,7 +32,7 @@ namespace SpecialEvents.Analytics
                 prizeShowed = prizeShowed,
                 timeToEnd = timeToEnd,
                 isAuto = isAuto,
-                levelId = Match3Manager.GetMatch3TypeByType(Match3Type.Default).GetMatch3Level(),
+                levelId = GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Type.Default).GetMatch3Level(),
                 isClientDepositor = MonoSingleton<StorageController>.Instance.IAPHistory.IsDepositor(),
                 bundleVersion = ResourceManager.GetGeneralSettings().MajorBundleVersionInt
             };

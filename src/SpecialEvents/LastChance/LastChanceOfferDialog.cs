@@ -83,7 +83,7 @@ namespace SpecialEvents.LastChance
         /// </summary>
         private void OnWindowCloseHandler()
         {
-            OnWindowClose.RemoveListener(OnWindowCloseHandler);
+            OnWindowClosed.RemoveListener(OnWindowCloseHandler);
             OnCloseButtonClickEvent?.Invoke(this);
         }
     }

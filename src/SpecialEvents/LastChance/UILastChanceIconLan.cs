@@ -1,4 +1,3 @@
-using SpecialEvent.Islands;
 using SpecialEvents.Analytics;
 using UnityEngine;
 

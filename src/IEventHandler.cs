@@ -1,0 +1,6 @@
+/// <summary>
+/// A handler EventManager calls through the interfaces it implements.
+/// </summary>
+public interface IEventHandler
+{
+}

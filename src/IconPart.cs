@@ -1,0 +1,6 @@
+/// <summary>
+/// The part of a special event that puts its icon on the game screen; the icon acts on the part's event.
+/// </summary>
+public class IconPart : EventPart
+{
+}

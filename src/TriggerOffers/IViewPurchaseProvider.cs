@@ -1,0 +1,10 @@
+namespace TriggerOffers
+{
+    /// <summary>
+    /// Makes the purchase views of an offer's products.
+    /// </summary>
+    public interface IViewPurchaseProvider
+    {
+        ViewPurchase CreatePurchaseView();
+    }
+}
