@@ -13,11 +13,11 @@ public class DevToDevSystem : MonoSingleton<DevToDevSystem>
         foreach (FieldInfo field in eventData.GetType().GetFields())
         {
             AnalyticsParameterNameAttribute parameter = field.GetCustomAttribute<AnalyticsParameterNameAttribute>();
-            object value = field.GetValue(eventData);
             if (parameter == null)
             {
                 continue;
             }
+            object value = field.GetValue(eventData);
             if (value is int || value is bool)
             {
                 eventParams.AddParam(parameter.Name, value is bool ? ((bool)value ? 1 : 0) : (int)value);

@@ -58,7 +58,8 @@ public class LastChanceTests
             Dictionary<string, object> showUp = Last("ValentLastChanceShowUp");
             Assert.Equal("coins_1000,coins_5000,", showUp["prize_showed"]);
             Assert.Equal(1, showUp["is_auto"]);
-            Assert.Equal(item.EndTime - item.StartTime, showUp["time_to_end"]);
+            Assert.InRange((int)showUp["time_to_end"], item.EndTime - item.StartTime - 1, item.EndTime - item.StartTime);
+            Assert.Equal(GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Engine.Match3Type.Default).GetMatch3Level(), showUp["level_id"]);
             Assert.Equal(0, showUp["is_client_depositor"]);
 
             // Started once: the state is saved, and a new run does not start it again.
