@@ -1,4 +1,5 @@
 using DevToDev;
+using Christmas2019.Analytics;
 using Game.Analytics;
 using SpecialEvents.Analytics;
 using UnityEngine;
@@ -7,7 +8,7 @@ using UnityEngine;
 /// Sends the game's analytics events to the analytics SDK. It is registered with EventManager for
 /// the product-movement events, with the event handlers that send the special events' analytics.
 /// </summary>
-public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductMovementAnalytics
+public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductMovementAnalytics, IChristmasAnalytics, IMultiOffersAnalytics
 {
     private object[] _handlers;
 
@@ -51,5 +52,27 @@ public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductM
         eventParams.AddParam("triggerId", source.triggerId);
         eventParams.AddParam("triggerSourceId", source.triggerSourceId);
         Analytics.CustomEvent("currencyMovement", eventParams);
+    }
+
+    public void OnChristmasFUE()
+    {
+        Analytics.CustomEvent("christmasFue", new CustomEventParams());
+    }
+
+    public void OnOfferShowUp(MultiOfferEventItem eventItem)
+    {
+        CustomEventParams eventParams = new CustomEventParams();
+        eventParams.AddParam("eventId", eventItem.id);
+        eventParams.AddParam("packsPurchased", eventItem.GetTotalPacksPurchased());
+        eventParams.AddParam("auto", eventItem.IsAutoOpened ? 1 : 0);
+        Analytics.CustomEvent("multiOfferShowUp", eventParams);
+    }
+
+    /// <summary>
+    /// The older last-chance offer's show-up goes out as the newer one's (LastChanceAnalyticsImpl).
+    /// </summary>
+    public void OnLastChanceOfferShowUp(string prizeShowed, int timeToEnd, int isAuto)
+    {
+        EventManager.Instance.Call<ILastChanceAnalytics>(x => x.OnLastChanceOfferShowUp(prizeShowed, timeToEnd, isAuto));
     }
 }

@@ -27,6 +27,14 @@ public class SceneModule : ScriptableObject
     }
 
     /// <summary>
+    /// A lot of the location that is loaded (the island's on the island, the garden's elsewhere).
+    /// </summary>
+    public bool IsLocationItem(LocationOptions options)
+    {
+        return options.HasFlag(CurrentScene == "Island" ? LocationOptions.Island : LocationOptions.MainScene);
+    }
+
+    /// <summary>
     /// 0..1 over the running load: the scene up to 0.9, then the location assets; 1 when nothing loads.
     /// </summary>
     public float LoadingProgress
@@ -110,6 +118,12 @@ public class SceneModule : ScriptableObject
         // The buildings are in: scenario steps may act on them again (LoadLocationAssets paused them),
         // unless a match-3 level covers the garden.
         ActionManager.Instance.Pause(ActionManager.Instance.IsCutSceneOpen);
+        // So may the passers and animals (paused by match-3 or a progress reset), once no level covers the garden.
+        if (!GameController.Instance.IsMatch3State)
+        {
+            PassersController.Instance.PauseSystem(false);
+            AnimalsController.Instance.PauseSystem(false);
+        }
         if (!_waitingForAssets)
         {
             return;

@@ -1,18 +1,32 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using Assets.Scripts.Cutscene;
+using Assets.Scripts.Core;
 using UnityEngine;
 
 /// <summary>
-/// One special event: the time it runs and the parts that carry its rules. An asset whose fields come from the
-/// event data (SpecialEventsController); its state is kept in a SpecialEventSaveItem.
+/// One special event (an asset): the time it runs, its dialogs, the parts that carry its rules and the
+/// conditions to enter it. It is started the first time it is available; its state is kept in a
+/// SpecialEventSaveItem under its id (SpecialEventsController).
 /// </summary>
 public class SpecialEventItem : ScriptableObject
 {
-    public readonly List<EventPart> Parts = new List<EventPart>();
-
-    public string Id;
+    public string id;
 
     /// <summary>
-    /// Unix seconds; the event runs from StartTime up to, not including, EndTime.
+    /// The event's dialog, and the dialog that opens first while the player has not started the event
+    /// (none: the event's dialog at once).
+    /// </summary>
+    public string popupName;
+    public string startPopupName;
+
+    public List<EventPart> Parts = new List<EventPart>();
+    public List<ConditionNode> Conditions = new List<ConditionNode>();
+
+    /// <summary>
+    /// Unix seconds; the event runs from StartTime up to, not including, EndTime. An EndTime of 0 means
+    /// no end (an untimed event).
     /// </summary>
     public int StartTime;
     public int EndTime;
@@ -23,11 +37,17 @@ public class SpecialEventItem : ScriptableObject
     public bool FueCompleted;
 
     private bool _started;
+    private bool _userStarted;
+
+    /// <summary>
+    /// Raised whenever the event's progress changes.
+    /// </summary>
+    public event Action OnModelUpdate;
 
     public virtual bool IsAvailable()
     {
         int now = DateTimeUtils.GetCurrentTime();
-        return now >= StartTime && now < EndTime;
+        return now >= StartTime && (!IsTimedEvent() || now < EndTime);
     }
 
     public bool IsFueCompleted()
@@ -35,33 +55,65 @@ public class SpecialEventItem : ScriptableObject
         return FueCompleted;
     }
 
+    public void CompleteFue()
+    {
+        FueCompleted = true;
+        Save();
+    }
+
+    public bool IsTimedEvent()
+    {
+        return EndTime > 0;
+    }
+
     public int GetSecondsLeft()
     {
-        return Mathf.Max(0, EndTime - DateTimeUtils.GetCurrentTime());
+        return Math.Max(0, EndTime - DateTimeUtils.GetCurrentTime());
+    }
+
+    public T GetPart<T>() where T : EventPart
+    {
+        return Parts.OfType<T>().FirstOrDefault();
+    }
+
+    public T GetCondition<T>() where T : ConditionNode
+    {
+        return Conditions.OfType<T>().FirstOrDefault();
+    }
+
+    public bool IsUserStartEvent()
+    {
+        return _userStarted;
+    }
+
+    public void OnUserStartEvent()
+    {
+        _userStarted = true;
+        Save();
     }
 
     /// <summary>
-    /// The event's icon was pressed; an event with no window of its own does nothing.
+    /// The event icon's click: the start dialog until the player has started the event, then the
+    /// event's dialog.
     /// </summary>
     public virtual void OnIconClick()
     {
-    }
-
-    /// <summary>
-    /// The event's own data (the "data" of its entry, JSON); an event with none ignores it.
-    /// </summary>
-    public virtual void ReadData(string data)
-    {
+        string dialog = _userStarted || string.IsNullOrEmpty(startPopupName) ? popupName : startPopupName;
+        ManagerLocator.Get<IDialogManager>().Open<BaseDialog>(dialog, null, this);
     }
 
     public virtual void ApplyData(SpecialEventSaveItem eventItem)
     {
         _started = eventItem.GetValue(SpecialEventSaveKey.Started) == 1;
+        _userStarted = eventItem.GetValue(SpecialEventSaveKey.UserStarted) == 1;
+        FueCompleted |= eventItem.GetValue(SpecialEventSaveKey.FueCompleted) == 1;
     }
 
     public virtual void UpdateData(SpecialEventSaveItem eventItem)
     {
         eventItem.SetValue(SpecialEventSaveKey.Started, _started ? 1 : 0);
+        eventItem.SetValue(SpecialEventSaveKey.UserStarted, _userStarted ? 1 : 0);
+        eventItem.SetValue(SpecialEventSaveKey.FueCompleted, FueCompleted ? 1 : 0);
     }
 
     /// <summary>
@@ -78,5 +130,14 @@ public class SpecialEventItem : ScriptableObject
     protected virtual void OnStartEvent()
     {
         _started = true;
+    }
+
+    /// <summary>
+    /// Writes the saves (the event's progress goes in with them) and tells the views.
+    /// </summary>
+    protected void Save()
+    {
+        StorageController.Instance.SaveAll();
+        OnModelUpdate?.Invoke();
     }
 }

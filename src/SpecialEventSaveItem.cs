@@ -1,23 +1,20 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// One special event's saved state: numbers by key, kept as text in SpecialEventsBlock under the event's id.
+/// The saved values of one event, by key; a value never set reads 0.
 /// </summary>
 public class SpecialEventSaveItem
 {
-    public Dictionary<SpecialEventSaveKey, int> Values = new Dictionary<SpecialEventSaveKey, int>();
+    public Dictionary<string, int> Values = new Dictionary<string, int>();
 
-    /// <summary>
-    /// 0 when the key was never set.
-    /// </summary>
     public int GetValue(SpecialEventSaveKey key)
     {
-        int value;
-        return Values.TryGetValue(key, out value) ? value : 0;
+        Values.TryGetValue(key.ToString(), out int value);
+        return value;
     }
 
     public void SetValue(SpecialEventSaveKey key, int value)
     {
-        Values[key] = value;
+        Values[key.ToString()] = value;
     }
 }

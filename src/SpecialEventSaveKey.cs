@@ -1,8 +1,12 @@
 /// <summary>
-/// The values a special event keeps in its save item.
+/// The values an event keeps in its save (SpecialEventSaveItem).
 /// </summary>
 public enum SpecialEventSaveKey
 {
     Started,
-    MultiOfferCurrentPackIndex
+    UserStarted,
+    FueCompleted,
+    MultiOfferCurrentPackIndex,
+    Points,
+    ModificatorEndTime
 }

@@ -3,20 +3,24 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Core;
 using GameDevWare.Serialization;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The special events of the current profile, and lookup of their parts by type. The events come from the game
-/// server as a JSON list of entries: "type" (the event's class), its fields, "parts" (each with its "type" and
-/// fields) and "data" (read by the event). Each event is started the first time it is available.
+/// The special events of the current profile, and lookup of their parts by type. The events ship
+/// in Resources/SpecialEvents; each is started the first time it is available and keeps its state in the
+/// save's SpecialEventsBlock under its id, taken from the running events at each save.
 /// </summary>
 public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
 {
-    /// <summary>
-    /// The events shipped with the game (Resources), used while the server gives none.
-    /// </summary>
     public const string DATA_PATH = "SpecialEvents";
+
+    /// <summary>
+    /// The shipped events, each with its parts and conditions.
+    /// </summary>
+    public class Data : ScriptableObject
+    {
+        public List<SpecialEventItem> events = new List<SpecialEventItem>();
+    }
 
     private readonly List<SpecialEventItem> _events = new List<SpecialEventItem>();
 
@@ -30,20 +34,52 @@ public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
         return _events.SelectMany(x => x.Parts).OfType<T>().Where(match).ToList();
     }
 
-    /// <summary>
-    /// Asks the game server for the profile's events. Without an answer (offline) the shipped events stand in.
-    /// </summary>
-    public void ReloadFromServer()
+    public SpecialEventItem GetSpecialItemById(string id)
     {
-        GameServer.Instance.Request("specialEvents", null, response => Load(response ?? Resources.Load<TextAsset>(DATA_PATH).text));
+        return _events.FirstOrDefault(x => x.id == id);
     }
 
     /// <summary>
-    /// Drops the events of the previous profile; ReloadFromServer brings the new profile's.
+    /// Asks the game server for the profile's events. Without an answer (offline) the current
+    /// events stay; the special-events work reads the answer into the list.
+    /// </summary>
+    public void ReloadFromServer()
+    {
+        GameServer.Instance.Request("specialEvents", null, null);
+    }
+
+    /// <summary>
+    /// The unit is made with the game: the shipped events come in at once.
+    /// </summary>
+    public override void OnGameReset()
+    {
+        Reset();
+    }
+
+    /// <summary>
+    /// Drops the events of the previous profile and loads the shipped ones (a fresh copy each time)
+    /// with the current save's progress; ReloadFromServer brings the new profile's.
     /// </summary>
     public void Reset()
     {
         _events.Clear();
+        Data data = Resources.Load<Data>(DATA_PATH);
+        if (data == null)
+        {
+            return;
+        }
+        SavesData save = StorageController.Instance.SavesData;
+        Dictionary<string, string> saved = save == null || save.SpecialEvents == null ? null : save.SpecialEvents.Data;
+        foreach (SpecialEventItem asset in data.events)
+        {
+            SpecialEventItem item = UnityEngine.Object.Instantiate(asset);
+            foreach (EventPart part in item.Parts)
+            {
+                part.EventItem = item;
+            }
+            item.ApplyData(saved != null && saved.TryGetValue(item.id, out string text) ? Json.Deserialize<SpecialEventSaveItem>(text) : new SpecialEventSaveItem());
+            _events.Add(item);
+        }
     }
 
     public void Update()
@@ -63,34 +99,7 @@ public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
         {
             SpecialEventSaveItem saveItem = new SpecialEventSaveItem();
             item.UpdateData(saveItem);
-            data[item.Id] = Json.SerializeToString(saveItem);
+            data[item.id] = Json.SerializeToString(saveItem);
         }
-    }
-
-    private void Load(string text)
-    {
-        Dictionary<string, string> saved = StorageController.Instance.SavesData.SpecialEvents.Data;
-        _events.Clear();
-        foreach (JObject entry in JArray.Parse(text))
-        {
-            SpecialEventItem item = Create<SpecialEventItem>(entry);
-            foreach (JObject partEntry in entry["parts"] ?? new JArray())
-            {
-                EventPart part = Create<EventPart>(partEntry);
-                part.EventItem = item;
-                item.Parts.Add(part);
-            }
-            item.ReadData(entry["data"]?.ToString());
-            string state;
-            item.ApplyData(saved != null && saved.TryGetValue(item.Id, out state) ? Json.Deserialize<SpecialEventSaveItem>(state) : new SpecialEventSaveItem());
-            _events.Add(item);
-        }
-    }
-
-    private static T Create<T>(JObject entry) where T : ScriptableObject
-    {
-        T item = (T)ScriptableObject.CreateInstance(Type.GetType((string)entry["type"], true));
-        JsonUtility.FromJsonOverwrite(entry.ToString(), item);
-        return item;
     }
 }

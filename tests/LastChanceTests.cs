@@ -16,7 +16,7 @@ public class LastChanceTests
 {
     private static IDialogManager Dialogs => ManagerLocator.Get<IDialogManager>();
 
-    private static LastChanceEventItem Event => (LastChanceEventItem)GameController.Instance.SpecialEvents.GetParts<IconPart>().Single().EventItem;
+    private static LastChanceEventItem Event => (LastChanceEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("last_chance");
 
     private static LastChanceOfferDialog Dialog => Dialogs.GetDialogByName<LastChanceOfferDialog>("LastChanceOfferDialog");
 
@@ -102,8 +102,8 @@ public class LastChanceTests
         try
         {
             LastChanceEventItem item = AtEventTime(true);
-            UILastChanceIconLan icon = new GameObject("Icon").AddComponent<UILastChanceIconLan>();
-            icon.Init(GameController.Instance.SpecialEvents.GetParts<IconPart>()[0]);
+            UILastChanceIconLan icon = UnityEngine.Object.Instantiate(Resources.Load<UILastChanceIconLan>("UILastChanceIcon"));
+            icon.Init(item.GetPart<IconPart>());
             icon.OnButtonClick();
             Assert.True(Dialogs.GetDialogByName<IslandNoConnectionDialog>("IslandNoConnectionDialog").IsOpened);
             Assert.Null(Dialog);

@@ -21,5 +21,11 @@ namespace Products
         }
 
         public abstract int GetProductBalance();
+
+        /// <summary>The amount as shown under its reward view.</summary>
+        public virtual string GetUIText(int count)
+        {
+            return "x" + count;
+        }
     }
 }

@@ -1,17 +1,36 @@
 using GameDevWare.Serialization;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
 
 namespace TriggerOffers
 {
     /// <summary>
-    /// A special event that carries an offer: its data (T) is read from the event's "data".
+    /// A special event that carries an offer: its data (T), as the server sends it, is the event's "data"
+    /// (shipped with it), read through the game's serializer when first asked for, or given by ReadData.
     /// </summary>
     public class TriggerOfferEvent<T> : SpecialEventItem
     {
-        public T Data { get; private set; }
+        [SerializeField] private JToken data;
 
-        public override void ReadData(string data)
+        private T _data;
+        private bool _read;
+
+        public T Data
         {
-            Data = data == null ? default(T) : Json.Deserialize<T>(data);
+            get
+            {
+                if (!_read)
+                {
+                    ReadData(data?.ToString());
+                }
+                return _data;
+            }
+        }
+
+        public void ReadData(string text)
+        {
+            _data = text == null ? default(T) : Json.Deserialize<T>(text);
+            _read = true;
         }
     }
 }

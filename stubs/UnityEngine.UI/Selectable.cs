@@ -10,6 +10,7 @@ namespace UnityEngine.UI
 
     public class Graphic : UIBehaviour
     {
+        public Color color { get; set; } = Color.white;
     }
 
     public class MaskableGraphic : Graphic

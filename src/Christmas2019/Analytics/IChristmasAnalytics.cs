@@ -5,6 +5,11 @@ namespace Christmas2019.Analytics
     /// </summary>
     public interface IChristmasAnalytics : IEventHandler
     {
+        /// <summary>
+        /// The event tutorial reached its last stage.
+        /// </summary>
+        void OnChristmasFUE();
+
         void OnLastChanceOfferShowUp(string prizeShowed, int timeToEnd, int isAuto);
     }
 }
