@@ -143,12 +143,12 @@ public class AnimationAssistant : MonoSingleton<AnimationAssistant>
     }
 
     /// <summary>
-    /// A swapped bomb explodes; a swapped rainbow clears the other chip's colour (everything for
+    /// A swapped bomb or bomb rocket explodes; a swapped rainbow clears the other chip's colour (everything for
     /// two rainbows).
     /// </summary>
     private static bool Activate(Chip chip, Chip other)
     {
-        if (chip is Bomb)
+        if (chip is Bomb || chip is BombRocket)
         {
             return chip.OnExplode();
         }

@@ -15,19 +15,26 @@ public class CollectLevelLogic : LevelLogic
 
     public CollectingProgressData[] Collecting { get; private set; } = new CollectingProgressData[0];
 
+    private int _processedMoves;
+
+    /// <summary>
+    /// The goals are met and every mechanic's mini logic is complete.
+    /// </summary>
     public bool IsComplete
     {
-        get { return Array.TrueForAll(Collecting, c => c.collected >= c.need); }
+        get { return Array.TrueForAll(Collecting, c => c.collected >= c.need) && MiniLogicAssistant.Instance.IsAllMiniLogicsComplete(); }
     }
 
     /// <summary>
-    /// Moves and goals come from the level data; input opens for the new level.
+    /// Moves, goals and the mechanics' mini logics come from the level data; input opens for the
+    /// new level.
     /// </summary>
     public void Initialize(int levelNum, LevelDataSO ld)
     {
         CurrLevelId = levelNum;
-        MovesCount = ld != null ? ld.steps : 0;
+        MovesCount = _processedMoves = ld != null ? ld.steps : 0;
         Collecting = GameManager.Match3Module.TasksManager.GetTargetsList(ld != null ? ld.fieldData : null).ToArray();
+        MiniLogicAssistant.Instance.Initialize(ld != null ? ld.fieldData : null);
         _finished = false;
         ControlAssistant.Instance.UnlockInput();
         EventManager.Instance.Call<IMatch3LevelAnalyticsHandler>(x => x.OnLevelLogicInit(this));
@@ -37,13 +44,33 @@ public class CollectLevelLogic : LevelLogic
     {
         _finished = true;
         StopAllCoroutines();
+        MiniLogicAssistant.Instance.DeInitialize();
     }
 
     /// <summary>
-    /// Counts the item towards the first unfinished goal of its id.
+    /// Where a cheat may put a bomb: on a plain berry free to act, on a slot that is not locked,
+    /// neither barred from replacement.
+    /// </summary>
+    public bool RandomSlotForBombCondition(Slot slot)
+    {
+        Berry berry = slot.GetChild<Chip>() as Berry;
+        return berry != null && berry.CanInteract() && !berry.LockReplace && !slot.locked && !slot.LockReplace;
+    }
+
+    /// <summary>
+    /// A rainbow goes where a bomb may.
+    /// </summary>
+    public bool RandomSlotForRainbowCondition(Slot slot)
+    {
+        return RandomSlotForBombCondition(slot);
+    }
+
+    /// <summary>
+    /// Counts the item towards the first unfinished goal of its id, and tells the mini logics.
     /// </summary>
     public void Collect(CollectItemData item)
     {
+        MiniLogicAssistant.Instance.OnCollectElement(item);
         CollectingProgressData goal = Array.Find(Collecting, c => c.id == item.id && c.collected < c.need);
         if (goal != null)
         {
@@ -55,7 +82,18 @@ public class CollectLevelLogic : LevelLogic
     private void Update()
     {
         SessionAssistant session = SessionAssistant.Instance;
-        if (_finished || !session.isPlaying || session.shuffling || !session.CanIFinish() || (!IsComplete && MovesCount > 0))
+        if (_finished || !session.isPlaying || session.shuffling || !session.CanIFinish())
+        {
+            return;
+        }
+        // Once after each move, on the settled board.
+        if (_processedMoves != MovesCount)
+        {
+            _processedMoves = MovesCount;
+            MiniLogicAssistant.Instance.ProcessMiniLogic();
+            return;
+        }
+        if (!IsComplete && MovesCount > 0)
         {
             return;
         }

@@ -60,6 +60,11 @@ public class HUDController : BaseDialog
         IsHUDShown = true;
     }
 
+    public void HideHUD()
+    {
+        IsHUDShown = false;
+    }
+
     /// <summary>
     /// Shows the selected-booster panel, or hides it (the default).
     /// </summary>

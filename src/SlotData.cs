@@ -22,6 +22,11 @@ public class SlotData
         return elements.Find(e => e is T) as T;
     }
 
+    public bool ContainsElementData<T>() where T : BaseElementData
+    {
+        return elements.Exists(e => e is T);
+    }
+
     /// <summary>
     /// The first non-zero generation id of the elements (one-based colour, -1 for no chip); 0
     /// means a random berry.

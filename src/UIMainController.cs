@@ -26,6 +26,15 @@ public class UIMainController : MonoSingleton<UIMainController>
     }
 
     /// <summary>
+    /// The canvas the main UI draws on: the controller's own object, which holds the windows.
+    /// </summary>
+    public Canvas GetUICanvas()
+    {
+        Canvas canvas = GetComponent<Canvas>();
+        return canvas != null ? canvas : gameObject.AddComponent<Canvas>();
+    }
+
+    /// <summary>
     /// The window of that name, loaded from its prefab when it is not there yet.
     /// </summary>
     public T GetWindow<T>(string windowName) where T : UIBaseWindow

@@ -78,7 +78,7 @@ namespace Match3Engine
             destroing = true;
             if (SessionAssistant.logic != null)
             {
-                SessionAssistant.logic.Collect(new CollectItemData {id = Id, item = transform, bornPos = transform.position});
+                SessionAssistant.logic.Collect(new CollectItemData {id = Id, item = transform, bornPos = transform.position, mechSettingsName = MechSetName});
             }
             MonoSingleton<AudioAssistant>.Instance.Shot(AudioFXData.MatchClipName);
             DestroyChip();

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using Match3Level;
+using Randomizing;
 using UnityEngine;
 
 namespace Match3Engine
@@ -109,6 +111,58 @@ namespace Match3Engine
             {
                 chip.OnUpdate(deltaTime);
             }
+        }
+
+        /// <summary>
+        /// Puts a new element on the slot in place of its chip (one hidden there is dropped).
+        /// </summary>
+        public T GetNewElement<T>(string itemName, Slot slot) where T : Chip
+        {
+            Chip old = slot.GetChildFromList<Chip>();
+            if (old != null)
+            {
+                slot.Remove(old);
+                Destroy(old.gameObject);
+            }
+            return GameManager.Match3Module.FieldManager.GetNewElement<T>(itemName, slot);
+        }
+
+        public BombRocket ReplaceRandomChipToBombRocket(Predicate<Slot> condition, int power)
+        {
+            BombRocket rocket = ReplaceRandomChip<BombRocket>("Bomb_Rocket", condition);
+            if (rocket != null)
+            {
+                rocket.Initialize(power);
+            }
+            return rocket;
+        }
+
+        /// <summary>
+        /// A bomb of that power ("Bomb_R" + power); with flash it flashes until the next board
+        /// event, showing where it landed.
+        /// </summary>
+        public Bomb ReplaceRandomChipToPowerup(int power, Predicate<Slot> condition, bool flash)
+        {
+            Bomb bomb = ReplaceRandomChip<Bomb>("Bomb_R" + power, condition);
+            if (bomb != null && flash)
+            {
+                bomb.Flashing(SessionAssistant.Instance.EventCount);
+            }
+            return bomb;
+        }
+
+        public Rainbow ReplaceRandomChipToRainbow(Predicate<Slot> condition)
+        {
+            return ReplaceRandomChip<Rainbow>("Rainbow", condition);
+        }
+
+        /// <summary>
+        /// Replaces the chip of a random slot that passes the condition; null when none does.
+        /// </summary>
+        private T ReplaceRandomChip<T>(string itemName, Predicate<Slot> condition) where T : Chip
+        {
+            List<Slot> slots = _field != null ? _field.allSlots.FindAll(condition) : new List<Slot>();
+            return slots.Count > 0 ? GetNewElement<T>(itemName, slots[RandomProvider.Current.GetRandom(2).Range(0, slots.Count - 1)]) : null;
         }
 
         private void SetGravityActive(bool value)

@@ -20,6 +20,11 @@ namespace Match3Engine
         /// </summary>
         [NonSerialized] public List<ScriptableObject> eventsMechanics = new List<ScriptableObject>();
 
+        /// <summary>
+        /// The level data last given for play (the copy GetLevelData made).
+        /// </summary>
+        [NonSerialized] public LevelDataSO CurrentLevelDataSO;
+
         private Match3Manager _match3Manager;
 
         public FieldManager FieldManager
@@ -35,6 +40,11 @@ namespace Match3Engine
         public TasksManager TasksManager
         {
             get { return GetModuleSettings<TasksManager>(); }
+        }
+
+        public MiniLogicSettings MiniLogicSettings
+        {
+            get { return GetModuleSettings<MiniLogicSettings>(); }
         }
 
         public Match3Manager Match3Manager
@@ -84,7 +94,7 @@ namespace Match3Engine
             }
             if (copy)
             {
-                ld = Instantiate(ld);
+                ld = CurrentLevelDataSO = Instantiate(ld);
                 fd = Instantiate(fd);
             }
             ld.fieldData = fd;

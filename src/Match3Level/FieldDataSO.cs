@@ -4,7 +4,8 @@ using UnityEngine;
 namespace Match3Level
 {
     /// <summary>
-    /// The board of a level: size, slots ordered x-outer then y-inner, fruit chances and goals.
+    /// The board of a level: size, slots ordered x-outer then y-inner, fruit chances, goals and the
+    /// goals of the mechanics not tied to a colour.
     /// </summary>
     public class FieldDataSO : ScriptableObject
     {
@@ -24,5 +25,8 @@ namespace Match3Level
         public Fruit[] fruits = new Fruit[0];
         public Goal[] goals = new Goal[0];
         public GoalSettings lizardSettings = new GoalSettings();
+        public GoalSettings nutsSettings = new GoalSettings();
+        public GoalSettings butterflySettings = new GoalSettings();
+        public GoalSettings lifebuoySettings = new GoalSettings();
     }
 }
