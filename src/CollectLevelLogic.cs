@@ -5,17 +5,16 @@ using Match3Engine;
 using UnityEngine;
 
 /// <summary>
-/// A level won by collecting its goals within the moves allowed. Once the board is idle, a
-/// completed goal list wins and running out of moves loses; the finish then runs through the
-/// task handlers and ends the session.
+/// A level won by collecting its goals within the moves allowed. Once the board is idle, the
+/// mechanics' mini logics run for the last move; then completed goals (mini logics included) win
+/// and running out of moves loses; the finish runs through the task handlers and ends the session.
 /// </summary>
 public class CollectLevelLogic : LevelLogic
 {
     private bool _finished;
+    private int _processedMoves;
 
     public CollectingProgressData[] Collecting { get; private set; } = new CollectingProgressData[0];
-
-    private int _processedMoves;
 
     /// <summary>
     /// The goals are met and every mechanic's mini logic is complete.
@@ -44,7 +43,10 @@ public class CollectLevelLogic : LevelLogic
     {
         _finished = true;
         StopAllCoroutines();
-        MiniLogicAssistant.Instance.DeInitialize();
+        if (MiniLogicAssistant.HasInstance)
+        {
+            MiniLogicAssistant.Instance.DeInitialize();
+        }
     }
 
     /// <summary>

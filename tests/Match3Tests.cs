@@ -7,7 +7,7 @@ using Match3Engine;
 using UnityEngine;
 using Xunit;
 
-public class Match3Tests : IDisposable
+public partial class Match3Tests : IDisposable
 {
     /// <summary>A level left unfinished is left as the game leaves it, so the garden runs on (its dialog queue).</summary>
     public void Dispose()

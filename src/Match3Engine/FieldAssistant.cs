@@ -122,6 +122,7 @@ namespace Match3Engine
             if (old != null)
             {
                 slot.Remove(old);
+                old.transform.SetParent(null, true);
                 Destroy(old.gameObject);
             }
             return GameManager.Match3Module.FieldManager.GetNewElement<T>(itemName, slot);
