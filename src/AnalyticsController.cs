@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using DevToDev;
 using Christmas2019.Analytics;
 using Game.Analytics;
+using Match3Engine;
 
 /// <summary>
 /// Sends the game's analytics events to the analytics SDK. It is registered with EventManager for
@@ -62,5 +66,110 @@ public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductM
         eventParams.AddParam("packsPurchased", eventItem.GetTotalPacksPurchased());
         eventParams.AddParam("auto", eventItem.IsAutoOpened ? 1 : 0);
         Analytics.CustomEvent("multiOfferShowUp", eventParams);
+    }
+
+    /// <summary>
+    /// The start of a match-3 level, with the mechanics on its board.
+    /// </summary>
+    public void TrackLevelStart(int level, LevelStartAnalyticsData data)
+    {
+        var mechanics = new MechanicsCollector();
+        mechanics.CollectMechanics(FieldAssistant.Instance.fieldData);
+        var eventParams = new CustomEventParams();
+        eventParams.AddParam("level", level);
+        eventParams.AddParam("match3Type", data.match3Type.ToString());
+        eventParams.AddParam("mechanics", mechanics.MechanicsToString());
+        eventParams.AddParam("boosters", Join(data.boostUsage, b => (int)b.Key + ":" + b.Value));
+        AddParamIfSet(eventParams, "challengeId", data.challengeId);
+        Analytics.CustomEvent("levelStart", eventParams);
+    }
+
+    public void TrackLevelCompleted(int level, LevelEndAnalyticsData data)
+    {
+        TrackLevelEnd("levelCompleted", level, data);
+    }
+
+    /// <summary>
+    /// A lost level, or one the player quit (completedType tells which).
+    /// </summary>
+    public void TrackLevelFailed(int level, LevelEndAnalyticsData data)
+    {
+        TrackLevelEnd("levelFailed", level, data);
+    }
+
+    public void TrackUseTurnsRefill(int packageIndex, int price)
+    {
+        var eventParams = new CustomEventParams();
+        eventParams.AddParam("package", packageIndex);
+        eventParams.AddParam("price", price);
+        Analytics.CustomEvent("turnsRefill", eventParams);
+    }
+
+    public void TrackUseReturnLizard(int price)
+    {
+        var eventParams = new CustomEventParams();
+        eventParams.AddParam("price", price);
+        Analytics.CustomEvent("returnLizard", eventParams);
+    }
+
+    public void SendMatch3FUE(string key, int step)
+    {
+        var eventParams = new CustomEventParams();
+        eventParams.AddParam("key", key);
+        eventParams.AddParam("step", step);
+        Analytics.CustomEvent("match3Fue", eventParams);
+    }
+
+    public void TrackTournamentTutorialSequence(int step)
+    {
+        var eventParams = new CustomEventParams();
+        eventParams.AddParam("step", step);
+        Analytics.CustomEvent("tournamentTutorial", eventParams);
+    }
+
+    /// <summary>
+    /// Goals go as "id:collected/need" and boosters as "type:uses", joined with ";"; values not set
+    /// (no streak, no recovery time, no A/B group) are left out.
+    /// </summary>
+    private static void TrackLevelEnd(string eventName, int level, LevelEndAnalyticsData data)
+    {
+        var eventParams = new CustomEventParams();
+        eventParams.AddParam("level", level);
+        eventParams.AddParam("completedType", data.completedType.ToString());
+        eventParams.AddParam("match3Type", data.match3Type.ToString());
+        AddParamIfSet(eventParams, "match3Key", data.match3Key);
+        eventParams.AddParam("levelDate", data.levelDate.ToString("yyyy-MM-dd"));
+        eventParams.AddParam("tutorial", data.isTutorial ? 1 : 0);
+        eventParams.AddParam("goals", Join(data.collectProgress ?? new List<CollectingProgressData>(), g => g.id + ":" + g.collected + "/" + g.need));
+        eventParams.AddParam("movesLeft", data.movesLeftTotal);
+        eventParams.AddParam("movesTotal", data.movesTotal);
+        eventParams.AddParam("duration", data.durationSeconds);
+        eventParams.AddParam("boosters", Join(data.boostUsage, b => (int)b.Key + ":" + b.Value));
+        eventParams.AddParam("infinityBoosterUsed", data.isInfinityBoosterUsed ? 1 : 0);
+        eventParams.AddParam("refills", data.refillCount);
+        eventParams.AddParam("coinsSpent", data.coinsSpent);
+        eventParams.AddParam("goldValue", data.goldValue);
+        eventParams.AddParam("coinsEarned", data.coinsEarned);
+        eventParams.AddParam("gross", data.gross);
+        eventParams.AddParam("newDepositor", data.newDepositor ? 1 : 0);
+        eventParams.AddParam("depositor", data.isDepositor ? 1 : 0);
+        eventParams.AddParam("infinityLivesOnStart", data.infinityLivesOnStart);
+        AddParamIfSet(eventParams, "abGroup", data.abGroup);
+        if (data.streakStep.HasValue)
+            eventParams.AddParam("streakStep", data.streakStep.Value);
+        if (data.noHeartsRecoveryTimeLeft.HasValue)
+            eventParams.AddParam("noHeartsRecoveryTimeLeft", data.noHeartsRecoveryTimeLeft.Value);
+        Analytics.CustomEvent(eventName, eventParams);
+    }
+
+    private static string Join<T>(IEnumerable<T> items, Func<T, string> format)
+    {
+        return string.Join(";", items.Select(format));
+    }
+
+    private static void AddParamIfSet(CustomEventParams eventParams, string key, string value)
+    {
+        if (!string.IsNullOrEmpty(value))
+            eventParams.AddParam(key, value);
     }
 }

@@ -52,6 +52,24 @@ public class CollectLevelLogic : LevelLogic
         }
     }
 
+    /// <summary>
+    /// The player leaves the level unfinished: the analytics hear of the quit, the level counts as
+    /// lost and the game returns to the garden.
+    /// </summary>
+    public void Quit()
+    {
+        if (_finished)
+        {
+            return;
+        }
+        _finished = true;
+        SessionAssistant.Instance.FinishLevel();
+        EventManager.Instance.Call<IMatch3LevelAnalyticsHandler>(x => x.OnLevelQuit());
+        GameManager.Match3Module.CurrentMatch3Getter.LoseMatch3Level("Quit to menu");
+        SessionAssistant.Instance.EndSession();
+        MonoSingleton<GameController>.Instance.TryReturnFromMatch3();
+    }
+
     private void Update()
     {
         SessionAssistant session = SessionAssistant.Instance;

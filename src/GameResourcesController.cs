@@ -21,8 +21,8 @@ public class GameResourcesController : BaseGameUnit
     }
 
     /// <summary>
-    /// Pays amount times the booster's coin price; false, with nothing changed, when the coins are
-    /// short.
+    /// Pays amount times the booster's coin price and tells the booster listeners; false, with
+    /// nothing changed, when the coins are short.
     /// </summary>
     public bool TryBuyBoosters(BoosterType type, int amount)
     {
@@ -33,6 +33,7 @@ public class GameResourcesController : BaseGameUnit
 
         progress.Coins -= price;
         AddBooster(type, amount);
+        EventManager.Instance.Call<IBoostersEventHandler>(x => x.OnBuyBooster(price));
         return true;
     }
 
@@ -42,11 +43,18 @@ public class GameResourcesController : BaseGameUnit
         StorageController.Instance.SaveAll();
     }
 
+    /// <summary>
+    /// A booster used in a level is told to the booster listeners (the level analytics).
+    /// </summary>
     public bool UseBooster(BoosterType type)
     {
         bool used = Saves.UseBooster(type);
         if (used)
+        {
             StorageController.Instance.SaveAll();
+            if (GameManager.Match3Module.IsActive)
+                EventManager.Instance.Call<IBoostersEventHandler>(x => x.OnUseBooster(type));
+        }
         return used;
     }
 

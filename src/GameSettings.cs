@@ -34,6 +34,16 @@ public class GameSettings : ScriptableObject
         public int unlockLevel;
     }
 
+    /// <summary>
+    /// A deal offered when a level is lost: more turns for coins, one of the deal's packages.
+    /// </summary>
+    [System.Serializable]
+    public class DealForFail
+    {
+        public int PackageIndex;
+        public int price;
+    }
+
     /// <summary>Coins for one booster; 0 for a booster with no settings.</summary>
     public int GetBoosterPrice(BoosterType type)
     {

@@ -1,7 +1,7 @@
 using Match3Engine;
 
 /// <summary>
-/// Told about a level's life for analytics: its logic, start, finish and result.
+/// Told about a level's life for analytics: its logic, start, finish and result, or the player quitting it.
 /// </summary>
 public interface IMatch3LevelAnalyticsHandler
 {
@@ -14,4 +14,6 @@ public interface IMatch3LevelAnalyticsHandler
     void OnLevelSuccess(LevelFinishData lfd);
 
     void OnLevelFail();
+
+    void OnLevelQuit();
 }

@@ -9,4 +9,9 @@ public interface IMatch3TournamentController : IGameUnit
     void UpdateTournaments(List<M3TournamentDTO> tournaments);
 
     void OnConnected();
+
+    /// <summary>
+    /// The known tournament of the type, expired or not; null when there is none.
+    /// </summary>
+    M3Tournament GetTournamentByType(M3TournamentType type);
 }

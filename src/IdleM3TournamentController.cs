@@ -29,6 +29,12 @@ public class IdleM3TournamentController : BaseGameUnit, IMatch3TournamentControl
         });
     }
 
+    public M3Tournament GetTournamentByType(M3TournamentType type)
+    {
+        M3TournamentDTO dto = Tournaments.Find(t => t.type == type);
+        return dto == null ? null : new M3Tournament(dto);
+    }
+
     public new void OnGameEvent(GameEventArgs args)
     {
         LevelCompletedEventArgs level = args as LevelCompletedEventArgs;

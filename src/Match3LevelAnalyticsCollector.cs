@@ -1,6 +1,4 @@
-using AdsHandler;
 using Assets.Scripts.Core;
-using Assets.Scripts.FrameworkExtensions;
 using M3Tournaments;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using AdsHandler;
 using Assets.Scripts.Core;
 using Match3Engine;
 using Match3Engine.FUE;

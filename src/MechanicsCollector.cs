@@ -93,12 +93,12 @@ public class MechanicsCollector
             AddMechanic("Lizard");
         }
 
-        if (fieldData.butterflySettings != null && fieldData.lizardSettings.IsGoalActive())
+        if (fieldData.butterflySettings != null && fieldData.butterflySettings.IsGoalActive())
         {
             AddMechanic("Butterfly");
         }
         
-        if (fieldData.nutsSettings != null && fieldData.lizardSettings.IsGoalActive())
+        if (fieldData.nutsSettings != null && fieldData.nutsSettings.IsGoalActive())
         {
             AddMechanic("Nut");
         }

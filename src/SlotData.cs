@@ -23,6 +23,15 @@ public class SlotData
     }
 
     /// <summary>
+    /// Whether an element data is a T; hasMistake tells of an empty entry (a lost asset) in the list.
+    /// </summary>
+    public bool ContainsElementDataWithMistakeChecking<T>(out bool hasMistake) where T : BaseElementData
+    {
+        hasMistake = elements.Exists(e => e == null);
+        return elements.Exists(e => e is T);
+    }
+
+    /// <summary>
     /// The first non-zero generation id of the elements (one-based colour, -1 for no chip); 0
     /// means a random berry.
     /// </summary>

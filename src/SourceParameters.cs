@@ -3,4 +3,9 @@
 /// </summary>
 public class SourceParameters
 {
+    public string sourceId;
+    /// <summary>
+    /// The purchase counts toward the next level's revenue in the level analytics.
+    /// </summary>
+    public bool shouldAddToLevelGross;
 }

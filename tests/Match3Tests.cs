@@ -32,6 +32,7 @@ public class Match3Tests : IDisposable
         public void OnLevelFinish() { calls.Add("finish"); }
         public void OnLevelSuccess(LevelFinishData lfd) { calls.Add("success"); }
         public void OnLevelFail() { calls.Add("fail"); }
+        public void OnLevelQuit() { calls.Add("quit"); }
     }
 
     private static Match3Field Field => GameManager.Match3Module.FieldManager.Match3Field;
@@ -61,7 +62,7 @@ public class Match3Tests : IDisposable
         return recorder;
     }
 
-    private static void Settle()
+    internal static void Settle()
     {
         for (int i = 0; i < 2; i++, EngineLoop.Frames(10))
             Assert.True(EngineLoop.Until(() => Session.CanIWait() && !Session.shuffling, 300));
@@ -106,7 +107,7 @@ public class Match3Tests : IDisposable
         return (null, null);
     }
 
-    private static void Swap(int id)
+    internal static void Swap(int id)
     {
         (Slot a, Slot b) = FindSwap(id);
         if (a == null)

@@ -520,8 +520,8 @@ public class RunningGameTests
         try
         {
             history.AddNewPurchase(pack, new SourceParameters(), 2);
-            history.AddNewPurchase(pack, null, 1);
-            history.AddNewPurchase(new Product { HistoryKey = "hearts", PriceUsd = 4.99f }, null);
+            history.AddNewPurchase(pack, new SourceParameters(), 1);
+            history.AddNewPurchase(new Product { HistoryKey = "hearts", PriceUsd = 4.99f }, new SourceParameters());
         }
         finally
         {

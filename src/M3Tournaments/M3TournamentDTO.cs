@@ -6,5 +6,8 @@ namespace M3Tournaments
     public class M3TournamentDTO
     {
         public string id;
+        public M3TournamentType type;
+        /// <summary>Unix seconds.</summary>
+        public int endTime;
     }
 }

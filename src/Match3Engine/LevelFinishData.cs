@@ -6,5 +6,10 @@ namespace Match3Engine
     public class LevelFinishData
     {
         public bool win;
+        /// <summary>
+        /// Coins and keys the level awards.
+        /// </summary>
+        public int coins;
+        public int addKeys;
     }
 }

@@ -42,6 +42,14 @@ namespace Match3Engine
             get { return _match3Manager ?? (_match3Manager = new Match3Manager()); }
         }
 
+        /// <summary>
+        /// The A/B test group the player's levels are played in (kept in the save).
+        /// </summary>
+        public string CurrentLevelAbGroup
+        {
+            get { return Assets.Scripts.Core.StorageController.Instance.SavesData.Match3Block.AbGroup; }
+        }
+
         public IMatch3Manager CurrentMatch3Getter
         {
             get { return Match3Manager.GetCurrentMatch3Type(); }
@@ -97,6 +105,10 @@ namespace Match3Engine
         public FieldDataSO GetFieldData(int level)
         {
             FieldDataSO fd = Resources.Load<FieldDataSO>(levelsPath + "Field" + level);
+            if (fd != null)
+            {
+                fd.LevelId = level;
+            }
             foreach (SlotData slot in fd != null ? fd.slots : new SlotData[0])
             {
                 if (slot.cell != null)

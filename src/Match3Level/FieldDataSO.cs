@@ -24,5 +24,11 @@ namespace Match3Level
         public Fruit[] fruits = new Fruit[0];
         public Goal[] goals = new Goal[0];
         public GoalSettings lizardSettings = new GoalSettings();
+        public GoalSettings butterflySettings = new GoalSettings();
+        public GoalSettings nutsSettings = new GoalSettings();
+        /// <summary>
+        /// The level number the board was loaded for.
+        /// </summary>
+        public int LevelId;
     }
 }

@@ -10,5 +10,10 @@ namespace Match3Level
     {
         public int count;
         public int goalPriority;
+
+        public bool IsGoalActive()
+        {
+            return count > 0;
+        }
     }
 }

@@ -9,6 +9,7 @@ namespace DevToDev
 
         public void AddParam(string key, int value) { Values[key] = value; }
         public void AddParam(string key, string value) { Values[key] = value; }
+        public void AddParam(string key, double value) { Values[key] = value; }
     }
 
     public static class Analytics

@@ -9,5 +9,9 @@ namespace Match3Engine.FUE
     public class FUEMechanic
     {
         public string key;
+        /// <summary>
+        /// The tournament tutorial step of each step, by step index; 0 or less for none.
+        /// </summary>
+        public int[] tournamentSteps;
     }
 }
