@@ -22,6 +22,11 @@ public class SlotData
         return elements.Find(e => e is T) as T;
     }
 
+    public bool ContainsElementData<T>() where T : BaseElementData
+    {
+        return elements.Exists(e => e is T);
+    }
+
     /// <summary>
     /// Whether an element data is a T; hasMistake tells of an empty entry (a lost asset) in the list.
     /// </summary>
