@@ -5,23 +5,27 @@ using DevToDev;
 using Christmas2019.Analytics;
 using Game.Analytics;
 using Match3Engine;
+using SpecialEvents.Analytics;
+using UnityEngine;
 
 /// <summary>
 /// Sends the game's analytics events to the analytics SDK. It is registered with EventManager for
-/// the product-movement events.
+/// the product-movement events, with the event handlers that send the special events' analytics.
 /// </summary>
 public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductMovementAnalytics, IChristmasAnalytics, IMultiOffersAnalytics
 {
+    private object[] _handlers;
+
     protected override void Init()
     {
         base.Init();
         DontDestroyOnLoad(gameObject);
-        EventManager.Instance.AddHandlers(new[] { this });
+        EventManager.Instance.AddHandlers(_handlers = new object[] { this, ScriptableObject.CreateInstance<LastChanceAnalyticsImpl>() });
     }
 
     private void OnDestroy()
     {
-        EventManager.Instance.RemoveHandlers(new[] { this });
+        EventManager.Instance.RemoveHandlers(_handlers);
     }
 
     public void TrackGameLoaded()
@@ -66,6 +70,14 @@ public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductM
         eventParams.AddParam("packsPurchased", eventItem.GetTotalPacksPurchased());
         eventParams.AddParam("auto", eventItem.IsAutoOpened ? 1 : 0);
         Analytics.CustomEvent("multiOfferShowUp", eventParams);
+    }
+
+    /// <summary>
+    /// The older last-chance offer's show-up goes out as the newer one's (LastChanceAnalyticsImpl).
+    /// </summary>
+    public void OnLastChanceOfferShowUp(string prizeShowed, int timeToEnd, int isAuto)
+    {
+        EventManager.Instance.Call<ILastChanceAnalytics>(x => x.OnLastChanceOfferShowUp(prizeShowed, timeToEnd, isAuto));
     }
 
     /// <summary>

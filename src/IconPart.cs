@@ -1,7 +1,7 @@
 /// <summary>
-/// The part of an event that gives it an icon on the game screen (UISpecialEventIcon).
+/// The part of a special event that puts its icon on the game screen (UISpecialEventIcon); the icon acts on
+/// the part's event.
 /// </summary>
 public class IconPart : EventPart
 {
-    public string iconPrefab;
 }

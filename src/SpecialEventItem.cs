@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Cutscene;
+using Assets.Scripts.Core;
 using UnityEngine;
 
 /// <summary>
 /// One special event (an asset): the time it runs, its dialogs, the parts that carry its rules and the
-/// conditions to enter it. Its progress is saved by SpecialEventsController under its id.
+/// conditions to enter it. It is started the first time it is available; its state is kept in a
+/// SpecialEventSaveItem under its id (SpecialEventsController).
 /// </summary>
 public class SpecialEventItem : ScriptableObject
 {
@@ -34,6 +36,7 @@ public class SpecialEventItem : ScriptableObject
     /// </summary>
     public bool FueCompleted;
 
+    private bool _started;
     private bool _userStarted;
 
     /// <summary>
@@ -101,22 +104,40 @@ public class SpecialEventItem : ScriptableObject
 
     public virtual void ApplyData(SpecialEventSaveItem eventItem)
     {
+        _started = eventItem.GetValue(SpecialEventSaveKey.Started) == 1;
         _userStarted = eventItem.GetValue(SpecialEventSaveKey.UserStarted) == 1;
         FueCompleted |= eventItem.GetValue(SpecialEventSaveKey.FueCompleted) == 1;
     }
 
     public virtual void UpdateData(SpecialEventSaveItem eventItem)
     {
+        eventItem.SetValue(SpecialEventSaveKey.Started, _started ? 1 : 0);
         eventItem.SetValue(SpecialEventSaveKey.UserStarted, _userStarted ? 1 : 0);
         eventItem.SetValue(SpecialEventSaveKey.FueCompleted, FueCompleted ? 1 : 0);
     }
 
     /// <summary>
-    /// Writes the event's progress into the save and tells the views.
+    /// Starts the event the first time it is available; a started event stays started in the save.
+    /// </summary>
+    public void TryStart()
+    {
+        if (!_started && IsAvailable())
+        {
+            OnStartEvent();
+        }
+    }
+
+    protected virtual void OnStartEvent()
+    {
+        _started = true;
+    }
+
+    /// <summary>
+    /// Writes the saves (the event's progress goes in with them) and tells the views.
     /// </summary>
     protected void Save()
     {
-        MonoSingleton<GameController>.Instance.SpecialEvents.Save(this);
+        StorageController.Instance.SaveAll();
         OnModelUpdate?.Invoke();
     }
 }

@@ -3,6 +3,7 @@
 /// </summary>
 public enum SpecialEventSaveKey
 {
+    Started,
     UserStarted,
     FueCompleted,
     MultiOfferCurrentPackIndex,
