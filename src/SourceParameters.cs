@@ -7,4 +7,8 @@ public class SourceParameters
     public string sourceTypeId;
     public string sourceId;
     public string itemId;
+    /// <summary>
+    /// The purchase counts toward the next level's revenue in the level analytics.
+    /// </summary>
+    public bool shouldAddToLevelGross;
 }

@@ -79,9 +79,9 @@ public class LastChanceTests
             Assert.False(item.IsAvailable());
             offer.AllProducts[1].Purchase.productKey = "last_chance_big";
             IAPHistory history = StorageController.Instance.IAPHistory;
-            history.AddNewPurchase(offer.AllProducts[0].Purchase.Product, null);
+            history.AddNewPurchase(offer.AllProducts[0].Purchase.Product, new SourceParameters());
             Assert.True(item.IsAvailable());
-            history.AddNewPurchase(offer.AllProducts[1].Purchase.Product, null);
+            history.AddNewPurchase(offer.AllProducts[1].Purchase.Product, new SourceParameters());
             Assert.False(item.IsAvailable());
 
             // No offer, or past its time: not available.

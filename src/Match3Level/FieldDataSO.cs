@@ -28,5 +28,9 @@ namespace Match3Level
         public GoalSettings nutsSettings = new GoalSettings();
         public GoalSettings butterflySettings = new GoalSettings();
         public GoalSettings lifebuoySettings = new GoalSettings();
+        /// <summary>
+        /// The level number the board was loaded for.
+        /// </summary>
+        public int LevelId;
     }
 }
