@@ -7,9 +7,10 @@ using UnityEngine;
 
 /// <summary>
 /// The special events of the current profile, and lookup of their parts by type. The events ship
-/// in Resources/SpecialEvents; each keeps its progress in the save's SpecialEventsBlock under its id.
+/// in Resources/SpecialEvents; each is started the first time it is available and keeps its state in the
+/// save's SpecialEventsBlock under its id, taken from the running events at each save.
 /// </summary>
-public class SpecialEventsController : BaseGameUnit
+public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
 {
     public const string DATA_PATH = "SpecialEvents";
 
@@ -76,24 +77,29 @@ public class SpecialEventsController : BaseGameUnit
             {
                 part.EventItem = item;
             }
-            if (saved != null && saved.TryGetValue(item.id, out string text))
-            {
-                item.ApplyData(Json.Deserialize<SpecialEventSaveItem>(text));
-            }
+            item.ApplyData(saved != null && saved.TryGetValue(item.id, out string text) ? Json.Deserialize<SpecialEventSaveItem>(text) : new SpecialEventSaveItem());
             _events.Add(item);
         }
     }
 
-    /// <summary>
-    /// Puts the event's progress into the save and writes it.
-    /// </summary>
-    public void Save(SpecialEventItem item)
+    public void Update()
     {
-        SpecialEventSaveItem saveItem = new SpecialEventSaveItem();
-        item.UpdateData(saveItem);
-        SpecialEventsBlock block = StorageController.Instance.SavesData.SpecialEvents;
-        block.UpdateBlock();
-        block.Data[item.id] = Json.SerializeToString(saveItem);
-        StorageController.Instance.SaveAll();
+        foreach (SpecialEventItem item in _events.ToList())
+        {
+            item.TryStart();
+        }
+    }
+
+    /// <summary>
+    /// Writes each event's state, as text by event id (SpecialEventsBlock).
+    /// </summary>
+    public void UpdateData(Dictionary<string, string> data)
+    {
+        foreach (SpecialEventItem item in _events)
+        {
+            SpecialEventSaveItem saveItem = new SpecialEventSaveItem();
+            item.UpdateData(saveItem);
+            data[item.id] = Json.SerializeToString(saveItem);
+        }
     }
 }

@@ -1,12 +1,16 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace M3Creator
 {
     /// <summary>
-    /// The in-game level editor: a field of cells of fieldSize, made when first asked for.
+    /// The level editor's root (the "m3creator" bundle prefab, opened from the debug panel);
+    /// closeB is its close button. It edits a field of cells of fieldSize, made when first asked for.
     /// </summary>
     public class M3CreatorController : MonoSingleton<M3CreatorController>
     {
+        public Button closeB;
+
         public Vector2Int fieldSize = new Vector2Int(9, 9);
 
         private Cell[,] _cells;

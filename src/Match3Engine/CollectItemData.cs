@@ -3,7 +3,8 @@ using UnityEngine;
 namespace Match3Engine
 {
     /// <summary>
-    /// An item collected from the board: its goal id, the board object and where it left from.
+    /// An item collected from the board: its goal id, the board object, where it left from and its
+    /// mechanic.
     /// </summary>
     public class CollectItemData
     {
@@ -11,7 +12,8 @@ namespace Match3Engine
         public Transform item;
         public Vector3 bornPos;
         /// <summary>
-        /// The mechanic whose art flies to the goal.
+        /// The mechanic whose art flies to the goal (the chip's MechSetName); the mini logics tell
+        /// their own items by it.
         /// </summary>
         public string mechSettingsName;
         /// <summary>

@@ -8,8 +8,3 @@ namespace Match3Engine
         void OnColorChipCollect(Chip chip);
     }
 }
-
-namespace Core.EventManager
-{
-    // The event manager's namespace in the game (Umbrella.cs uses it); EventManager stands global here.
-}

@@ -20,6 +20,11 @@ namespace Match3Engine
         /// </summary>
         [NonSerialized] public List<ScriptableObject> eventsMechanics = new List<ScriptableObject>();
 
+        /// <summary>
+        /// The level data last given for play (the copy GetLevelData made).
+        /// </summary>
+        [NonSerialized] public LevelDataSO CurrentLevelDataSO;
+
         private Match3Manager _match3Manager;
 
         public FieldManager FieldManager
@@ -42,9 +47,22 @@ namespace Match3Engine
             get { return GetModuleSettings<MechanicsInteraction>(); }
         }
 
+        public MiniLogicSettings MiniLogicSettings
+        {
+            get { return GetModuleSettings<MiniLogicSettings>(); }
+        }
+
         public Match3Manager Match3Manager
         {
             get { return _match3Manager ?? (_match3Manager = new Match3Manager()); }
+        }
+
+        /// <summary>
+        /// The A/B test group the player's levels are played in (kept in the save).
+        /// </summary>
+        public string CurrentLevelAbGroup
+        {
+            get { return Assets.Scripts.Core.StorageController.Instance.SavesData.Match3Block.AbGroup; }
         }
 
         public IMatch3Manager CurrentMatch3Getter
@@ -89,7 +107,7 @@ namespace Match3Engine
             }
             if (copy)
             {
-                ld = Instantiate(ld);
+                ld = CurrentLevelDataSO = Instantiate(ld);
                 fd = Instantiate(fd);
             }
             ld.fieldData = fd;
@@ -102,6 +120,10 @@ namespace Match3Engine
         public FieldDataSO GetFieldData(int level)
         {
             FieldDataSO fd = Resources.Load<FieldDataSO>(levelsPath + "Field" + level);
+            if (fd != null)
+            {
+                fd.LevelId = level;
+            }
             foreach (SlotData slot in fd != null ? fd.slots : new SlotData[0])
             {
                 if (slot.cell != null)

@@ -1,5 +1,4 @@
 using System.Collections;
-using Core.EventManager;
 using Core.InputModule.GameHandlers;
 using Match3Engine.Core;
 using UnityEngine;

@@ -1,5 +1,6 @@
 using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace TriggerOffers
 {
@@ -9,6 +10,8 @@ namespace TriggerOffers
     /// </summary>
     public class ViewPurchase : View, IViewPurchase
     {
+        public TMP_Text priceText;
+        public Button buyButton;
         [SerializeField] private TMP_Text _additionalPriceText;
 
         public virtual void SetAdditionalPriceText(params string[] args)

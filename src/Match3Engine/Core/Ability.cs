@@ -2,7 +2,6 @@ using UnityEngine;
 using DG.Tweening;
 using System.Collections.Generic;
 using Core.InputModule.GameHandlers;
-using JetBrains.Annotations;
 
 namespace Match3Engine.Core
 {

@@ -3,10 +3,14 @@ using Match3Engine;
 namespace Core.InputModule.GameHandlers
 {
     /// <summary>
-    /// Handles a tap on a chip while a booster takes the taps; a chip passes itself by its kind.
+    /// How the player's taps on the board are handled: ordinary play or a booster. ControlAssistant
+    /// hands each tap to the current one; the tapped chip passes itself back by its kind (OnClick);
+    /// OnDeactivate drops what a visitor holds (its selection).
     /// </summary>
     public interface IHandlerVisitor
     {
+        void OnDeactivate();
+        void OnSlotClick(Slot slot);
         void OnClick(Chip chip);
         void OnClick(Turtle turtle);
         void OnClick(Umbrella umbrella);

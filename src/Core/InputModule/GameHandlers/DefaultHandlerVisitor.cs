@@ -1,0 +1,68 @@
+using Match3Engine;
+
+namespace Core.InputModule.GameHandlers
+{
+    /// <summary>
+    /// Ordinary play by taps: a tap selects a slot, a tap on a neighbour of the selected slot swaps
+    /// the two chips. A chip that reacts to taps takes the tap itself and clears the selection.
+    /// </summary>
+    public class DefaultHandlerVisitor : IHandlerVisitor
+    {
+        private Slot _selected;
+
+        /// <summary>
+        /// The selected slot, null when none is selected.
+        /// </summary>
+        public Slot GetSelectedSlot()
+        {
+            return _selected;
+        }
+
+        public void OnDeactivate()
+        {
+            _selected = null;
+        }
+
+        /// <summary>
+        /// A swap that is no move (no neighbour, no match) leaves the tapped slot selected and hands
+        /// the tap to its chip.
+        /// </summary>
+        public void OnSlotClick(Slot slot)
+        {
+            if (_selected != null && _selected != slot && ControlAssistant.Instance.Swap(_selected, slot))
+            {
+                _selected = null;
+                return;
+            }
+            _selected = slot;
+            Chip chip = slot.GetChild<Chip>();
+            if (chip != null)
+            {
+                chip.OnClick(this);
+            }
+        }
+
+        public void OnClick(Chip chip)
+        {
+            Tap(chip);
+        }
+
+        public void OnClick(Turtle turtle)
+        {
+            Tap(turtle);
+        }
+
+        public void OnClick(Umbrella umbrella)
+        {
+            Tap(umbrella);
+        }
+
+        private void Tap(Chip chip)
+        {
+            if (chip.OnDefaultClick(_selected))
+            {
+                _selected = null;
+            }
+        }
+    }
+}
