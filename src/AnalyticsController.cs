@@ -1,12 +1,16 @@
+using System.Collections.Generic;
+using Assets.Scripts.Core;
 using DevToDev;
 using Christmas2019.Analytics;
 using Game.Analytics;
+using Match3Engine;
+using SpecialEvents.Analytics;
 
 /// <summary>
 /// Sends the game's analytics events to the analytics SDK. It is registered with EventManager for
-/// the product-movement events.
+/// the product-movement events. The Valentine's event data objects go out through DevToDevSystem.
 /// </summary>
-public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductMovementAnalytics, IChristmasAnalytics, IMultiOffersAnalytics
+public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductMovementAnalytics, IChristmasAnalytics, IMultiOffersAnalytics, IVDAnalytics
 {
     protected override void Init()
     {
@@ -62,5 +66,66 @@ public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductM
         eventParams.AddParam("packsPurchased", eventItem.GetTotalPacksPurchased());
         eventParams.AddParam("auto", eventItem.IsAutoOpened ? 1 : 0);
         Analytics.CustomEvent("multiOfferShowUp", eventParams);
+    }
+
+    private static int LevelId
+    {
+        get { return GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Type.Default).GetMatch3Level(); }
+    }
+
+    private static bool IsDepositor
+    {
+        get { return StorageController.Instance.IAPHistory.IsDepositor(); }
+    }
+
+    private static int BundleVersion
+    {
+        get { return ResourceManager.GetGeneralSettings().MajorBundleVersionInt; }
+    }
+
+    public void OnVDStart()
+    {
+        DevToDevSystem.Instance.Custom(new VDStartDto { levelId = LevelId, isClientDepositor = IsDepositor, bundleVersion = BundleVersion });
+    }
+
+    public void OnVDFUE()
+    {
+        DevToDevSystem.Instance.Custom(new VDFUEDto { levelId = LevelId, isClientDepositor = IsDepositor, bundleVersion = BundleVersion });
+    }
+
+    public void OnVDPrize(string tier, string prize, string prizeType, int levelIdEvent)
+    {
+        DevToDevSystem.Instance.Custom(new VDPrizeDto { tier = tier, prize = prize, prizeType = prizeType, levelIdEvent = levelIdEvent, levelId = LevelId, isClientDepositor = IsDepositor, bundleVersion = BundleVersion });
+    }
+
+    public void OnVDX2Activate(int x2EndTime, int levelIdEvent, string sourceId)
+    {
+        DevToDevSystem.Instance.Custom(new VDX2ActivationDto { x2EndTime = x2EndTime, levelIdEvent = levelIdEvent, sourceId = sourceId, levelId = LevelId, isClientDepositor = IsDepositor, bundleVersion = BundleVersion });
+    }
+
+    public void OnVDElitePassShow(int isAuto)
+    {
+        DevToDevSystem.Instance.Custom(new VDElitePassShowDto { segments = GetUserSegments(), isAuto = isAuto, levelId = LevelId, isClientDepositor = IsDepositor, bundleVersion = BundleVersion });
+    }
+
+    public void OnVDElitePassPurchase(string price, string status)
+    {
+        DevToDevSystem.Instance.Custom(new VDElitePassPurchaseDto { segments = GetUserSegments(), price = price, result = status, levelId = LevelId, bundleVersion = BundleVersion });
+    }
+
+    /// <summary>
+    /// The player's offer segments that are numbers; the others are left out.
+    /// </summary>
+    private static int[] GetUserSegments()
+    {
+        List<int> segments = new List<int>();
+        foreach (string segment in GameManager.Managers.OfferManagerGetter.GetActiveSegemtns())
+        {
+            if (int.TryParse(segment, out int id))
+            {
+                segments.Add(id);
+            }
+        }
+        return segments.ToArray();
     }
 }

@@ -30,7 +30,33 @@ public class CollectLevelLogic : LevelLogic
         Collecting = GameManager.Match3Module.TasksManager.GetTargetsList(ld != null ? ld.fieldData : null).ToArray();
         _finished = false;
         ControlAssistant.Instance.UnlockInput();
+        StartCoroutine(StartFieldProcesses());
         EventManager.Instance.Call<IMatch3LevelAnalyticsHandler>(x => x.OnLevelLogicInit(this));
+    }
+
+    /// <summary>
+    /// Once the new board has settled, the task handlers add what they place on it, one after another.
+    /// </summary>
+    private IEnumerator StartFieldProcesses()
+    {
+        SessionAssistant session = SessionAssistant.Instance;
+        // The session starts its handlers after this logic; the board is looked at from the next frame.
+        yield return null;
+        yield return new WaitUntil(() => session.CanIWait() && !session.shuffling);
+        List<IEnumerator> routines = new List<IEnumerator>();
+        EventManager.Instance.Call<IMatch3TaskLogicHandler>(x => routines.Add(x.OnStartFieldProcessesFinished()));
+        foreach (IEnumerator routine in routines)
+        {
+            yield return routine;
+        }
+    }
+
+    /// <summary>
+    /// True while an unfinished goal still needs chips of this colour.
+    /// </summary>
+    public bool IsTileNeedForCompleteTarget(int id)
+    {
+        return Array.Exists(Collecting, c => c.id == id && c.collected < c.need);
     }
 
     public void DeInitialize()

@@ -19,6 +19,13 @@ public class EventPart : ScriptableObject
     }
 
     /// <summary>
+    /// Called once the part has its event (EventItem).
+    /// </summary>
+    public virtual void OnInit()
+    {
+    }
+
+    /// <summary>
     /// Called for every part when the player comes back to the garden from a match-3 level.
     /// </summary>
     public virtual void OnReturnFromMatch3()

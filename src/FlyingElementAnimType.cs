@@ -4,5 +4,6 @@
 public enum FlyingElementAnimType
 {
     BezierCurve,
-    tPointsAdded
+    tPointsAdded,
+    M3ArcWithScale
 }

@@ -9,6 +9,11 @@ public class OfferManager : IOfferManager
 {
     private readonly List<string> _segments = new List<string>();
 
+    public IEnumerable<string> GetActiveSegemtns()
+    {
+        return _segments;
+    }
+
     public void OnPause(bool paused)
     {
         if (paused)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Cutscene;
+using GameDevWare.Serialization;
 using UnityEngine;
 
 /// <summary>
@@ -109,6 +110,28 @@ public class SpecialEventItem : ScriptableObject
     {
         eventItem.SetValue(SpecialEventSaveKey.UserStarted, _userStarted ? 1 : 0);
         eventItem.SetValue(SpecialEventSaveKey.FueCompleted, FueCompleted ? 1 : 0);
+    }
+
+    /// <summary>
+    /// Called every frame: an event that starts by itself (a trigger event) does it here.
+    /// </summary>
+    public virtual void TryStart()
+    {
+    }
+
+    /// <summary>
+    /// The event's progress as the text kept under its id in the save, and back.
+    /// </summary>
+    public virtual string GetSaveData()
+    {
+        SpecialEventSaveItem saveItem = new SpecialEventSaveItem();
+        UpdateData(saveItem);
+        return Json.SerializeToString(saveItem);
+    }
+
+    public virtual void SetSaveData(string text)
+    {
+        ApplyData(Json.Deserialize<SpecialEventSaveItem>(text));
     }
 
     /// <summary>

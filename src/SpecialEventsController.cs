@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Core;
-using GameDevWare.Serialization;
 using UnityEngine;
 
 /// <summary>
 /// The special events of the current profile, and lookup of their parts by type. The events ship
 /// in Resources/SpecialEvents; each keeps its progress in the save's SpecialEventsBlock under its id.
 /// </summary>
-public class SpecialEventsController : BaseGameUnit
+public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
 {
     public const string DATA_PATH = "SpecialEvents";
 
@@ -75,12 +74,21 @@ public class SpecialEventsController : BaseGameUnit
             foreach (EventPart part in item.Parts)
             {
                 part.EventItem = item;
+                part.OnInit();
             }
             if (saved != null && saved.TryGetValue(item.id, out string text))
             {
-                item.ApplyData(Json.Deserialize<SpecialEventSaveItem>(text));
+                item.SetSaveData(text);
             }
             _events.Add(item);
+        }
+    }
+
+    public void Update()
+    {
+        foreach (SpecialEventItem item in _events.ToList())
+        {
+            item.TryStart();
         }
     }
 
@@ -89,11 +97,9 @@ public class SpecialEventsController : BaseGameUnit
     /// </summary>
     public void Save(SpecialEventItem item)
     {
-        SpecialEventSaveItem saveItem = new SpecialEventSaveItem();
-        item.UpdateData(saveItem);
         SpecialEventsBlock block = StorageController.Instance.SavesData.SpecialEvents;
         block.UpdateBlock();
-        block.Data[item.id] = Json.SerializeToString(saveItem);
+        block.Data[item.id] = item.GetSaveData();
         StorageController.Instance.SaveAll();
     }
 }

@@ -80,6 +80,7 @@ namespace Match3Engine
             {
                 SessionAssistant.logic.Collect(new CollectItemData {id = Id, item = transform, bornPos = transform.position});
             }
+            EventManager.Instance.Call<IMatch3ColorChipHandler>(x => x.OnColorChipCollect(this));
             MonoSingleton<AudioAssistant>.Instance.Shot(AudioFXData.MatchClipName);
             DestroyChip();
             return true;
@@ -99,6 +100,14 @@ namespace Match3Engine
         public virtual bool OnExplode()
         {
             return OnMatch();
+        }
+
+        /// <summary>
+        /// The assets of the chip's mechanic, kept on its prefab (null for a chip without one).
+        /// </summary>
+        public MechanicSet MechSet
+        {
+            get { return GetComponent<MechanicSet>(); }
         }
 
         /// <summary>
@@ -159,10 +168,15 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// Hides a chip covered by a bigger one; a hidden chip takes no part in play.
+        /// Hides a chip covered by a bigger one or replaced by another; a hidden chip leaves its
+        /// parent and takes no part in play.
         /// </summary>
         public void HideChip()
         {
+            if (Parent != null)
+            {
+                Parent.Remove(this);
+            }
             gameObject.SetActive(false);
         }
 

@@ -57,6 +57,14 @@ namespace Match3Engine
             return set.Count > 0 ? set[0].id : 0;
         }
 
+        /// <summary>
+        /// A colour the generators may drop now, by its chance.
+        /// </summary>
+        public static int GetRandomLizardId()
+        {
+            return GetRandomId(chipsProbability, RandomProvider.Current.GetRandom(1), id => true);
+        }
+
         private static int Weight(List<Probability> set, Func<int, bool> allowed)
         {
             int total = 0;

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Match3Level;
 using UnityEngine;
 
@@ -38,6 +40,15 @@ namespace Match3Engine
                 }
             }
             _gravity.Sort((a, b) => Depth(b.Slot).CompareTo(Depth(a.Slot)));
+        }
+
+        /// <summary>
+        /// Fills list with the slots that pass the predicate, in the order given.
+        /// </summary>
+        public void GetSlotlist(List<Slot> slots, Func<Slot, bool> predicate, ref List<Slot> list)
+        {
+            list.Clear();
+            list.AddRange(slots.Where(predicate));
         }
 
         private static int Depth(Slot slot)

@@ -22,6 +22,14 @@ namespace Match3Engine
 
         void OnLevelWasFinished(LevelFinishData levelFinishData);
 
+        /// <summary>
+        /// Runs once the new board has settled after the level's start.
+        /// </summary>
+        IEnumerator OnStartFieldProcessesFinished()
+        {
+            yield break;
+        }
+
         int IComparable<IMatch3TaskLogicHandler>.CompareTo(IMatch3TaskLogicHandler other)
         {
             return other.Priority.CompareTo(Priority);

@@ -97,6 +97,10 @@ namespace Match3Engine
         public FieldDataSO GetFieldData(int level)
         {
             FieldDataSO fd = Resources.Load<FieldDataSO>(levelsPath + "Field" + level);
+            if (fd != null)
+            {
+                fd.LevelNumber = level;
+            }
             foreach (SlotData slot in fd != null ? fd.slots : new SlotData[0])
             {
                 if (slot.cell != null)

@@ -45,5 +45,10 @@ namespace Match3Engine
         public virtual void OnLevelWasFinished(LevelFinishData levelFinishData)
         {
         }
+
+        public virtual IEnumerator OnStartFieldProcessesFinished()
+        {
+            yield break;
+        }
     }
 }

@@ -19,6 +19,10 @@ namespace Match3Engine
         public bool locked;
         public bool LockSwap;
         public bool LockReplace;
+        /// <summary>
+        /// Set while a chip is on its way into the slot (the slot is taken).
+        /// </summary>
+        public bool waitChip;
 
         private Match3Field _field;
         private Chip _linked;

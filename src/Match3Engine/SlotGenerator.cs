@@ -1,3 +1,4 @@
+using System;
 using Randomizing;
 using UnityEngine;
 
@@ -9,6 +10,17 @@ namespace Match3Engine
     public class SlotGenerator : MonoBehaviour
     {
         private Slot _slot;
+
+        /// <summary>
+        /// Asked before a berry is born: a handler that fills the slot itself returns true, and no
+        /// berry comes.
+        /// </summary>
+        public static event Func<SlotGenerator, bool> GenerationHandler;
+
+        public Slot slot
+        {
+            get { return _slot; }
+        }
 
         public void Initialize(Slot slot, Match3Field field)
         {
@@ -24,6 +36,10 @@ namespace Match3Engine
             if (_slot == null || _slot.locked || _slot.GetChild<Chip>() != null)
             {
                 return false;
+            }
+            if (GenerationHandler != null && GenerationHandler(this))
+            {
+                return true;
             }
             FieldManager fieldManager = GameManager.Match3Module.FieldManager;
             int id = ChipSet.GetRandomId(ChipSet.chipsProbability, RandomProvider.Current.GetRandom(1), c => true);

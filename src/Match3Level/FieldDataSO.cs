@@ -18,6 +18,10 @@ namespace Match3Level
             public int probability;
         }
 
+        /// <summary>
+        /// The number of the level the board belongs to (set when it is loaded).
+        /// </summary>
+        public int LevelNumber;
         public int width;
         public int height;
         public SlotData[] slots = new SlotData[0];

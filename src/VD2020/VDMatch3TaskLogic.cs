@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Match3Engine;
-using Match3Engine.StateMachine;
 using UnityEngine;
 using UnityEngine.Serialization;
 using Assets.Scripts.Cutscene;

@@ -1,5 +1,4 @@
 using Match3Engine;
-using Match3Game;
 using UnityEngine;
 
 namespace SpecialEvents.Analytics
