@@ -29,18 +29,26 @@ public class ValentineEventTests : IDisposable
         EngineLoop.Frame();
     }
 
-    /// <summary>Level 2 entered as the program does (its goal, 60 of colour 0, is out of reach).</summary>
-    private static void Play()
+    /// <summary>A level entered as the program does (level 2's goal, 60 of colour 0, is out of reach).</summary>
+    private static void Play(int level = 2, Match3Type type = Match3Type.Default)
     {
         Randomizing.RandomProvider.Current = new Randomizing.RandomProvider(2);
         UnityEngine.Random.InitState(2);
         new GameObject("FieldCamera").AddComponent<FieldCamera>();
         UnityEngine.Object.Instantiate(Resources.Load<LevelLoadController>("LevelLoadController"));
-        LevelLoadController.Instance.SetLoadLevelParams(2, Match3Type.Default);
+        LevelLoadController.Instance.SetLoadLevelParams(level, type);
         GameController.Instance.StartMatch3();
-        LevelLoadController.Instance.LoadLevel(2);
+        LevelLoadController.Instance.LoadLevel(level);
         FieldCamera.Instance.ShowField();
         Settle();
+    }
+
+    /// <summary>The moves run out: the level ends as the game ends it, back to the garden.</summary>
+    private static void EndLevel()
+    {
+        SessionAssistant.logic.MovesCount = 0;
+        Assert.True(EngineLoop.Until(() => GameController.Instance.IsLocationState, 600));
+        LevelLoadController.Match3Type = Match3Type.Default;
     }
 
     private static void Settle()
@@ -68,6 +76,8 @@ public class ValentineEventTests : IDisposable
         Assert.True(Vd.IsUserStartEvent());
         Assert.Equal("ValentineStart", Analytics.Recorded.Last().Key);
         Vd.CompleteFue();
+        ManagerLocator.Get<IDialogManager>().Open<BasePointsInMatch3DialogPart>("VDLevelPointsDialog");
+        var panel = ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>("VDLevelPointsDialog");
         Play();
 
         VDMatch3TaskLogic logic = Vd.GetPart<VDMatch3TaskLogic>();
@@ -76,10 +86,11 @@ public class ValentineEventTests : IDisposable
         Assert.All(tiles, t => Assert.NotEqual(0, t.Id));
         CollectTop(90);
         Assert.True(logic.Points > 0);
+        EngineLoop.Frames(30); // the last collected tile's points fly into the panel
+        Assert.Equal(logic.Points.ToString(), panel.pointsText.text);
         Assert.Equal(9, Field.GetItems<VDBerryWS>().Count + logic.Points); // the cap of 8 passed by one, then no more
 
-        SessionAssistant.logic.MovesCount = 0;
-        Assert.True(EngineLoop.Until(() => GameController.Instance.IsLocationState, 600));
+        EndLevel();
         Assert.Equal(logic.Points, Saved.goalCount);
         Assert.Equal(logic.Points, Vd.LastAddedScoresIncludeMod);
     }
@@ -92,8 +103,18 @@ public class ValentineEventTests : IDisposable
         Play();
         CollectTop(12);
         Assert.Empty(Field.GetItems<VDBerryWS>());
-        SessionAssistant.Instance.EndSession();
-        GameController.Instance.ReturnFromMatch3();
+        EndLevel();
+    }
+
+    [Fact]
+    public void TheFueLevelGetsItsTilesWhereTheEventDataPutsThem()
+    {
+        StartAt(1581850000);
+        Vd.OnUserStartEvent();
+        Vd.CompleteFue();
+        Play(1, Match3Type.FUE);
+        Assert.Equal(new[] { "1,1,1", "3,1,1" }, Field.GetItems<VDBerryWS>().Select(t => t.X + "," + t.Y + "," + t.Id).OrderBy(t => t));
+        EndLevel();
     }
 
     [Fact]

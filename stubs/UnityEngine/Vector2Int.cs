@@ -9,7 +9,8 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public int x { get; set; }
-        public int y { get; set; }
+        // Fields, as Unity serializes them (JsonUtility reads "x" and "y").
+        public int x;
+        public int y;
     }
 }
