@@ -84,6 +84,9 @@ public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
         }
     }
 
+    /// <summary>
+    /// Every frame: the events that start by themselves start once available.
+    /// </summary>
     public void Update()
     {
         foreach (SpecialEventItem item in _events.ToList())
