@@ -6,7 +6,8 @@ using UnityEngine;
 
 /// <summary>
 /// The special events of the current profile, and lookup of their parts by type. The events ship
-/// in Resources/SpecialEvents; each keeps its progress in the save's SpecialEventsBlock under its id.
+/// in Resources/SpecialEvents; each is started the first time it is available and keeps its state in the
+/// save's SpecialEventsBlock under its id, taken from the running events at each save.
 /// </summary>
 public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
 {
@@ -76,17 +77,11 @@ public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
                 part.EventItem = item;
                 part.OnInit();
             }
-            if (saved != null && saved.TryGetValue(item.id, out string text))
-            {
-                item.SetSaveData(text);
-            }
+            item.SetSaveData(saved != null && saved.TryGetValue(item.id, out string text) ? text : null);
             _events.Add(item);
         }
     }
 
-    /// <summary>
-    /// Every frame: the events that start by themselves start once available.
-    /// </summary>
     public void Update()
     {
         foreach (SpecialEventItem item in _events.ToList())
@@ -96,13 +91,13 @@ public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
     }
 
     /// <summary>
-    /// Puts the event's progress into the save and writes it.
+    /// Writes each event's state, as text by event id (SpecialEventsBlock).
     /// </summary>
-    public void Save(SpecialEventItem item)
+    public void UpdateData(Dictionary<string, string> data)
     {
-        SpecialEventsBlock block = StorageController.Instance.SavesData.SpecialEvents;
-        block.UpdateBlock();
-        block.Data[item.id] = item.GetSaveData();
-        StorageController.Instance.SaveAll();
+        foreach (SpecialEventItem item in _events)
+        {
+            data[item.id] = item.GetSaveData();
+        }
     }
 }

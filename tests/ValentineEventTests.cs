@@ -6,6 +6,7 @@ using DevToDev;
 using GameDevWare.Serialization;
 using Match3Engine;
 using SpecialEvents.Analytics;
+using TriggerOffers;
 using UnityEngine;
 using VD2020;
 using Xunit;
@@ -72,8 +73,14 @@ public class ValentineEventTests : IDisposable
     {
         StartAt(1581850000); // 16 Feb: the x2 event is over
         ManagerLocator.Get<IDialogManager>().Open<VDDialog>("VDDialog", null, Vd);
-        ManagerLocator.Get<IDialogManager>().GetDialogByName<VDDialog>("VDDialog").OnAcceptButtonClick();
-        Assert.True(Vd.IsUserStartEvent());
+        var window = new GameObject().AddComponent<GameFUEDialog>(); // the tutorial over the dialog's start button
+        var fue = window.gameObject.AddComponent<VDFUEStartGame>();
+        fue.startButton = window.gameObject.AddComponent<FUERectangleMask>();
+        fue.stages = new[] { new UIRichFUEObject.Stage { root = new GameObject() } };
+        window.Open();
+        Assert.Equal(100, fue.startButton.rectangleRect.width);
+        fue.StartGame();
+        Assert.True(Vd.IsUserStartEvent() && !window.IsOpened);
         Assert.Equal("ValentineStart", Analytics.Recorded.Last().Key);
         Vd.CompleteFue();
         ManagerLocator.Get<IDialogManager>().Open<BasePointsInMatch3DialogPart>("VDLevelPointsDialog");
@@ -122,11 +129,11 @@ public class ValentineEventTests : IDisposable
     {
         StartAt(1581500000); // 12 Feb: both run
         var x2 = (VDModificatorEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("vd2020x2");
-        Assert.False(x2.IsAvailable() || x2.IsUserStartEvent()); // not while the Valentine's event is not started
+        Assert.False(x2.IsAvailable() || Vd.CurrentModificator.IsModificatorActive()); // not while the Valentine's event is not started
         Vd.OnUserStartEvent();
         EngineLoop.Frame();
         int end = Vd.CurrentModificator.EndTime;
-        Assert.True(x2.IsUserStartEvent() && Vd.CurrentModificator.IsModificatorActive());
+        Assert.True(x2.IsAvailable() && Vd.CurrentModificator.IsModificatorActive());
         Assert.InRange(end - DateTimeUtils.GetCurrentTime(), 86399, 86400);
         Assert.Equal("ValentineX2Activation", Analytics.Recorded.Last().Key);
         Assert.Equal("weakdaysX2", Analytics.Recorded.Last().Value.Values["sourceId"]);
@@ -140,11 +147,13 @@ public class ValentineEventTests : IDisposable
         Vd.AddCollectedPointsToSave(3);
         Assert.Equal((3, 9), (Vd.LastAddedScoresIncludeMod, Saved.goalCount));
 
-        StartAt(1581500000); // a duration of 0 starts the x2 event with no modifier
-        ((VDModificatorEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("vd2020x2")).Data.modDuration = 0;
+        StartAt(1581500000); // a duration of 0 starts the x2 event with no modifier, and it does not start again
+        ModificatorDTO data = ((VDModificatorEventItem)GameController.Instance.SpecialEvents.GetSpecialItemById("vd2020x2")).Data;
+        data.modDuration = 0;
         Vd.OnUserStartEvent();
         EngineLoop.Frame();
-        Assert.True(GameController.Instance.SpecialEvents.GetSpecialItemById("vd2020x2").IsUserStartEvent());
+        data.modDuration = 60;
+        EngineLoop.Frame();
         Assert.False(Vd.CurrentModificator.IsModificatorActive());
     }
 

@@ -20,6 +20,11 @@ namespace Match3Engine
         /// </summary>
         [NonSerialized] public List<ScriptableObject> eventsMechanics = new List<ScriptableObject>();
 
+        /// <summary>
+        /// The level data last given for play (the copy GetLevelData made).
+        /// </summary>
+        [NonSerialized] public LevelDataSO CurrentLevelDataSO;
+
         private Match3Manager _match3Manager;
 
         public FieldManager FieldManager
@@ -37,9 +42,22 @@ namespace Match3Engine
             get { return GetModuleSettings<TasksManager>(); }
         }
 
+        public MiniLogicSettings MiniLogicSettings
+        {
+            get { return GetModuleSettings<MiniLogicSettings>(); }
+        }
+
         public Match3Manager Match3Manager
         {
             get { return _match3Manager ?? (_match3Manager = new Match3Manager()); }
+        }
+
+        /// <summary>
+        /// The A/B test group the player's levels are played in (kept in the save).
+        /// </summary>
+        public string CurrentLevelAbGroup
+        {
+            get { return Assets.Scripts.Core.StorageController.Instance.SavesData.Match3Block.AbGroup; }
         }
 
         public IMatch3Manager CurrentMatch3Getter
@@ -84,7 +102,7 @@ namespace Match3Engine
             }
             if (copy)
             {
-                ld = Instantiate(ld);
+                ld = CurrentLevelDataSO = Instantiate(ld);
                 fd = Instantiate(fd);
             }
             ld.fieldData = fd;
@@ -99,7 +117,7 @@ namespace Match3Engine
             FieldDataSO fd = Resources.Load<FieldDataSO>(levelsPath + "Field" + level);
             if (fd != null)
             {
-                fd.LevelNumber = level;
+                fd.LevelId = level;
             }
             foreach (SlotData slot in fd != null ? fd.slots : new SlotData[0])
             {

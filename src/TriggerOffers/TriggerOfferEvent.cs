@@ -1,32 +1,36 @@
+using GameDevWare.Serialization;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace TriggerOffers
 {
     /// <summary>
-    /// An event that starts by itself, once, the first time it is available, and carries its data (T, the
-    /// "data" of its entry). Started, it stays started in the save.
+    /// A special event that carries an offer: its data (T), as the server sends it, is the event's "data"
+    /// (shipped with it), read through the game's serializer when first asked for, or given by ReadData.
     /// </summary>
     public class TriggerOfferEvent<T> : SpecialEventItem
     {
-        [SerializeField]
-        private T data;
+        [SerializeField] private JToken data;
+
+        private T _data;
+        private bool _read;
 
         public T Data
         {
-            get { return data; }
-        }
-
-        public override void TryStart()
-        {
-            if (!IsUserStartEvent() && IsAvailable())
+            get
             {
-                OnStartEvent();
+                if (!_read)
+                {
+                    ReadData(data?.ToString());
+                }
+                return _data;
             }
         }
 
-        protected virtual void OnStartEvent()
+        public void ReadData(string text)
         {
-            OnUserStartEvent();
+            _data = text == null ? default(T) : Json.Deserialize<T>(text);
+            _read = true;
         }
     }
 }

@@ -5,5 +5,9 @@ namespace TriggerOffers
     /// </summary>
     public class ViewRewardRoot : View
     {
+        public void Add(View reward)
+        {
+            reward.transform.SetParent(transform, false);
+        }
     }
 }

@@ -61,7 +61,7 @@ namespace VD2020
 
         public override void SetSaveData(string text)
         {
-            _save = Json.Deserialize<VDSaveItem>(text);
+            _save = text == null ? new VDSaveItem() : Json.Deserialize<VDSaveItem>(text);
             SpecialEventSaveItem state = new SpecialEventSaveItem();
             state.SetValue(SpecialEventSaveKey.UserStarted, _save.isUserStartEvent ? 1 : 0);
             state.SetValue(SpecialEventSaveKey.FueCompleted, (_save.FUE & (int)VDFUEFlags.VD2020_FueLevel) != 0 ? 1 : 0);
