@@ -35,7 +35,7 @@ public class CollectLevelLogic : LevelLogic
     }
 
     /// <summary>
-    /// True while an unfinished goal still needs tiles of this id.
+    /// True while an unfinished goal still needs tiles of this id (chips of this colour).
     /// </summary>
     public bool IsTileNeedForCompleteTarget(int id)
     {
@@ -54,7 +54,25 @@ public class CollectLevelLogic : LevelLogic
         MiniLogicAssistant.Instance.Initialize(ld != null ? ld.fieldData : null);
         _finished = false;
         ControlAssistant.Instance.UnlockInput();
+        StartCoroutine(StartFieldProcesses());
         EventManager.Instance.Call<IMatch3LevelAnalyticsHandler>(x => x.OnLevelLogicInit(this));
+    }
+
+    /// <summary>
+    /// Once the new board has settled, the task handlers add what they place on it, one after another.
+    /// </summary>
+    private IEnumerator StartFieldProcesses()
+    {
+        SessionAssistant session = SessionAssistant.Instance;
+        // The session starts its handlers after this logic; the board is looked at from the next frame.
+        yield return null;
+        yield return new WaitUntil(() => session.CanIWait() && !session.shuffling);
+        List<IEnumerator> routines = new List<IEnumerator>();
+        EventManager.Instance.Call<IMatch3TaskLogicHandler>(x => routines.Add(x.OnStartFieldProcessesFinished()));
+        foreach (IEnumerator routine in routines)
+        {
+            yield return routine;
+        }
     }
 
     public void DeInitialize()

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Cutscene;
 using Assets.Scripts.Core;
+using GameDevWare.Serialization;
 using UnityEngine;
 
 /// <summary>
@@ -114,6 +115,21 @@ public class SpecialEventItem : ScriptableObject
         eventItem.SetValue(SpecialEventSaveKey.Started, _started ? 1 : 0);
         eventItem.SetValue(SpecialEventSaveKey.UserStarted, _userStarted ? 1 : 0);
         eventItem.SetValue(SpecialEventSaveKey.FueCompleted, FueCompleted ? 1 : 0);
+    }
+
+    /// <summary>
+    /// The event's state as the text kept under its id in the save, and back (none saved: null).
+    /// </summary>
+    public virtual string GetSaveData()
+    {
+        SpecialEventSaveItem saveItem = new SpecialEventSaveItem();
+        UpdateData(saveItem);
+        return Json.SerializeToString(saveItem);
+    }
+
+    public virtual void SetSaveData(string text)
+    {
+        ApplyData(text == null ? new SpecialEventSaveItem() : Json.Deserialize<SpecialEventSaveItem>(text));
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Core;
-using GameDevWare.Serialization;
 using UnityEngine;
 
 /// <summary>
@@ -76,8 +75,9 @@ public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
             foreach (EventPart part in item.Parts)
             {
                 part.EventItem = item;
+                part.OnInit();
             }
-            item.ApplyData(saved != null && saved.TryGetValue(item.id, out string text) ? Json.Deserialize<SpecialEventSaveItem>(text) : new SpecialEventSaveItem());
+            item.SetSaveData(saved != null && saved.TryGetValue(item.id, out string text) ? text : null);
             _events.Add(item);
         }
     }
@@ -97,9 +97,7 @@ public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
     {
         foreach (SpecialEventItem item in _events)
         {
-            SpecialEventSaveItem saveItem = new SpecialEventSaveItem();
-            item.UpdateData(saveItem);
-            data[item.id] = Json.SerializeToString(saveItem);
+            data[item.id] = item.GetSaveData();
         }
     }
 }

@@ -169,6 +169,7 @@ public class ChipsTests : IDisposable
         Box box = UnityEngine.Object.Instantiate(Resources.Load<Box>("Box"));
         box.spawnStartPoints = new[] {box.transform};
         Chip[] allowed = Field.GetChips<Berry>().Where(b => b.Id != 0).ToArray(); // not its own colour
+        int[] slots = allowed.Select(c => c.parentSlot.Id).OrderBy(i => i).ToArray(); // a replaced chip leaves its slot
         float start = Time.time;
         box.StartCoroutine(box.Spawn(30));
         Assert.True(EngineLoop.Until(() => box.landed >= 0, 300));
@@ -177,7 +178,7 @@ public class ChipsTests : IDisposable
         Assert.True(Time.time - start >= 0.5f);
         Assert.All(allowed, c => Assert.False(c.gameObject.activeSelf));
         Assert.All(box.spawned, c => Assert.Equal(Vector3.zero, c.transform.localPosition));
-        Assert.Equal(allowed.Select(c => c.parentSlot.Id).OrderBy(i => i), box.spawned.Select(c => c.parentSlot.Id).OrderBy(i => i));
+        Assert.Equal(slots, box.spawned.Select(c => c.parentSlot.Id).OrderBy(i => i));
     }
 
     private class Shield : Ability

@@ -112,6 +112,7 @@ namespace Match3Engine
             {
                 SessionAssistant.logic.Collect(new CollectItemData {id = Id, item = transform, bornPos = transform.position, mechSettingsName = MechSetName});
             }
+            EventManager.Instance.Call<IMatch3ColorChipHandler>(x => x.OnColorChipCollect(this));
             MonoSingleton<AudioAssistant>.Instance.Shot(AudioFXData.MatchClipName);
             DestroyChip();
             return true;
@@ -238,10 +239,15 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// Hides a chip covered by a bigger one; a hidden chip takes no part in play.
+        /// Hides a chip covered by a bigger one or replaced by another; a hidden chip leaves its
+        /// parent and takes no part in play.
         /// </summary>
         public void HideChip()
         {
+            if (Parent != null)
+            {
+                Parent.Remove(this);
+            }
             gameObject.SetActive(false);
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Match3Level;
 using Randomizing;
 using UnityEngine;
@@ -42,18 +43,19 @@ namespace Match3Engine
             _gravity.Sort((a, b) => Depth(b.Slot).CompareTo(Depth(a.Slot)));
         }
 
+        /// <summary>
+        /// Fills list with the slots that pass the predicate, in the order given.
+        /// </summary>
+        public void GetSlotlist(List<Slot> slots, Func<Slot, bool> predicate, ref List<Slot> list)
+        {
+            list.Clear();
+            list.AddRange(slots.Where(predicate));
+        }
+
         private static int Depth(Slot slot)
         {
             int[] d = Utils.DirMap[(int)slot.gravitySide];
             return slot.x * d[0] + slot.y * d[1];
-        }
-
-        /// <summary>
-        /// Fills result with the slots that pass the predicate, in the order given.
-        /// </summary>
-        public void GetSlotlist(List<Slot> slots, System.Predicate<Slot> predicate, ref List<Slot> result)
-        {
-            result = slots.FindAll(predicate);
         }
 
         public void RemoveField()

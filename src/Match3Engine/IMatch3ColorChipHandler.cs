@@ -1,7 +1,8 @@
 namespace Match3Engine
 {
     /// <summary>
-    /// Told when a coloured chip (an umbrella) is collected.
+    /// Told of each chip collected from the board (a matched chip, an umbrella) through the
+    /// EventManager.
     /// </summary>
     public interface IMatch3ColorChipHandler
     {

@@ -4,7 +4,9 @@ using UnityEngine;
 namespace Match3Engine
 {
     /// <summary>
-    /// The effects of one mechanic, by name (a set with no art has none).
+    /// The assets of one match-3 mechanic: its effects by name (a set with no art has none), the item
+    /// and what flies off when it is collected. A set kept on the prefab of its item has that prefab
+    /// for its item.
     /// </summary>
     public class MechanicSet : MonoBehaviour
     {
@@ -16,6 +18,13 @@ namespace Match3Engine
         }
 
         public Effect[] effects = new Effect[0];
+
+        public GameObject collectPrefab;
+
+        public GameObject itemPrefab
+        {
+            get { return gameObject; }
+        }
 
         /// <summary>
         /// The named effect's prefab, null when the set has no such effect of type T.

@@ -20,7 +20,8 @@ namespace Match3Engine
         public bool LockSwap;
         public bool LockReplace;
         /// <summary>
-        /// Set while a chip is on its way here (a spawn or a move): gravity leaves the slot alone.
+        /// Set while a chip is on its way into the slot (a spawn or a move): the slot is taken and
+        /// gravity leaves it alone.
         /// </summary>
         public bool waitChip;
 

@@ -32,5 +32,10 @@ namespace Match3Level
         /// The level number the board was loaded for.
         /// </summary>
         public int LevelId;
+
+        public int LevelNumber
+        {
+            get { return LevelId; }
+        }
     }
 }

@@ -40,11 +40,12 @@ namespace Match3Engine.Core
         }
 
         /// <summary>
-        /// The effects of the element's mechanic (Match3/Mechanics/{MechSetName}).
+        /// The assets of the element's mechanic: the set kept on its prefab (the event tiles carry
+        /// theirs), else the mechanic's own under Match3/Mechanics/{MechSetName}.
         /// </summary>
         public MechanicSet MechSet
         {
-            get { return Resources.Load<MechanicSet>("Match3/Mechanics/" + MechSetName); }
+            get { return GetComponent<MechanicSet>() ?? Resources.Load<MechanicSet>("Match3/Mechanics/" + MechSetName); }
         }
 
         /// <summary>
