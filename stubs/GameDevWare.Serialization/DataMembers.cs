@@ -38,8 +38,6 @@ namespace GameDevWare.Serialization
         void Deserialize(T obj, IJsonReader reader);
 
         void Serialize(T obj, string memberName, IJsonWriter writer);
-
-        bool IgnoreSerialization(T obj);
     }
 
     /// <summary>

@@ -8,8 +8,6 @@ namespace GameDevWare.Serialization
 {
     public interface IJsonWriter
     {
-        SerializationContext Context { get; }
-
         void WriteMember(string memberName);
 
         /// <summary>

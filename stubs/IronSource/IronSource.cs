@@ -8,8 +8,6 @@ public class IronSource
         get { return _agent; }
     }
 
-    public bool IsPaused { get; private set; }
-
     public string getAdvertiserId()
     {
         return string.Empty;
@@ -22,6 +20,6 @@ public class IronSource
 
     public void onApplicationPause(bool isPaused)
     {
-        IsPaused = isPaused;
+        // No ad is ever shown: there is nothing to pause.
     }
 }

@@ -4,7 +4,6 @@ namespace RSG
     public enum PromiseState
     {
         Pending,
-        Rejected,
         Resolved
     }
 }

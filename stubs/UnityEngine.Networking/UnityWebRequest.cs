@@ -42,7 +42,7 @@ namespace UnityEngine.Networking
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             m_Get = new HttpGet(m_Url);
-            var operation = new UnityWebRequestAsyncOperation { webRequest = this };
+            var operation = new UnityWebRequestAsyncOperation();
             Poll(operation);
             return operation;
         }
@@ -61,16 +61,10 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        public UnityWebRequest webRequest { get; internal set; }
     }
 
     public class DownloadHandler
     {
         public byte[] data { get; internal set; }
-
-        public string text
-        {
-            get { return data == null ? null : System.Text.Encoding.UTF8.GetString(data); }
-        }
     }
 }

@@ -6,8 +6,7 @@ namespace UnityEngine.Purchasing
     public enum Result
     {
         True,
-        False,
-        Unsupported
+        False
     }
 
     public class SubscriptionInfo

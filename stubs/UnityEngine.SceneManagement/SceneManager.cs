@@ -1,19 +1,16 @@
 // Stand-in for UnityEngine.SceneManagement: scenes are not written; loading one ends the current scene and raises sceneLoaded.
-using UnityEngine;
 using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single,
-        Additive
+        Single
     }
 
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool isLoaded { get; internal set; }
     }
 
     public static class SceneManager
@@ -37,12 +34,6 @@ namespace UnityEngine.SceneManagement
 
         private static void Load(string sceneName, LoadSceneMode mode, AsyncOperation operation)
         {
-            if (!operation.allowSceneActivation)
-            {
-                operation.progress = 0.9f;
-                EngineLoop.beforeFrame.Add(() => Load(sceneName, mode, operation));
-                return;
-            }
             if (mode == LoadSceneMode.Single)
             {
                 foreach (GameObject go in EngineLoop.SceneObjects())
@@ -50,7 +41,7 @@ namespace UnityEngine.SceneManagement
                     if (go.transform.parent == null && !go.keepOnLoad) Object.DestroyImmediate(go);
                 }
             }
-            s_Active = new Scene { name = sceneName, isLoaded = true };
+            s_Active = new Scene { name = sceneName };
             sceneLoaded?.Invoke(s_Active, mode);
             operation.Complete();
         }

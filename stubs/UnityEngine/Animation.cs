@@ -21,11 +21,6 @@ namespace UnityEngine
             get { return m_Playing != null && Time.time - m_StartedAt < m_Playing.length; }
         }
 
-        public bool IsPlaying(string name)
-        {
-            return isPlaying && m_Playing.name == name;
-        }
-
         /// <summary>Plays the named state from its start (the state is made when there is none of that name).</summary>
         public bool Play(string animation)
         {

@@ -10,24 +10,12 @@ namespace UnityEngine
         public float value;
         public float inTangent;
         public float outTangent;
-
-        public Keyframe(float time, float value)
-        {
-            this.time = time;
-            this.value = value;
-            inTangent = outTangent = 0f;
-        }
     }
 
     [Serializable]
     public class AnimationCurve
     {
         private Keyframe[] m_Curve;
-
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            m_Curve = keys;
-        }
 
         public int length
         {

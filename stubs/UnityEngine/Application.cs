@@ -23,11 +23,6 @@ namespace UnityEngine
 
         private static readonly List<string> s_OpenedURLs = new List<string>();
 
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
         public static string version
         {
             get { return "1.0"; }
@@ -63,18 +58,11 @@ namespace UnityEngine
         {
             return false;
         }
-
-        public static void Quit()
-        {
-            EngineLoop.Quit();
-        }
     }
 
     public enum NetworkReachability
     {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
+        NotReachable
     }
 
     /// <summary>Kept in memory, written to a file under Application.persistentDataPath on Save.</summary>
@@ -101,19 +89,7 @@ namespace UnityEngine
             }
         }
 
-        public static void SetInt(string key, int value) { Values[key] = (long)value; }
-        public static void SetFloat(string key, float value) { Values[key] = (double)value; }
         public static void SetString(string key, string value) { Values[key] = value; }
-
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return Values.TryGetValue(key, out object v) && v is long l ? (int)l : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Values.TryGetValue(key, out object v) && v is double d ? (float)d : defaultValue;
-        }
 
         public static string GetString(string key, string defaultValue = "")
         {

@@ -8,20 +8,11 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        internal class Invocation
-        {
-            public MonoBehaviour owner;
-            public string method;
-            public float at;
-            public float repeat;
-        }
-
         public const float FrameTime = 1f / 30f;
 
         private static readonly List<GameObject> s_Objects = new List<GameObject>();
         private static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<Action> beforeFrame = new List<Action>();
         private static int s_Building;
 
@@ -61,7 +52,7 @@ namespace UnityEngine
                 .SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
         }
 
-        /// <summary>One frame: time, scene loads, Start, Update, coroutines, Invoke, LateUpdate, OnGUI, end of frame, destroys.</summary>
+        /// <summary>One frame: time, scene loads, Start, Update, coroutines, LateUpdate, OnGUI, end of frame, destroys.</summary>
         public static void Frame()
         {
             Time.Advance(FrameTime);
@@ -81,12 +72,6 @@ namespace UnityEngine
                 if (mb.started && mb.isActiveAndEnabled) Messages.Send(mb, "Update");
             }
             StepCoroutines(false);
-            foreach (Invocation invocation in invokes.Where(i => i.at <= Time.time).ToList())
-            {
-                if (invocation.repeat < 0f) invokes.Remove(invocation);
-                else invocation.at += Math.Max(invocation.repeat, FrameTime);
-                if (invocation.owner) Messages.Find(invocation.owner.GetType(), invocation.method)?.Invoke(invocation.owner, null);
-            }
             foreach (MonoBehaviour mb in LiveBehaviours())
             {
                 if (mb.started && mb.isActiveAndEnabled) Messages.Send(mb, "LateUpdate");
@@ -154,7 +139,6 @@ namespace UnityEngine
             s_Objects.Clear();
             s_Destroys.Clear();
             coroutines.Clear();
-            invokes.Clear();
             beforeFrame.Clear();
             Resources.Clear();
             SceneManager.Reset();

@@ -9,7 +9,6 @@ namespace UnityEngine
             if (!ReadSize(data, out int w, out int h)) return false;
             tex.width = w;
             tex.height = h;
-            tex.format = TextureFormat.RGBA32;
             return true;
         }
 

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Object: Unity's null (a destroyed object equals null), Instantiate, Destroy, Find.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -20,11 +19,6 @@ namespace UnityEngine
                 if (this is Component c && c.gameObject != null) c.gameObject.name = value;
                 else m_Name = value;
             }
-        }
-
-        public int GetInstanceID()
-        {
-            return m_Id;
         }
 
         private static bool IsNull(Object o)

@@ -3,8 +3,7 @@ namespace UnityEngine
 {
     public enum ParticleSystemStopBehavior
     {
-        StopEmittingAndClear,
-        StopEmitting
+        StopEmittingAndClear
     }
 
     public class ParticleSystem : UnityEngine.Component

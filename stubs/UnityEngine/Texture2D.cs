@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Texture2D: a size and a format, no pixels are kept.
+// Stand-in for UnityEngine.Texture2D: a size, no pixels are kept.
 namespace UnityEngine
 {
     public class Texture2D : Texture
@@ -7,11 +7,9 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            format = textureFormat;
         }
 
         public int width { get; internal set; }
         public int height { get; internal set; }
-        public TextureFormat format { get; internal set; }
     }
 }

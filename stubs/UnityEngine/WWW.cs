@@ -28,16 +28,6 @@ namespace UnityEngine
             get { return isDone ? m_Get.error : null; }
         }
 
-        public byte[] bytes
-        {
-            get { return isDone ? m_Get.data : null; }
-        }
-
-        public string text
-        {
-            get { return bytes == null ? string.Empty : Encoding.UTF8.GetString(bytes); }
-        }
-
         /// <summary>Form-encodes the text as Unity does: spaces become '+', other reserved characters %xx (lower case).</summary>
         public static string EscapeURL(string s)
         {
