@@ -134,6 +134,6 @@ public class AssetBundlesLoader : MonoSingleton<AssetBundlesLoader>
     /// </summary>
     public BundleParams GetServerBundleParams(string bundleName)
     {
-        return new BundleParams { name = bundleName };
+        return new BundleParams();
     }
 }

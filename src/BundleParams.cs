@@ -3,7 +3,6 @@
 /// </summary>
 public class BundleParams
 {
-    public string name;
     /// <summary>Download size in bytes.</summary>
     public long fileSize;
 

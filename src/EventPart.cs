@@ -9,16 +9,6 @@ public class EventPart : ScriptableObject
     public SpecialEventItem EventItem;
 
     /// <summary>
-    /// A disabled part stays in its event but takes no part in the game.
-    /// </summary>
-    public bool Enabled = true;
-
-    public bool IsEnabled()
-    {
-        return Enabled;
-    }
-
-    /// <summary>
     /// Called once the part has its event (EventItem).
     /// </summary>
     public virtual void OnInit()

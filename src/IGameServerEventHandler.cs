@@ -10,7 +10,5 @@ public interface IGameServerEventHandler
 
     void OnM3TournamentDataReceived(List<M3TournamentDTO> m3Tournaments);
 
-    void OnGameServerTimerUpdated();
-
     void ConnectionStatusChanged(bool isConnected);
 }

@@ -1,10 +1,7 @@
 /// <summary>
-/// A save block that restores the game from itself (ApplyData, after load) and refreshes itself
-/// from the game (UpdateData, before a save).
+/// A save block that restores the game from itself after load and refreshes itself from the game
+/// before a save.
 /// </summary>
 public interface ISavesData
 {
-    void ApplyData();
-
-    void UpdateData();
 }

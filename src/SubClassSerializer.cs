@@ -24,11 +24,6 @@ public class SubClassSerializer<T> : ExtendedSaveItemSerializer<T> where T : Bas
             writer.WriteMember(memberName);
             writer.WriteNumber(_id);
         }
-
-        public bool IgnoreSerialization(T obj)
-        {
-            return false;
-        }
     }
 
     public SubClassSerializer()

@@ -7,12 +7,10 @@ namespace Advertising
     /// </summary>
     public class CacheAdvertisingRequest
     {
-        public readonly string Placement;
         private readonly Action _onCached;
 
         public CacheAdvertisingRequest(string placement, Action onCached)
         {
-            Placement = placement;
             _onCached = onCached;
         }
 

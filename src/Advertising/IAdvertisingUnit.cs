@@ -5,9 +5,5 @@ namespace Advertising
     /// </summary>
     public interface IAdvertisingUnit
     {
-        bool Initialized { get; }
-        string Name { get; }
-        void Initialize();
-        void Unitialize();
     }
 }

@@ -9,13 +9,11 @@ namespace Advertising
     /// </summary>
     public class ShowAdvertisingRequest
     {
-        public readonly string Placement;
         private readonly Action _onSuccess;
         private float _timeScale = 1f;
 
         public ShowAdvertisingRequest(string placement, Action onSuccess)
         {
-            Placement = placement;
             _onSuccess = onSuccess;
         }
 

@@ -5,8 +5,6 @@ namespace M3Creator
     /// </summary>
     public interface IAutoFill
     {
-        int GetStartIndex();
-        void FillFromPrevious(IAddAttribute addAttribute, int startIndex);
     }
 
     /// <summary>

@@ -15,8 +15,6 @@ namespace Match3Engine
 
         public int Radius = 1;
 
-        public int Power { get; private set; }
-
         protected override void Awake()
         {
             base.Awake();
@@ -28,7 +26,6 @@ namespace Match3Engine
         /// </summary>
         public void Initialize(int power)
         {
-            Power = power;
             Radius = power - 1;
         }
 

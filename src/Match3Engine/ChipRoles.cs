@@ -5,7 +5,6 @@ namespace Match3Engine
     /// </summary>
     public interface IPower
     {
-        int Power { get; set; }
     }
 
     /// <summary>
@@ -13,7 +12,6 @@ namespace Match3Engine
     /// </summary>
     public interface ICollectableItem
     {
-        void Collect();
     }
 
     /// <summary>

@@ -15,13 +15,8 @@ namespace Match3Engine
 
         public static FUEController fueInProgress;
 
-        public string Key { get; private set; }
-        public FUEMechanic Mechanic { get; private set; }
-
         public void StartTutor(string key, FUEMechanic mechanic)
         {
-            Key = key;
-            Mechanic = mechanic;
             fueInProgress = this;
         }
 

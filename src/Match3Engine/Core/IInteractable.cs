@@ -1,5 +1,3 @@
-using Core.InputModule.GameHandlers;
-
 namespace Match3Engine.Core
 {
     /// <summary>
@@ -7,7 +5,5 @@ namespace Match3Engine.Core
     /// </summary>
     public interface IInteractable
     {
-        bool OnDefaultClick(Slot selected);
-        void OnHammerClick(HammerHandlerVisitor visitor);
     }
 }

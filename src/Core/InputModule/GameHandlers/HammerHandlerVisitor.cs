@@ -13,13 +13,6 @@ namespace Core.InputModule.GameHandlers
         public bool Used { get; private set; }
 
         /// <summary>
-        /// The hammer holds no selection; Used stays for whoever takes the booster's charge.
-        /// </summary>
-        public void OnDeactivate()
-        {
-        }
-
-        /// <summary>
         /// The tapped slot's chip takes the hit by its kind.
         /// </summary>
         public void OnSlotClick(Slot slot)
