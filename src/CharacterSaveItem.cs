@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameDevWare.Serialization;
 
 /// <summary>
 /// One garden character as saved (CharactersBlock "l"): name, prefab, skin, pose and idle state.

@@ -1,3 +1,5 @@
+using GameDevWare.Serialization;
+
 /// <summary>
 /// Saved state of one character skin, keyed by id.
 /// </summary>

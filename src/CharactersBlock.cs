@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using GameDevWare.Serialization;
 
 /// <summary>
 /// Save block holding one entry per character, matched to scene characters by name.

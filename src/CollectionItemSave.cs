@@ -1,4 +1,5 @@
 using System;
+using GameDevWare.Serialization;
 
 /// <summary>
 /// One shop item's state, with its booleans packed into a single flags value.

@@ -1,3 +1,5 @@
+using GameDevWare.Serialization;
+
 /// <summary>
 /// Daily bonus progress: day counter, last rewarded day, last update and extra reward id.
 /// </summary>

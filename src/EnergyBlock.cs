@@ -1,3 +1,5 @@
+using GameDevWare.Serialization;
+
 /// <summary>
 /// Energy amount, unlimited energy timing and the next recovery time.
 /// </summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using GameDevWare.Serialization;
 
 /// <summary>
 /// Save block for currencies, boosters and unlimited life durations.

@@ -1,3 +1,5 @@
+using GameDevWare.Serialization;
+
 /// <summary>
 /// Photo id with unlocked fragments as a bit mask.
 /// </summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using GameDevWare.Serialization;
 
 /// <summary>
 /// Saved text input as key and value pairs.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GameDevWare.Serialization;
 
 /// <summary>
 /// Unlocked journal stories, friends and historical photo fragments.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GameDevWare.Serialization;
 
 /// <summary>
 /// The special events save block (SavesData "SE"): each event's saved state as text, by event id, taken

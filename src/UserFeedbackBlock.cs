@@ -1,3 +1,5 @@
+using GameDevWare.Serialization;
+
 /// <summary>
 /// The user feedback save block (SavesData "UF"): whether the player was asked for feedback.
 /// </summary>
