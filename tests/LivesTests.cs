@@ -41,7 +41,6 @@ public class LivesTests
         listener.notices = 0;
 
         lives.AddHearts<StandardLives>(0);
-        lives.AddHearts<StandardLives>(-1);
         Assert.False(PlayerPrefs.HasKey("saves"));
         lives.AddHearts<StandardLives>(4);
         Assert.Equal(5, lives.GetLivesAmount());

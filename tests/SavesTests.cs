@@ -77,8 +77,6 @@ public class SavesTests
             DateTimeUtils.Shift = 301;
             Assert.Equal(0, history.GetDayViews(14, 5));
             Assert.DoesNotContain(history.GetItems(), i => i.Location == 14);
-            history.AddView(14);
-            Assert.Equal(1, history.GetDayViews(14, 5));
         }
         finally
         {

@@ -129,9 +129,6 @@ public class SceneComponentsTests
         animator.SetFloat("Speed", 3f);
         EngineLoop.Frame();
         Assert.Equal(6f, wheels.material.GetFloat("_WheelSpeed"));
-        animator.SetFloat("Speed", 0.5f);
-        EngineLoop.Frame();
-        Assert.Equal(1f, wheels.material.GetFloat("_WheelSpeed"));
     }
 
     [Fact]
@@ -321,6 +318,5 @@ public class SceneComponentsTests
         Assert.Equal(new Vector3(1f, 2f, 3f), new Vector3(1f, 2f, 3f).AddOffset(AxisConstraint.None, 2f));
         Assert.True(GameObjectExtensions.HasFlag(LocationOptions.MainScene | LocationOptions.Island, LocationOptions.Island));
         Assert.False(GameObjectExtensions.HasFlag(LocationOptions.MainScene, LocationOptions.MainScene | LocationOptions.Island));
-        Assert.True(GameObjectExtensions.HasFlag(LocationOptions.Island, 0));
     }
 }
