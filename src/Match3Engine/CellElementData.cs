@@ -28,9 +28,20 @@ namespace Match3Engine
     }
 
     /// <summary>
+    /// Data of an element that stands in for the chip: the cell gets no chip of its own.
+    /// </summary>
+    public abstract class ChipElementData : BaseElementData
+    {
+        public override int GetChipGenerationId()
+        {
+            return -1;
+        }
+    }
+
+    /// <summary>
     /// A bomb placed on the cell; it stands in for the chip.
     /// </summary>
-    public class BombElementData : BaseElementData
+    public class BombElementData : ChipElementData
     {
         public int power;
 
@@ -42,11 +53,6 @@ namespace Match3Engine
         public override MonoBehaviour GenerateNewElement(Element parentElement)
         {
             return GameManager.Match3Module.FieldManager.GetNewElement<Bomb>("Bomb", parentElement);
-        }
-
-        public override int GetChipGenerationId()
-        {
-            return -1;
         }
     }
 
@@ -118,7 +124,7 @@ namespace Match3Engine
     /// <summary>
     /// An alarm clock wound to the cell's start level (0-4); it stands in for the chip.
     /// </summary>
-    public class AlarmClockElementData : BaseElementData
+    public class AlarmClockElementData : ChipElementData
     {
         public int level;
 
@@ -133,17 +139,12 @@ namespace Match3Engine
             clock.Initialize(level);
             return clock;
         }
-
-        public override int GetChipGenerationId()
-        {
-            return -1;
-        }
     }
 
     /// <summary>
     /// An umbrella of the cell's power (levels) and colour; it stands in for the chip.
     /// </summary>
-    public class UmbrellaElementData : BaseElementData
+    public class UmbrellaElementData : ChipElementData
     {
         public int power;
         public int color;
@@ -160,26 +161,16 @@ namespace Match3Engine
             umbrella.Initialize(power, color);
             return umbrella;
         }
-
-        public override int GetChipGenerationId()
-        {
-            return -1;
-        }
     }
 
     /// <summary>
     /// A toaster; it stands in for the chip.
     /// </summary>
-    public class ToasterElementData : BaseElementData
+    public class ToasterElementData : ChipElementData
     {
         public override MonoBehaviour GenerateNewElement(Element parentElement)
         {
             return GameManager.Match3Module.FieldManager.GetNewElement<Toaster>("Toaster", parentElement);
-        }
-
-        public override int GetChipGenerationId()
-        {
-            return -1;
         }
     }
 
@@ -187,7 +178,7 @@ namespace Match3Engine
     /// A turtle heading right or left with its shell colours ("1,3,4"; empty or -1 for the
     /// level's fruits at random); it stands in for the chip.
     /// </summary>
-    public class TurtleElementData : BaseElementData
+    public class TurtleElementData : ChipElementData
     {
         public bool moveRight;
         public string colors;
@@ -198,18 +189,13 @@ namespace Match3Engine
             turtle.Initialize(moveRight, colors);
             return turtle;
         }
-
-        public override int GetChipGenerationId()
-        {
-            return -1;
-        }
     }
 
     /// <summary>
     /// One piece of octopus id with its power (level, 1-based, as the editor's OctopusChip sets
     /// them); it stands in for the chip.
     /// </summary>
-    public class OctopusElementData : BaseElementData
+    public class OctopusElementData : ChipElementData
     {
         public int id;
         public int level;
@@ -219,11 +205,6 @@ namespace Match3Engine
             Octopus octopus = GameManager.Match3Module.FieldManager.GetNewElement<Octopus>("Octopus", parentElement);
             octopus.Initialize(id, level);
             return octopus;
-        }
-
-        public override int GetChipGenerationId()
-        {
-            return -1;
         }
     }
 
