@@ -1,4 +1,3 @@
-using Assets.Scripts.Network.MetaServer.Models;
 using TriggerOffers;
 using UnityEngine;
 using UnityEngine.Events;
@@ -8,7 +7,7 @@ using UnityEngine.UI;
 /// One pack of a multi-offer dialog: its price and rewards, bought (marked) or buyable when it is
 /// the next one.
 /// </summary>
-public class MultiOfferPackView : MonoBehaviour
+public abstract class MultiOfferPackView : MonoBehaviour
 {
     [SerializeField] protected FormatTextSetter _priceTextSetter;
     [SerializeField] protected Transform _rewardsLayout;
@@ -19,23 +18,7 @@ public class MultiOfferPackView : MonoBehaviour
     protected MultiOfferEventItem _eventItem;
     protected int _packIndex;
 
-    public virtual void Init(MultiOfferEventItem eventItem, int packIndex)
-    {
-        _eventItem = eventItem;
-        _packIndex = packIndex;
-        MultiOfferPack pack = _eventItem.CurrentOffer.Packs[_packIndex];
-        _priceTextSetter.SetText(pack.Price);
-        foreach (RewardSourceDto rewardSource in pack.RewardSources)
-        {
-            if (rewardSource.source.GetUiPrefab() != null)
-            {
-                Instantiate(rewardSource.source.GetUiPrefab(), _rewardsLayout).GetComponent<UiReward>().SetReward(rewardSource.amount);
-            }
-        }
-        _onInit.Invoke();
-        UpdateView();
-        _eventItem.OnModelUpdate += UpdateView;
-    }
+    public abstract void Init(MultiOfferEventItem eventItem, int packIndex);
 
     protected virtual void UpdateView()
     {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 /// <summary>
 /// A set of rewards given together.
@@ -7,5 +6,4 @@ using System.Collections.Generic;
 [Serializable]
 public class SimpleRewardPack
 {
-    public List<RewardSourceDto> RewardSources = new List<RewardSourceDto>();
 }

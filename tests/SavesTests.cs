@@ -2,21 +2,9 @@ using System;
 using System.Linq;
 using Assets.Scripts.Quests;
 using GameDevWare.Serialization;
+using TriggerOffers;
 using VD2020;
 using Xunit;
-
-[TypeSerializer(typeof(ClassActivatorPseudonymSerializer))]
-public interface ISavedReward
-{
-}
-
-[ClassPseudonym("coins")]
-[TypeSerializer(typeof(ExtendedSaveItemSerializer<SavedCoins>))]
-public class SavedCoins : ISavedReward
-{
-    [ExtendedDataMember("a")]
-    public int Amount;
-}
 
 public class SavesTests
 {
@@ -50,13 +38,13 @@ public class SavesTests
     [Fact]
     public void PseudonymSerializerReadsByAliasOrTypeNameAndRefusesOtherShapes()
     {
-        var byAlias = (SavedCoins)Json.Deserialize<ISavedReward>("{\"_t\":\"coins\",\"a\":7}");
-        var byName = (SavedCoins)Json.Deserialize<ISavedReward>("{\"_t\":\"SavedCoins, Game.Tests\",\"a\":3}");
+        var byAlias = (CoinsReward)Json.Deserialize<IReward>("{\"_t\":\"coinsReward\",\"amount\":7}");
+        var byName = (OfferDiscount)Json.Deserialize<IPercentDiscount>("{\"_t\":\"TriggerOffers.OfferDiscount, Game\",\"percent\":3}");
 
         Assert.Equal(7, byAlias.Amount);
-        Assert.Equal(3, byName.Amount);
-        Assert.ThrowsAny<JsonSerializationException>(() => Json.Deserialize<ISavedReward>("{\"a\":7,\"_t\":\"coins\"}"));
-        Assert.Throws<InvalidOperationException>(() => Json.Deserialize<ISavedReward>("{\"_t\":\"QuestSaveItem, Game\"}"));
+        Assert.Equal(3, byName.PercentDiscount);
+        Assert.ThrowsAny<JsonSerializationException>(() => Json.Deserialize<IReward>("{\"amount\":7,\"_t\":\"coinsReward\"}"));
+        Assert.Throws<InvalidOperationException>(() => Json.Deserialize<IReward>("{\"_t\":\"QuestSaveItem, Game\"}"));
     }
 
     [Fact]

@@ -10,6 +10,10 @@ using Xunit;
 
 public class SceneComponentsTests
 {
+    /// <summary>
+    /// Stands for the scene's own script that takes the animation events: no class in src/ implements
+    /// IAnimatorEventHandler, the scene names it.
+    /// </summary>
     private class Handler : MonoBehaviour, IAnimatorEventHandler
     {
         public List<string> events = new List<string>();

@@ -13,7 +13,6 @@ namespace UnityEngine
         private static readonly List<GameObject> s_Objects = new List<GameObject>();
         private static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<KeyValuePair<float, Action>> invokes = new List<KeyValuePair<float, Action>>();
         internal static readonly List<Action> beforeFrame = new List<Action>();
         private static int s_Building;
 
@@ -53,7 +52,7 @@ namespace UnityEngine
                 .SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
         }
 
-        /// <summary>One frame: time, scene loads, Start, Update, coroutines, Invoke, LateUpdate, OnGUI, end of frame, destroys.</summary>
+        /// <summary>One frame: time, scene loads, Start, Update, coroutines, LateUpdate, OnGUI, end of frame, destroys.</summary>
         public static void Frame()
         {
             Time.Advance(FrameTime);
@@ -73,11 +72,6 @@ namespace UnityEngine
                 if (mb.started && mb.isActiveAndEnabled) Messages.Send(mb, "Update");
             }
             StepCoroutines(false);
-            foreach (KeyValuePair<float, Action> invocation in invokes.Where(i => i.Key <= Time.time).ToList())
-            {
-                invokes.Remove(invocation);
-                invocation.Value();
-            }
             foreach (MonoBehaviour mb in LiveBehaviours())
             {
                 if (mb.started && mb.isActiveAndEnabled) Messages.Send(mb, "LateUpdate");
@@ -145,7 +139,6 @@ namespace UnityEngine
             s_Objects.Clear();
             s_Destroys.Clear();
             coroutines.Clear();
-            invokes.Clear();
             beforeFrame.Clear();
             Resources.Clear();
             SceneManager.Reset();
