@@ -62,23 +62,30 @@ public class GardenScenarioTests
     }
 
     [Fact]
-    public void DisableCustomizationRemovesAndHidesTheUnboughtSkinAndShowsABoughtOne()
+    public void DisableCustomizationRemovesAndHidesTheUnboughtSkinShowsABoughtOneAndTheNextScenarioRuns()
     {
-        Building fountain = TestGame.Start().Locations.GetBuildingByName("Fountain");
-        BuildingGameObject view = new GameObject("Fountain").AddComponent<BuildingGameObject>();
-        view.buildingSkins.Add(new GameObject("FountainStone"));
-        view.buildingSkins.Add(new GameObject("FountainGold"));
-        fountain.SetGameObject(view);
-        fountain.SetInitialState(Building.State.Built);
-        fountain.SetInitialSkin(1);
-        Assert.True(view.buildingSkins[1].activeSelf);
+        GameController game = TestGame.Start();
+        Building fountain = game.Locations.GetBuildingByName("Fountain");
+        List<GameObject> skins = fountain.Object.buildingSkins;
+        game.Locations.ProgressBuilding("Fountain", "FountainGold");
+        fountain.SkinOptions["FountainGold"].Purchased = false;
+        Assert.True(skins[1].activeSelf);
+        EngineLoop.Frame(); // the arrival quest's scenario ends
 
-        Assert.True(Play("DisableFountainGold"));
+        game.LoadCustomActions("DisableFountainGold");
+        EngineLoop.Frame();
+        Assert.False(ActionManager.Instance.IsRunning);
         Assert.False(fountain.SkinOptions.ContainsKey("FountainGold"));
         Assert.Equal(Building.State.Customizeable, fountain.CurrentState);
         Assert.Equal("FountainStone", fountain.CurrentSkin);
-        Assert.True(view.buildingSkins[0].activeSelf);
-        Assert.False(view.buildingSkins[1].activeSelf);
+        Assert.True(skins[0].activeSelf);
+        Assert.False(skins[1].activeSelf);
+
+        ShopElement lot = game.MagicBox.GetShopElementById("PetDog");
+        StorageController.Instance.SavesData.CB.CharactersData.Add(new CharacterSaveItem { Name = "Dog" });
+        game.LoadCustomActions("FixPetDog");
+        EngineLoop.Frame();
+        Assert.False(lot.Locked);
     }
 
     [Fact]

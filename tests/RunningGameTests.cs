@@ -478,17 +478,10 @@ public class RunningGameTests
         Assert.Equal("FountainGold", fountain.CurrentSkin);
         Assert.True(fountain.SkinOptions.Values.All(x => x.Purchased));
 
-        // Scene objects in the loaded location are linked on the next load: the bought skin shows, the interior gets its icon.
-        GameObject location = GameObject.Find("Locations");
-        BuildingGameObject view = new GameObject("View").AddComponent<BuildingGameObject>();
-        view.buildingName = "Fountain";
-        foreach (string skin in new[] { "FountainStone", "FountainGold" })
-            view.buildingSkins.Add(new GameObject(skin));
-        location.GetComponent<BuildingGameObjectsContainer>().list = new[] { view };
+        // The loaded location's building object shows the bought skin; an interior gets its icon on the next load.
+        Assert.Equal(new[] { false, true }, fountain.Object.buildingSkins.Select(x => x.activeSelf));
         new GameObject("Interior").AddComponent<BuildingContainer>().Name = "Fountain";
         GameController.Instance.OnChapterSwitch();
-        Assert.Same(view, fountain.Object);
-        Assert.Equal(new[] { false, true }, view.buildingSkins.Select(x => x.activeSelf));
         Assert.NotNull(GameUI.iconsContainer.transform.Find("Fountain"));
 
         var park = new GameObject("Park");
