@@ -32,12 +32,18 @@ public class IapController : MonoSingleton<IapController>
 
     /// <summary>
     /// The callback gets SUCCESS once the store has taken the payment, FAILED otherwise; only mobile
-    /// store products can be bought.
+    /// store products can be bought. A paid purchase's receipt waits in the mobile store for the game
+    /// server's validation.
     /// </summary>
     public void BuyProductID(IIapProduct product, Action<IIapProduct, TXN_RESULT> callback)
     {
         IAPMobileProduct mobileProduct = product as IAPMobileProduct;
         bool paid = mobileProduct != null && Billing.Purchase(mobileProduct.MobileKey);
+        MobileStorePaymentSystem store = PaymentSystem as MobileStorePaymentSystem;
+        if (paid && store != null)
+        {
+            store.PendingReceipts.Enqueue(Billing.Receipt(mobileProduct.MobileKey));
+        }
         callback(product, paid ? TXN_RESULT.SUCCESS : TXN_RESULT.FAILED);
     }
 }

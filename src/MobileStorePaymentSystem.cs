@@ -2,8 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Mobile store purchases: a receipt the store hands over waits until the game server has
-/// validated it, one receipt per ValidateNext. The store stand-in completes no purchase, and the
-/// offline server validates none, so receipts stay.
+/// validated it, one receipt per ValidateNext. IapController queues the receipt of each paid
+/// purchase; the offline server validates none, so receipts stay.
 /// </summary>
 public class MobileStorePaymentSystem
 {

@@ -190,13 +190,18 @@ public class LastChanceTests
             AtEventTime();
             EngineLoop.Frame();
             int coins = StorageController.Instance.Progress.Coins;
+            var store = (MobileStorePaymentSystem)IapController.Instance.PaymentSystem;
             Click(Purchases[0]);
             Assert.Equal(coins, StorageController.Instance.Progress.Coins);
             Assert.False(StorageController.Instance.IAPHistory.IsDepositor());
             Assert.DoesNotContain(Analytics.Recorded, x => x.Key == "ValentLastChancePurchase");
+            Assert.Empty(store.PendingReceipts);
 
             Billing.Paid = true;
             Click(Purchases[0]);
+            // Its receipt waits for the game server, which is offline and validates none.
+            EventManager.Instance.Call<IGameServerEventHandler>(x => x.OnCheckDataReceived(new CheckData()));
+            Assert.Single(store.PendingReceipts);
             Assert.Equal(coins + 1000, StorageController.Instance.Progress.Coins);
             Assert.Equal((coins + 1000).ToString(), Dialog.GetComponentsInChildren<TMP_Text>().First(x => x.name == "_coinsCountTextElement").text);
             Assert.True(Event.Data.Offers[0].AllProducts[0].IsConsumed());

@@ -540,15 +540,12 @@ public class RunningGameTests
     }
 
     [Fact]
-    public void ServerEventsSetTheInboxBadgeKeepReceiptsOfflineAndPassTournaments()
+    public void ServerEventsSetTheInboxBadgeAndPassTournaments()
     {
         GameController game = TestGame.Start();
-        var store = (MobileStorePaymentSystem)IapController.Instance.PaymentSystem;
-        store.PendingReceipts.Enqueue("receipt");
         var data = new CheckData { requests = 3, gifts = 2, payments = { new FBPaymentDTO { id = "pay" } } };
         EventManager.Instance.Call<IGameServerEventHandler>(x => x.OnCheckDataReceived(data));
         Assert.Equal(5, game.UINotifications.GetCount(MessagesManager.NotificationKey));
-        Assert.Single(store.PendingReceipts);
 
         // Facebook payments are checked only while signed in; offline they stay unconfirmed.
         var fb = new FBPaymentSystem();

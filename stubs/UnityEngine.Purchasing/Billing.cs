@@ -17,5 +17,11 @@ namespace UnityEngine.Purchasing
             if (Paid) receipts[productId] = DateTime.UtcNow;
             return Paid;
         }
+
+        /// <summary>The receipt of the product's last purchase (its id and time), null when it was never bought.</summary>
+        public static string Receipt(string productId)
+        {
+            return receipts.TryGetValue(productId, out DateTime time) ? productId + "@" + time.ToString("o") : null;
+        }
     }
 }
