@@ -23,7 +23,11 @@ public class Boot : MonoBehaviour
         var operations = new List<GameLoadOperation> { new ShowInitialBundlesSizeOperation() };
         foreach (InitialBundlesTaskSettings.InitialBundleTask task in ResourceManager.GetInitialBundlesTaskSettings().tasks)
         {
-            operations.Add(new LoadInitialBundleOperation(task.GetBundleId()));
+            // A switched off task would never complete its operation.
+            if (task.taskData.CanDoTask())
+            {
+                operations.Add(new LoadInitialBundleOperation(task.GetBundleId()));
+            }
         }
         operations.Add(new CompareProgressOperation());
         operations.Add(new LoadAdvertisingOperation());

@@ -8,13 +8,22 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void BootStartsTheGameInTheSavedGardenSceneInLocationState()
+    public void BootSkipsSwitchedOffTasksAndStartsTheGameInTheSavedGardenSceneInLocationState()
     {
-        GameController game = TestGame.Start();
+        InitialBundlesTaskSettings.TaskData referrals = ResourceManager.GetInitialBundlesTaskSettings().tasks[1].taskData;
+        referrals.enabled = false;
+        try
+        {
+            GameController game = TestGame.Start();
 
-        Assert.True(game.IsLocationState);
-        Assert.Equal("GardenScene", SceneManager.GetActiveScene().name);
-        Assert.True(StorageController.Instance.isReady);
+            Assert.True(game.IsLocationState);
+            Assert.Equal("GardenScene", SceneManager.GetActiveScene().name);
+            Assert.True(StorageController.Instance.isReady);
+        }
+        finally
+        {
+            referrals.enabled = true;
+        }
     }
 
     [Fact]
