@@ -1,7 +1,6 @@
 // The engine's part (Unity is not on this machine): loads the boot scene, supplies the objects the loaded
 // scene would hold, runs frames until the game has started, lets it run, then pauses and quits it.
 using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -22,7 +21,6 @@ public static class Program
             return 1;
         }
         Console.WriteLine("Game started in scene " + SceneManager.GetActiveScene().name + ", location state: " + GameController.Instance.IsLocationState);
-        Console.WriteLine("Buildings linked to scene objects: " + string.Join(", ", GameController.Instance.Locations.GetBuildings().Values.Where(b => b.Object != null).Select(b => b.buildingName)));
 
         EngineLoop.Frames(90);
         EngineLoop.Pause(true);
