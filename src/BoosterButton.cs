@@ -57,8 +57,8 @@ public class BoosterButton : MonoBehaviour
     public void SetState(int count, bool active)
     {
         // Fetched again on each call, so counterIcon must have a TMP_Text child by the time this
-        // runs.
-        this.counterText = this.counterIcon.GetComponentInChildren<TMP_Text>();
+        // runs; the badge may be hidden, so inactive children count.
+        this.counterText = this.counterIcon.GetComponentInChildren<TMP_Text>(true);
         // Zero or a negative count hides the badge and shows the plus icon instead.
         if (count > 0)
         {

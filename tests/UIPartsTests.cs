@@ -189,17 +189,11 @@ public class UIPartsTests
         return source;
     }
 
-    /// <summary>The running game, a heart short, with the reward items' art.</summary>
+    /// <summary>The running game, a heart short.</summary>
     private static GameController StartWithRewardArt()
     {
         GameController game = TestGame.Start();
         game.RemoveOneHeart();
-        foreach (string name in new[] { "RewardLives", "Reward" })
-        {
-            var item = Resources.Load<Transform>(name).gameObject.AddComponent<UIRewardItem>();
-            item.textElement = new GameObject("amount");
-            item.icon = new GameObject("icon").AddComponent<Image>();
-        }
         return game;
     }
 
@@ -392,10 +386,7 @@ public class UIPartsTests
     {
         GameController game = TestGame.Start();
         var panel = new GameObject("panel").AddComponent<UITweenMoveAnimation>();
-        var prefab = Resources.Load<BoosterButton>("BoosterButton");
-        prefab.counterIcon.AddComponent<TMP_Text>();
-        prefab.buttonRef.gameObject.AddComponent<Image>();
-        var button = Object.Instantiate(prefab, panel.transform);
+        var button = Object.Instantiate(Resources.Load<BoosterButton>("BoosterButton"), panel.transform);
         Assert.Same(panel, button.Tween);
 
         button.SetState(3, false);
@@ -408,6 +399,10 @@ public class UIPartsTests
         Assert.False(button.unlocked.activeSelf);
         Assert.True(button.plusIcon.activeSelf);
         Assert.False(button.counterIcon.activeSelf);
+        // From the plus icon back to a count.
+        button.SetState(2, false);
+        Assert.Equal("2", button.counterIcon.GetComponentInChildren<TMP_Text>().text);
+        Assert.False(button.plusIcon.activeSelf);
         button.Interactable = false;
         Assert.False(button.buttonRef.interactable);
 
