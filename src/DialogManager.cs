@@ -2,15 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Events;
 
 /// <summary>
 /// The dialogs, made from their prefabs (ResourceLocator) under the main UI, and the queue of dialogs waiting to open.
+/// Each opening gets a fresh dialog: one that has closed is replaced by a new copy of its prefab.
 /// </summary>
 public class DialogManager : IDialogManager
 {
     private readonly Dictionary<string, BaseDialog> _dialogs = new Dictionary<string, BaseDialog>();
-    private readonly List<BaseDialog> _opened = new List<BaseDialog>();
+    private readonly HashSet<BaseDialog> _closed = new HashSet<BaseDialog>();
+    private readonly Dictionary<BaseDialog, Action> _onClose = new Dictionary<BaseDialog, Action>();
     private readonly Queue<KeyValuePair<string, Action>> _queue = new Queue<KeyValuePair<string, Action>>();
     private bool _stopShowQueue;
 
@@ -27,12 +28,24 @@ public class DialogManager : IDialogManager
     public T GetDialog<T>(string dialogName) where T : BaseDialog
     {
         T dialog = GetDialogByName<T>(dialogName);
+        if (dialog != null && !dialog.IsOpened && _closed.Contains(dialog))
+        {
+            // A dialog still playing its close goes once it is hidden.
+            if (!dialog.gameObject.activeSelf)
+            {
+                Discard(dialog);
+            }
+            dialog = null;
+        }
         if (dialog == null)
         {
             dialog = UnityEngine.Object.Instantiate(ResourceLocator.LoadPrefab<T>(dialogName), UIMainController.Instance.transform);
             dialog.name = dialogName;
             dialog.gameObject.SetActive(false);
             _dialogs[dialogName] = dialog;
+            T made = dialog;
+            made.OnWindowClose.AddListener(() => _closed.Add(made));
+            made.OnWindowClosed.AddListener(() => OnClosed(dialogName, made));
         }
         return dialog;
     }
@@ -45,18 +58,9 @@ public class DialogManager : IDialogManager
     public void Open<T>(string dialogName, Action<T> onClose = null, params object[] param) where T : BaseDialog
     {
         T dialog = GetDialog<T>(dialogName);
-        if (!_opened.Contains(dialog))
+        if (!dialog.IsOpened && onClose != null)
         {
-            _opened.Add(dialog);
-            UnityAction onClosed = null;
-            onClosed = () =>
-            {
-                dialog.OnWindowClosed.RemoveListener(onClosed);
-                _opened.Remove(dialog);
-                onClose?.Invoke(dialog);
-                ProccessDialogs();
-            };
-            dialog.OnWindowClosed.AddListener(onClosed);
+            _onClose[dialog] = () => onClose(dialog);
         }
         dialog.Open(param);
     }
@@ -81,12 +85,11 @@ public class DialogManager : IDialogManager
     }
 
     /// <summary>
-    /// A dialog counts from its opening until its closing starts.
+    /// A dialog counts from its opening, by this manager or by its own Open, until its closing starts.
     /// </summary>
     public bool HasOpenedDialogs()
     {
-        _opened.RemoveAll(x => x == null);
-        return _opened.Any(x => x.IsOpened);
+        return Opened().Any();
     }
 
     public void Close<T>() where T : BaseDialog
@@ -99,11 +102,37 @@ public class DialogManager : IDialogManager
         CloseAll(x => x != except);
     }
 
+    private IEnumerable<BaseDialog> Opened()
+    {
+        return _dialogs.Values.Where(x => x != null && x.IsOpened);
+    }
+
     private void CloseAll(Func<BaseDialog, bool> match)
     {
-        foreach (BaseDialog dialog in _opened.Where(x => x != null && match(x)).ToList())
+        foreach (BaseDialog dialog in Opened().Where(match).ToList())
         {
             dialog.Close();
         }
+    }
+
+    private void OnClosed(string dialogName, BaseDialog dialog)
+    {
+        _closed.Add(dialog);
+        if (_onClose.TryGetValue(dialog, out Action onClose))
+        {
+            _onClose.Remove(dialog);
+            onClose();
+        }
+        if (GetDialogByName<BaseDialog>(dialogName) != dialog)
+        {
+            Discard(dialog);
+        }
+        ProccessDialogs();
+    }
+
+    private void Discard(BaseDialog dialog)
+    {
+        _closed.Remove(dialog);
+        UnityEngine.Object.Destroy(dialog.gameObject);
     }
 }

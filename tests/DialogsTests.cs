@@ -98,24 +98,28 @@ public class DialogsTests
         Assert.False(info.IsOpened);
 
         // OK: the wardrobe closes and the journal opens.
-        Open<CollectionItemInfoDialog>("CollectionItemInfoDialog", LockedReason.IncompleteQuests, "hats", "hat_3");
+        info = Open<CollectionItemInfoDialog>("CollectionItemInfoDialog", LockedReason.IncompleteQuests, "hats", "hat_3");
         Part<Button>(info, "_okButton").onClick.Invoke();
         Assert.False(wardrobe.IsOpened || info.IsOpened);
         Assert.True(Dialogs.GetDialogByName<JournalDialog>("JournalDialog").IsOpened);
 
         // The chest: OK leads to the wardrobe, no cancel button; a click runs one handler.
-        Open<CollectionItemInfoDialog>("CollectionItemInfoDialog", LockedReason.ChestCondition, "shoes", "boot_1");
+        info = Open<CollectionItemInfoDialog>("CollectionItemInfoDialog", LockedReason.ChestCondition, "shoes", "boot_1");
         Assert.Equal("This item comes from a chest.", Part<TMP_Text>(info, "_infoTextTop").text);
         Assert.Equal("Open chests in the wardrobe to get it.", Part<TMP_Text>(info, "_infoTextBot").text);
         Assert.False(info.transform.Find("_journalIcon").gameObject.activeSelf);
         Assert.False(info.transform.Find("_cancelButton").gameObject.activeSelf);
         Part<Button>(info, "_okButton").onClick.Invoke();
+        wardrobe = Dialogs.GetDialogByName<WardrobeDialog>("WardrobeDialog");
         Assert.Equal(("shoes", "boot_1"), (wardrobe.Category, wardrobe.ElementId));
         Assert.False(info.IsOpened);
 
-        // Other reasons leave the texts as they were.
-        Open<CollectionItemInfoDialog>("CollectionItemInfoDialog", LockedReason.DailyBonus, "hats", "hat_1");
-        Assert.Equal("Locked", Part<TMP_Text>(info, "_titleText").text);
+        // Each opening is a fresh dialog: the cancel button is back; other reasons set no texts.
+        info = Open<CollectionItemInfoDialog>("CollectionItemInfoDialog", LockedReason.IncompleteQuests, "hats", "hat_3");
+        Assert.True(info.transform.Find("_cancelButton").gameObject.activeSelf);
+        info.Close();
+        info = Open<CollectionItemInfoDialog>("CollectionItemInfoDialog", LockedReason.DailyBonus, "hats", "hat_1");
+        Assert.Equal("", Part<TMP_Text>(info, "_titleText").text);
     }
 
     [Fact]
@@ -157,15 +161,14 @@ public class DialogsTests
             Dialogs.OpenInQueue<IslandStartDialog>("IslandStartDialog");
             second.Close();
             EngineLoop.Frames(2);
-            Assert.False(first.IsOpened);
+            Assert.False(Dialogs.GetDialogByName<IslandStartDialog>("IslandStartDialog").IsOpened);
             Assert.True(Dialogs.IsDialogueQueued("IslandStartDialog"));
         }
         finally
         {
             Dialogs.StopShowQueue = false;
         }
-        Assert.True(first.IsOpened);
-        first.Close();
+        Assert.True(Dialogs.GetDialogByName<IslandStartDialog>("IslandStartDialog").IsOpened);
     }
 
     [Fact]
@@ -191,8 +194,11 @@ public class DialogsTests
             loading.Close();
             AssertClosed(loading);
         }
+        // Reopened in its mode, it fills its bar again.
+        loading = Open<LoadingDialog>("LoadingDialog", LoadingDialog.LoadingMode.SwitchScene);
+        EngineLoop.Frame();
+        Assert.Equal(1f, loading.progressBar.value);
         // Resources: the bundles' progress; the others: the scene's.
-        Open<LoadingDialog>("LoadingDialog", LoadingDialog.LoadingMode.Default);
         AssetBundlesLoader.Instance.LoadAssetBundle("extra", false, null);
         loading.ChangeLoadingMode(LoadingDialog.LoadingMode.Resources);
         Assert.Equal(AssetBundlesLoader.Instance.GetLoadingProgress(), loading.progressBar.value);
@@ -202,9 +208,9 @@ public class DialogsTests
         Assert.Equal(0f, loading.progressBar.value);
         EngineLoop.Frame();
         Assert.Equal(1f, loading.progressBar.value);
-        loading.Close();
-        AssertClosed(loading);
+        // Opened again while open, with no mode: the mode is kept.
         Open<LoadingDialog>("LoadingDialog");
+        Assert.Equal(0f, loading.progressBar.value);
         Assert.Equal("Loading the garden...", loading.loadingTextElement.text);
 
         loading.ChangeLoadingMode(LoadingDialog.LoadingMode.FromMatch3);
@@ -226,7 +232,7 @@ public class DialogsTests
         try
         {
             loading.Close();
-            Open<LoadingDialog>("LoadingDialog");
+            loading = Open<LoadingDialog>("LoadingDialog", LoadingDialog.LoadingMode.Default);
             Assert.Equal("", Part<TMP_Text>(loading, "versionTextElement").text);
             settings.CheatMode = true;
             Open<LoadingDialog>("LoadingDialog");

@@ -105,13 +105,18 @@ public class LastChanceTests
             UILastChanceIconLan icon = UnityEngine.Object.Instantiate(Resources.Load<UILastChanceIconLan>("UILastChanceIcon"));
             icon.Init(item.GetPart<IconPart>());
             icon.OnButtonClick();
-            Assert.True(Dialogs.GetDialogByName<IslandNoConnectionDialog>("IslandNoConnectionDialog").IsOpened);
+            var noConnection = Dialogs.GetDialogByName<IslandNoConnectionDialog>("IslandNoConnectionDialog");
+            Assert.True(noConnection.IsOpened);
             Assert.Null(Dialog);
-            Dialogs.GetDialogByName<IslandNoConnectionDialog>("IslandNoConnectionDialog").CloseImmideatly();
 
-            // In the garden: the saved offer id is preferred to the first available offer, and the click keeps the one shown.
+            // In the garden the offer is queued: it waits behind the dialog the icon opened by itself.
             GameController.Instance.LoadGarden();
-            Assert.True(EngineLoop.Until(() => Dialog != null && Dialog.IsOpened, 300));
+            Assert.True(EngineLoop.Until(() => Dialog != null, 300));
+            EngineLoop.Frames(2);
+            Assert.False(Dialog.IsOpened);
+            noConnection.CloseImmideatly();
+            // The saved offer id is preferred to the first available offer, and the click keeps the one shown.
+            Assert.True(Dialog.IsOpened);
             Assert.Null(Dialogs.GetDialogByName<RedirectToSceneDialog>("RedirectToSceneDialog"));
             Dialog.Close();
             item.ReadData(Offers(Offer(3, "three"), Offer(7, "seven")));
@@ -238,8 +243,7 @@ public class LastChanceTests
                     offerEvent.OnIconClick();
                     BaseDialog view = Dialogs.GetDialogByName<BaseDialog>(dialog);
                     Assert.True(view.IsOpened);
-                    if (i == 0)
-                        ((IViewGoldOffer)view).OnCloseButtonClickEvent += x => closes++;
+                    ((IViewGoldOffer)view).OnCloseButtonClickEvent += x => closes++;
                     view.Close();
                 }
             }

@@ -144,7 +144,7 @@ public class LivesTests
 
         lives.OpenMoveLivesPopupInQueue();
         dialog.CloseImmideatly();
-        Assert.True(dialog.IsOpened);
+        Assert.True(lives.GetMoreLivesPopup().IsOpened);
 
         Assert.Equal("StandardLivesLoseLife", lives.GetLoseLifeSprite().name);
         AssetBundlesLoader.Instance.GetSettingsAsset<LivesArtDatabase>("settings", null, "LivesArtDatabase", "asset").livesSprites[0].id = "Other";

@@ -236,10 +236,10 @@ public class SpecialEventsTests
         {
             GameController game = StartAtChristmas();
             var offer = (MultiOfferEventItem)game.SpecialEvents.GetSpecialItemById("christmasMultiOffer");
-            var dialog = Dialogs.GetDialog<MultiOfferEventDialogNew>("ChristmasMultiOfferDialog");
+            MultiOfferEventDialogNew dialog = null;
             var lights = new List<GameObject>();
             var steps = (List<MultiOffersProgressUI>)typeof(ProgressView).GetField("_progressSteps", BindingFlags.NonPublic | BindingFlags.Instance)
-                .GetValue(Part<ProgressView>(dialog, "_progressBar"));
+                .GetValue(Part<ProgressView>(ResourceLocator.LoadPrefab<BaseDialog>("ChristmasMultiOfferDialog"), "_progressBar"));
             for (int i = 0; i < 3; i++)
             {
                 object step = new MultiOffersProgressUI();
@@ -254,7 +254,11 @@ public class SpecialEventsTests
                 DevToDev.Analytics.Recorded.Clear();
                 offer.OnIconClick();
                 Assert.Equal("multiOfferShowUp", DevToDev.Analytics.Recorded.Single().Key);
-                return Part<Transform>(dialog, "_packsRoot").GetComponentsInChildren<ChristmasMultiOfferPackView>().Skip(3 * offer.GetTotalPacksPurchased()).ToArray();
+                // Each opening is a fresh dialog with the offer's three packs.
+                dialog = Dialogs.GetDialogByName<MultiOfferEventDialogNew>("ChristmasMultiOfferDialog");
+                ChristmasMultiOfferPackView[] views = Part<Transform>(dialog, "_packsRoot").GetComponentsInChildren<ChristmasMultiOfferPackView>();
+                Assert.Equal(3, views.Length);
+                return views;
             }
 
             ChristmasMultiOfferPackView[] packs = Open();
