@@ -73,6 +73,16 @@ public class DialogsTests
         Assert.False(Dialogs.GetDialogByName<WatchAdsDialog>("WatchAdsDialog").IsOpened);
         var noInternet = Dialogs.GetDialogByName<BaseDialog>("NoInternetDialog");
         Assert.True(noInternet.IsOpened);
+        // Online the game's placement has a video ready: the offer stays open.
+        Server.Instance.IsConnected = true;
+        try
+        {
+            Open<WatchAdsDialog>("WatchAdsDialog");
+        }
+        finally
+        {
+            Server.Instance.IsConnected = false;
+        }
 
         var start = Open<IslandStartDialog>("IslandStartDialog");
         Dialogs.CloseAllOpenedDialogs(start);

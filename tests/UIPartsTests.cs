@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Core;
+using Assets.Scripts.Server;
 using CharacterSystem;
 using Metagame;
 using Products;
@@ -333,19 +334,19 @@ public class UIPartsTests
             view.ShowDetailsWindow();
             Assert.True(Opened("AdvertisingDialog"));
 
-            // Each video is watched to its end and rewards a heart, until the cap of 3 an hour.
-            AdvertisingPlacement placement = AdvertisingSettings.Instance.GetPlacement(Placement.GameUI);
-            var results = new List<bool>();
-            for (int i = 0; i < 4; i++)
+            // Online, the dialog's button shows a video, watched to its end: a view counted, a heart, the dialog closed;
+            // until the cap of 3 an hour.
+            Server.Instance.IsConnected = true;
+            for (int i = 0; i < 3; i++)
             {
                 game.RemoveOneHeart();
-                placement.Show(results.Add);
+                view.ShowDetailsWindow();
+                ManagerLocator.Get<IDialogManager>().GetDialogByName<BaseDialog>("AdvertisingDialog").transform.Find("adsController/_watchButton").GetComponent<Button>().onClick.Invoke();
+                Assert.Equal(5, game.GetHearts());
+                Assert.Equal(i + 1, StorageController.Instance.SavesData.AdsHistoryBlock.GetDayViews((int)Placement.GameUI, 60));
+                Assert.False(Opened("AdvertisingDialog"));
             }
-            Assert.Equal(new[] { true, true, true, false }, results);
-            Assert.Equal(4, game.GetHearts());
             Assert.Equal(1f, Time.timeScale);
-
-            ManagerLocator.Get<IDialogManager>().GetDialog<BaseDialog>("AdvertisingDialog").CloseImmideatly();
             view.ShowDetailsWindow();
             Assert.False(Opened("AdvertisingDialog"));
             // The clock is set against the window's start, so it reads the same whatever the real second.
@@ -377,6 +378,7 @@ public class UIPartsTests
         }
         finally
         {
+            Server.Instance.IsConnected = false;
             DateTimeUtils.Shift = 0;
         }
     }
