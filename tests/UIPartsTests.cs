@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Assets.Scripts.Core;
+using Assets.Scripts.Server;
 using CharacterSystem;
 using Metagame;
 using Products;
@@ -189,17 +190,11 @@ public class UIPartsTests
         return source;
     }
 
-    /// <summary>The running game, a heart short, with the reward items' art.</summary>
+    /// <summary>The running game, a heart short.</summary>
     private static GameController StartWithRewardArt()
     {
         GameController game = TestGame.Start();
         game.RemoveOneHeart();
-        foreach (string name in new[] { "RewardLives", "Reward" })
-        {
-            var item = Resources.Load<Transform>(name).gameObject.AddComponent<UIRewardItem>();
-            item.textElement = new GameObject("amount");
-            item.icon = new GameObject("icon").AddComponent<Image>();
-        }
         return game;
     }
 
@@ -339,19 +334,19 @@ public class UIPartsTests
             view.ShowDetailsWindow();
             Assert.True(Opened("AdvertisingDialog"));
 
-            // Each video is watched to its end and rewards a heart, until the cap of 3 an hour.
-            AdvertisingPlacement placement = AdvertisingSettings.Instance.GetPlacement(Placement.GameUI);
-            var results = new List<bool>();
-            for (int i = 0; i < 4; i++)
+            // Online, the dialog's button shows a video, watched to its end: a view counted, a heart, the dialog closed;
+            // until the cap of 3 an hour.
+            Server.Instance.IsConnected = true;
+            for (int i = 0; i < 3; i++)
             {
                 game.RemoveOneHeart();
-                placement.Show(results.Add);
+                view.ShowDetailsWindow();
+                ManagerLocator.Get<IDialogManager>().GetDialogByName<BaseDialog>("AdvertisingDialog").transform.Find("adsController/_watchButton").GetComponent<Button>().onClick.Invoke();
+                Assert.Equal(5, game.GetHearts());
+                Assert.Equal(i + 1, StorageController.Instance.SavesData.AdsHistoryBlock.GetDayViews((int)Placement.GameUI, 60));
+                Assert.False(Opened("AdvertisingDialog"));
             }
-            Assert.Equal(new[] { true, true, true, false }, results);
-            Assert.Equal(4, game.GetHearts());
             Assert.Equal(1f, Time.timeScale);
-
-            ManagerLocator.Get<IDialogManager>().GetDialog<BaseDialog>("AdvertisingDialog").CloseImmideatly();
             view.ShowDetailsWindow();
             Assert.False(Opened("AdvertisingDialog"));
             // The clock is set against the window's start, so it reads the same whatever the real second.
@@ -383,6 +378,7 @@ public class UIPartsTests
         }
         finally
         {
+            Server.Instance.IsConnected = false;
             DateTimeUtils.Shift = 0;
         }
     }
@@ -392,10 +388,7 @@ public class UIPartsTests
     {
         GameController game = TestGame.Start();
         var panel = new GameObject("panel").AddComponent<UITweenMoveAnimation>();
-        var prefab = Resources.Load<BoosterButton>("BoosterButton");
-        prefab.counterIcon.AddComponent<TMP_Text>();
-        prefab.buttonRef.gameObject.AddComponent<Image>();
-        var button = Object.Instantiate(prefab, panel.transform);
+        var button = Object.Instantiate(Resources.Load<BoosterButton>("BoosterButton"), panel.transform);
         Assert.Same(panel, button.Tween);
 
         button.SetState(3, false);
@@ -408,6 +401,10 @@ public class UIPartsTests
         Assert.False(button.unlocked.activeSelf);
         Assert.True(button.plusIcon.activeSelf);
         Assert.False(button.counterIcon.activeSelf);
+        // From the plus icon back to a count.
+        button.SetState(2, false);
+        Assert.Equal("2", button.counterIcon.GetComponentInChildren<TMP_Text>().text);
+        Assert.False(button.plusIcon.activeSelf);
         button.Interactable = false;
         Assert.False(button.buttonRef.interactable);
 
