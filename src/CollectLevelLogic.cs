@@ -118,8 +118,8 @@ public class CollectLevelLogic : LevelLogic
     }
 
     /// <summary>
-    /// The player leaves the level unfinished: the analytics hear of the quit, the level counts as
-    /// lost and the game returns to the garden.
+    /// The player leaves the level unfinished: the task handlers finish as in a played-out level,
+    /// the analytics hear of the quit, the level counts as lost and the game returns to the garden.
     /// </summary>
     public void Quit()
     {
@@ -129,6 +129,12 @@ public class CollectLevelLogic : LevelLogic
         }
         _finished = true;
         SessionAssistant.Instance.FinishLevel();
+        StartCoroutine(QuitRoutine());
+    }
+
+    private IEnumerator QuitRoutine()
+    {
+        yield return FinishTaskLogics();
         EventManager.Instance.Call<IMatch3LevelAnalyticsHandler>(x => x.OnLevelQuit());
         GameManager.Match3Module.CurrentMatch3Getter.LoseMatch3Level("Quit to menu");
         SessionAssistant.Instance.EndSession();
@@ -158,20 +164,27 @@ public class CollectLevelLogic : LevelLogic
         StartCoroutine(FinishLevelRoutine(win));
     }
 
-    /// <summary>
-    /// Lets every task handler finish, reports the result to the analytics and the handlers,
-    /// then ends the session and returns to the garden.
-    /// </summary>
-    public IEnumerator FinishLevelRoutine(bool win)
+    private static IEnumerator FinishTaskLogics()
     {
-        _finished = true;
         List<IEnumerator> routines = new List<IEnumerator>();
         EventManager.Instance.Call<IMatch3TaskLogicHandler>(x => routines.Add(x.FinishLevel()));
         foreach (IEnumerator routine in routines)
         {
             yield return routine;
         }
-        LevelFinishData data = new LevelFinishData {win = win};
+    }
+
+    /// <summary>
+    /// Lets every task handler finish, reports the result (a win gives the keys and coins of the
+    /// module settings) to the analytics and the handlers, then ends the session and returns to
+    /// the garden.
+    /// </summary>
+    public IEnumerator FinishLevelRoutine(bool win)
+    {
+        _finished = true;
+        yield return FinishTaskLogics();
+        Match3ModuleSettings settings = GameManager.Match3Module.GetModuleSettings<Match3ModuleSettings>();
+        LevelFinishData data = new LevelFinishData {win = win, addKeys = win ? settings.completeLevelKeys : 0, coins = win ? settings.completeLevelCoins : 0};
         EventManager.Instance.Call<IMatch3LevelAnalyticsHandler>(x => x.OnLevelFinish());
         if (win)
         {

@@ -1,11 +1,14 @@
 using Match3Engine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The match-3 HUD: level number, moves left, and which of its parts are showing (no visible
-/// effect here; the state is kept).
+/// effect here; the state is kept); its exit button leaves the level unfinished.
 /// </summary>
 public class HUDController : BaseDialog
 {
+    public Button exitButton;
+
     public int LevelNum { get; private set; }
     public Match3Type LevelType { get; private set; }
     public int MovesCount { get; private set; }
@@ -16,6 +19,11 @@ public class HUDController : BaseDialog
     public bool IsShufflePopupShown { get; private set; }
     /// <summary>The booster buttons' panel (the settings button shows and hides it).</summary>
     public bool IsBoosterButtonsShown { get; private set; }
+
+    private void Awake()
+    {
+        exitButton.onClick.AddListener(() => SessionAssistant.logic.Quit());
+    }
 
     /// <summary>
     /// The HUD as a level starts: shown, with the character, no inventory, booster panel or

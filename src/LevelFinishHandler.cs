@@ -6,8 +6,8 @@ using UnityEngine;
 /// <summary>
 /// The level's own finish, run after every other handler: it marks the level started in the
 /// save, and on finish waits for an idle board, saves the progress (a win moves the mode to the
-/// next level, except PvP, which has no level line; a lost main level adds to the losing
-/// streak) and reports the end.
+/// next level, except PvP, which has no level line, and grants its keys and coins; a lost main
+/// level adds to the losing streak) and reports the end.
 /// </summary>
 public class LevelFinishHandler : IMatch3TaskLogicHandler
 {
@@ -49,6 +49,11 @@ public class LevelFinishHandler : IMatch3TaskLogicHandler
         if (type == Match3Type.Default)
         {
             Block.DefaultLevelLosingStreak = levelFinishData.win ? 0 : Block.DefaultLevelLosingStreak + 1;
+        }
+        if (levelFinishData.win)
+        {
+            StorageController.Instance.Progress.Stars += levelFinishData.addKeys;
+            GameManager.Managers.CurrencyGetter.FindForCoins().AddCoins(levelFinishData.coins, false, true);
         }
         LevelLoadController.Instance.OnLevelEnd(levelFinishData.win);
         LevelLoadController.Instance.OnFUELevelCompeted(levelFinishData.win);

@@ -25,15 +25,10 @@ public class ChipsTests : IDisposable
 
     private static void Play(int level)
     {
-        GameController game = TestGame.Start();
+        TestGame.Start();
         Randomizing.RandomProvider.Current = new Randomizing.RandomProvider(level);
         UnityEngine.Random.InitState(level);
-        new GameObject("FieldCamera").AddComponent<FieldCamera>();
-        UnityEngine.Object.Instantiate(Resources.Load<LevelLoadController>("LevelLoadController"));
-        LevelLoadController.Instance.SetLoadLevelParams(level, Match3Type.Default);
-        game.StartMatch3();
-        LevelLoadController.Instance.LoadLevel(level);
-        FieldCamera.Instance.ShowField();
+        TestGame.Play(level);
         Assert.True(EngineLoop.Until(() => SessionAssistant.Instance.CanIWait() && !SessionAssistant.Instance.shuffling, 300));
     }
 

@@ -16,12 +16,7 @@ public class LevelAnalyticsTests
         Analytics.Recorded.Clear();
         Randomizing.RandomProvider.Current = new Randomizing.RandomProvider(seed);
         Random.InitState(seed);
-        new GameObject("FieldCamera").AddComponent<FieldCamera>();
-        Object.Instantiate(Resources.Load<LevelLoadController>("LevelLoadController"));
-        LevelLoadController.Instance.SetLoadLevelParams(level, Match3Type.Default);
-        GameController.Instance.StartMatch3();
-        LevelLoadController.Instance.LoadLevel(level);
-        FieldCamera.Instance.ShowField();
+        TestGame.Play(level);
         Match3Tests.Settle();
     }
 
@@ -54,8 +49,8 @@ public class LevelAnalyticsTests
         Assert.Equal("Ice;Stone", events["levelStart"]["mechanics"]);
         var end = events["levelCompleted"];
         Assert.Equal(new object[] {"Completed", 5, "0:6/6", moves, 10}, Values(end, "completedType", "level", "goals", "movesLeft", "movesTotal"));
-        // a booster used at its price, the coins paid for two, the bank purchase (the first deposit)
-        Assert.Equal(new object[] {"1:1", 100, 200, (double)1.99f, 1, 1}, Values(end, "boosters", "goldValue", "coinsSpent", "gross", "newDepositor", "depositor"));
+        // a booster used at its price, the coins paid for two, the win's coins, the bank purchase (the first deposit)
+        Assert.Equal(new object[] {"1:1", 100, 200, 20, (double)1.99f, 1, 1}, Values(end, "boosters", "goldValue", "coinsSpent", "coinsEarned", "gross", "newDepositor", "depositor"));
         Assert.False(end.ContainsKey("noHeartsRecoveryTimeLeft"));
     }
 
@@ -76,17 +71,24 @@ public class LevelAnalyticsTests
     }
 
     [Fact]
-    public void QuittingALevelSendsFailedWithQuitToMenuAndCountsAsALoss()
+    public void TheHudsExitButtonLeavesALevelDuringItsShuffleAsALossAndTheNextLevelRefillsAndTakesSwaps()
     {
-        Play(2, 2);
-        Match3Tests.Swap(-1);
-        SessionAssistant.logic.Quit();
+        TestGame.Start();
+        Analytics.Recorded.Clear();
+        TestGame.Play(3); // no move: it shuffles
+        Assert.True(EngineLoop.Until(() => SessionAssistant.Instance.shuffling, 30));
+        LevelLoadController.Instance.HUDGetter.exitButton.onClick.Invoke();
 
-        var end = Events()["levelFailed"];
-        Assert.Equal(new object[] {"QuitToMenu", 2}, Values(end, "completedType", "movesLeft"));
+        Assert.Equal("QuitToMenu", Events()["levelFailed"]["completedType"]);
         Match3Block block = StorageController.Instance.SavesData.Match3Block;
         Assert.Equal(1, block.DefaultLevelLosingStreak);
         Assert.False(block.LevelStarted);
+        TestGame.Play(2);
+        Match3Tests.Settle();
+        Match3Tests.Swap(-1);
+        Assert.All(GameManager.Match3Module.FieldManager.Match3Field.allSlots, s => Assert.NotNull(s.GetChild<Chip>()));
+        LevelLoadController.Instance.HUDGetter.exitButton.onClick.Invoke();
+        Assert.True(EngineLoop.Until(() => GameController.Instance.IsLocationState, 600));
     }
 
     [Fact]

@@ -38,10 +38,7 @@ public partial class Match3Tests : IDisposable
     private static Match3Field Field => GameManager.Match3Module.FieldManager.Match3Field;
     private static SessionAssistant Session => SessionAssistant.Instance;
 
-    /// <summary>
-    /// The running game enters a level as the program does; the level's scene objects (the field
-    /// camera, the level controller with its HUD canvas) come as the scene would hold them.
-    /// </summary>
+    /// <summary>The running game enters a level through its start window.</summary>
     private Recorder _recorder;
 
     private Recorder Play(int level)
@@ -52,12 +49,7 @@ public partial class Match3Tests : IDisposable
         Recorder recorder = _recorder = new Recorder();
         typeof(GameController).GetMethod("AddGameUnit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game, new object[] {recorder});
         EventManager.Instance.AddHandlers(new[] {recorder});
-        new GameObject("FieldCamera").AddComponent<FieldCamera>();
-        UnityEngine.Object.Instantiate(Resources.Load<LevelLoadController>("LevelLoadController"));
-        LevelLoadController.Instance.SetLoadLevelParams(level, Match3Type.Default);
-        game.StartMatch3();
-        LevelLoadController.Instance.LoadLevel(LevelLoadController.Instance.LoadedLevelNum);
-        FieldCamera.Instance.ShowField();
+        TestGame.Play(level);
         Settle();
         return recorder;
     }
@@ -140,9 +132,12 @@ public partial class Match3Tests : IDisposable
     }
 
     [Fact]
-    public void TheWinnableLevelWinsAndReturnsToTheGarden()
+    public void TheStartWindowSpendsAHeartAndTheWonLevelGivesItsSavedKeysAndCoinsBackInTheGarden()
     {
-        Recorder recorder = Play(1);
+        Recorder recorder = Play(1); // the window opened as the Christmas start dialog opens it
+        var progress = StorageController.Instance.Progress;
+        (int stars, int coins) = (progress.Stars, progress.Coins);
+        Assert.Equal(4, progress.Hearts);
         Slot s00 = Field.GetSlot(0, 0), s10 = Field.GetSlot(1, 0);
         while (!SessionAssistant.logic.IsComplete)
             Swap(0);
@@ -156,6 +151,14 @@ public partial class Match3Tests : IDisposable
         Assert.True(EngineLoop.Until(() => GameController.Instance.IsLocationState, 300));
         Assert.False(GameManager.Match3Module.IsActive);
         Assert.Equal(2, StorageController.Instance.SavesData.Match3Block.GetMatch3Data(Match3Type.Default, "").level);
+        var settings = GameManager.Match3Module.GetModuleSettings<Match3ModuleSettings>();
+        TestGame.Boot();
+        progress = StorageController.Instance.Progress;
+        Assert.Equal((stars + settings.completeLevelKeys, coins + settings.completeLevelCoins), (progress.Stars, progress.Coins));
+
+        progress.Hearts = 0;
+        TestGame.Play(2);
+        Assert.False(GameController.Instance.IsMatch3State || GameManager.Match3Module.IsActive);
     }
 
     [Fact]

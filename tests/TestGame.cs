@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using Assets.Scripts.Core;
+using Match3Engine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -40,5 +42,17 @@ public static class TestGame
     {
         Clear();
         return Boot();
+    }
+
+    /// <summary>
+    /// Enters the mode's level as a player does: the start window, opened as the event dialogs open it, and its
+    /// play button.
+    /// </summary>
+    public static void Play(int level, Match3Type type = Match3Type.Default)
+    {
+        StorageController.Instance.SavesData.Match3Block.GetMatch3Data(type, LevelLoadController.PromoType).level = level;
+        LevelLoadController.Match3Type = type;
+        GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow(true, null);
+        ManagerLocator.Get<IDialogManager>().GetDialogByName<Match3StartDialog>("Match3StartDialog").playButton.onClick.Invoke();
     }
 }

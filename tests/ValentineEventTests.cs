@@ -35,12 +35,7 @@ public class ValentineEventTests : IDisposable
     {
         Randomizing.RandomProvider.Current = new Randomizing.RandomProvider(2);
         UnityEngine.Random.InitState(2);
-        new GameObject("FieldCamera").AddComponent<FieldCamera>();
-        UnityEngine.Object.Instantiate(Resources.Load<LevelLoadController>("LevelLoadController"));
-        LevelLoadController.Instance.SetLoadLevelParams(level, type);
-        GameController.Instance.StartMatch3();
-        LevelLoadController.Instance.LoadLevel(level);
-        FieldCamera.Instance.ShowField();
+        TestGame.Play(level, type);
         Settle();
     }
 

@@ -5,8 +5,8 @@ using UnityEngine;
 namespace Match3Engine
 {
     /// <summary>
-    /// Module-wide match-3 settings: tutorials on or off, how many main levels exist, and the
-    /// modes whose progress is kept (each starting at its level).
+    /// Module-wide match-3 settings: tutorials on or off, how many main levels exist, the keys and
+    /// coins a won level gives, and the modes whose progress is kept (each starting at its level).
     /// </summary>
     public class Match3ModuleSettings : ScriptableObject
     {
@@ -20,6 +20,8 @@ namespace Match3Engine
 
         public bool disableFUE;
         public int PlayableLevelsLimit;
+        public int completeLevelKeys;
+        public int completeLevelCoins;
         public List<Match3Item> match3List = new List<Match3Item>();
     }
 }

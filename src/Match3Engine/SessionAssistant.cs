@@ -185,7 +185,7 @@ namespace Match3Engine
 
         /// <summary>
         /// Clears every gate counter as well as the soft state. A counter left nonzero would stop
-        /// matching, gravity or finishing for good.
+        /// matching, gravity or finishing for good, as would the flag of a shuffle cut short.
         /// </summary>
         public void FullReset()
         {
@@ -194,6 +194,7 @@ namespace Match3Engine
             matching = 0;
             processing = 0;
             waiting = 0;
+            shuffling = false;
             _lastMovementId = 0;
 
             SoftReset();

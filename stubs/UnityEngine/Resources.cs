@@ -98,7 +98,7 @@ namespace UnityEngine
         {
             protected override List<MemberInfo> GetSerializableMembers(Type objectType)
             {
-                return Cloner.SerializedFields(objectType).Where(f => !typeof(Object).IsAssignableFrom(f.FieldType) || typeof(ScriptableObject).IsAssignableFrom(f.FieldType)).Cast<MemberInfo>().ToList();
+                return Cloner.SerializedFields(objectType).Cast<MemberInfo>().ToList();
             }
 
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
@@ -111,7 +111,7 @@ namespace UnityEngine
         }
 
         /// <summary>A ScriptableObject held by an asset (a sub-asset) is read from its JSON object, whose "type" may name
-        /// a subclass; it is never written.</summary>
+        /// a subclass; any other asset an asset references (a prefab) is given by its Resources path. Neither is written.</summary>
         private class SubAssets : JsonConverter
         {
             public override bool CanWrite
@@ -121,12 +121,13 @@ namespace UnityEngine
 
             public override bool CanConvert(Type objectType)
             {
-                return typeof(ScriptableObject).IsAssignableFrom(objectType);
+                return typeof(Object).IsAssignableFrom(objectType);
             }
 
             public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
             {
                 if (reader.TokenType == JsonToken.Null) return null;
+                if (reader.TokenType == JsonToken.String) return Resources.Load((string)reader.Value, objectType);
                 JObject json = JObject.Load(reader);
                 string type = (string)json["type"];
                 json.Remove("type");
