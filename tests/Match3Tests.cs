@@ -188,6 +188,18 @@ public partial class Match3Tests : IDisposable
     }
 
     [Fact]
+    public void AMoveLeftAfterASwapIsFoundSoTheBoardDoesNotShuffle()
+    {
+        Play(13); // 4x4, no refill
+        Assert.True(ControlAssistant.Instance.Swap(Field.GetSlot(0, 2), Field.GetSlot(1, 2))); // column 1 matches, its top chip falls
+        Settle();
+        EngineLoop.Frames(30);
+        int[] left = {0, 3, 3, 1, 3, -1, -1, -1, 1, 1, 2, 2, 1, 1, 2, 2}; // x by x, y up: one move left, (0,0)-(1,0)
+        Assert.Equal(left, Enumerable.Range(0, 16).Select(i => Id(i / 4, i % 4)));
+        Assert.True(ControlAssistant.Instance.Swap(Field.GetSlot(0, 0), Field.GetSlot(1, 0)));
+    }
+
+    [Fact]
     public void ALevelNoShuffleCanHelpReloadsAndEachReloadShufflesAgain()
     {
         Recorder recorder = Play(4); // 2x2: no line of three can ever form

@@ -12,6 +12,10 @@ namespace Match3Engine
     /// </summary>
     public interface ICollectableItem
     {
+        /// <summary>
+        /// Leaves the board for its goal if it is ready and at rest; otherwise nothing happens.
+        /// </summary>
+        void Collect();
     }
 
     /// <summary>

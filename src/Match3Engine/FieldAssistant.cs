@@ -77,8 +77,9 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// One gravity pass: each empty slot takes a chip from the slot feeding it. The board is
-        /// settled once a pass moves nothing, nothing was born and no chip is still sliding.
+        /// One gravity pass: collectable items that are ready leave, then each empty slot takes a
+        /// chip from the slot feeding it. The board is settled once a pass moves nothing, nothing
+        /// was born and no chip is still sliding.
         /// </summary>
         public void GravityUpdate()
         {
@@ -88,6 +89,10 @@ namespace Match3Engine
             }
             bool active = _spawned;
             _spawned = false;
+            foreach (ICollectableItem item in _field.allChips.OfType<ICollectableItem>())
+            {
+                item.Collect();
+            }
             foreach (SlotGravity gravity in _gravity)
             {
                 active |= gravity.Step();

@@ -6,7 +6,7 @@ namespace Match3Engine
 {
     /// <summary>
     /// The live board: a width x height grid of slots (null cells are holes) and the colour-id
-    /// grid that generation fills and the move search reads.
+    /// grid that generation fills and the move search reads (UpdateChips brings it in step).
     /// </summary>
     public class Match3Field : MonoBehaviour
     {
@@ -84,6 +84,20 @@ namespace Match3Engine
             Slot slot = GetSlot(x, y);
             Chip chip = slot ? slot.GetChild<Chip>() : null;
             return chip ? chip.Id : -1;
+        }
+
+        /// <summary>
+        /// Writes the board's colour ids into the grid: each chip's id, -1 for an empty slot or a hole.
+        /// </summary>
+        public void UpdateChips()
+        {
+            for (int x = 0; x < width; x++)
+            {
+                for (int y = 0; y < height; y++)
+                {
+                    chips[x, y] = IdAt(x, y);
+                }
+            }
         }
 
         public List<T> GetChips<T>() where T : Chip

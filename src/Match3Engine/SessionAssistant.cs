@@ -413,6 +413,7 @@ namespace Match3Engine
             List<Move> details = new List<Move>();
 
             Match3Field m3Field = GameManager.Match3Module.FieldManager.Match3Field;
+            m3Field.UpdateChips();
             int w = m3Field.width;
             int h = m3Field.height;
             for (int x = 0; x < w - 1; ++x)
