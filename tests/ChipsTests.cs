@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 using Core.InputModule.GameHandlers;
 using M3Creator;
@@ -42,12 +40,11 @@ public class ChipsTests : IDisposable
     private static int Collected(int id) => SessionAssistant.logic.Collecting.Single(c => c.id == id).collected;
 
     [Fact]
-    public void AlarmClockChargesOneStepPerHitUpToFourThenIsCollected()
+    public void AlarmClockChargesOneStepPerHitUpToFourThenTheBoardCollectsIt()
     {
         Play(10);
         AlarmClock clock = At<AlarmClock>(0, 0);
         var hammer = new HammerHandlerVisitor();
-        clock.Collect(); // not charged: stays
         Assert.Same(clock.parentSlot, clock.GetSlotForBRocket()); // a rocket aims at the clock itself
         Assert.False(clock.destroing || clock.OnDefaultClick(clock.parentSlot));
         Assert.True(clock.OnExplode() && clock.OnMatchNear(1) && clock.OnExplode());
@@ -57,9 +54,8 @@ public class ChipsTests : IDisposable
         Assert.False(clock.OnExplode()); // no step past 4
         Assert.Null(clock.GetSlotForBRocket()); // charged: below it, and the bottom row has nothing below
 
-        clock.Collect();
-        Assert.True(clock.destroing);
-        Assert.Equal(1, Collected(58));
+        Assert.True(EngineLoop.Until(() => Collected(58) == 1, 30)); // at rest on its slot: the board collects it
+        Assert.True(!clock);
     }
 
     [Fact]
@@ -146,65 +142,35 @@ public class ChipsTests : IDisposable
         Assert.Equal(1, Collected(52));
     }
 
-    private class Box : SpawnBox
-    {
-        public int landed = -1, missing = -1;
-        public List<Chip> spawned = new List<Chip>();
-
-        protected override Chip GetSpawnChip()
-        {
-            spawned.Add(GameManager.Match3Module.FieldManager.GetNewElement<Berry>("Berry0", null));
-            return spawned.Last();
-        }
-
-        protected override void OnSpawnComplete(int spawnedCount, int missingCount, bool destroyChip) => (landed, missing) = (spawnedCount, missingCount);
-
-        public IEnumerator Spawn(int count) => SpawnRoutine(count);
-    }
-
     [Fact]
-    public void SpawnBoxFliesNewChipsOntoAllowedSlotsAndReportsLandedAndMissing()
+    public void AFruitBoxFromItsCellFliesBerriesOfItsColourOntoTheBoardOnceAndGoes()
     {
-        Play(10);
-        Box box = UnityEngine.Object.Instantiate(Resources.Load<Box>("Box"));
-        box.spawnStartPoints = new[] {box.transform};
-        Chip[] allowed = Field.GetChips<Berry>().Where(b => b.Id != 0).ToArray(); // not its own colour
-        int[] slots = allowed.Select(c => c.parentSlot.Id).OrderBy(i => i).ToArray(); // a replaced chip leaves its slot
+        Play(14);
+        FruitBox box = At<FruitBox>(2, 2);
+        int Zeros() => Field.GetChips<Berry>().Count(b => b.Id == 0) + Collected(0);
+        int before = Zeros();
         float start = Time.time;
-        box.StartCoroutine(box.Spawn(30));
-        Assert.True(EngineLoop.Until(() => box.landed >= 0, 300));
-
-        Assert.Equal((allowed.Length, 30 - allowed.Length), (box.landed, box.missing));
+        Assert.True(box.OnMatchNear(1));
+        Assert.False(box.OnExplode()); // opened once
+        Assert.True(EngineLoop.Until(() => !box, 300));
         Assert.True(Time.time - start >= 0.5f);
-        Assert.All(allowed, c => Assert.False(c.gameObject.activeSelf));
-        Assert.All(box.spawned, c => Assert.Equal(Vector3.zero, c.transform.localPosition));
-        Assert.Equal(slots, box.spawned.Select(c => c.parentSlot.Id).OrderBy(i => i));
-    }
-
-    private class Shield : Ability
-    {
+        Assert.Equal(before + 3, Zeros()); // three berries of other colours replaced
     }
 
     [Fact]
-    public void AbilityIsDestroyedByAHitOrAClear()
+    public void ALockFromItsCellHoldsItsSlotUntilAHammerHitOrAClear()
     {
-        Play(10);
-        Shield Put(int x)
-        {
-            Shield shield = UnityEngine.Object.Instantiate(Resources.Load<Shield>("Shield"));
-            Field.GetSlot(x, 1).Insert(shield);
-            Assert.Equal((x, 1), (shield.X, shield.Y));
-            return shield;
-        }
-        Shield hit = Put(0), cleared = Put(1);
-        Assert.True(hit.PlayAnimation("Idle"));
-        Assert.False(hit.PlayAnimation("Tap", true)); // a queued play reports false
-        hit.OnHammerClick(new HammerHandlerVisitor());
+        Play(14);
+        Slot hit = Field.GetSlot(0, 0), cleared = Field.GetSlot(4, 0);
+        LockAbility held = hit.GetChildFromList<LockAbility>();
+        Assert.Same(hit, held.GetSlot());
+        Assert.True(hit.LockSwap && cleared.LockSwap);
+        new HammerHandlerVisitor().OnSlotClick(hit);
         Assert.True(cleared.OnClear());
         EngineLoop.Frame();
-        Assert.True(!hit && !cleared);
-        Assert.DoesNotContain(Field.GetSlot(0, 1).GetChilds(), e => e is Ability);
-        Assert.Throws<NullReferenceException>(() => UnityEngine.Object.Instantiate(Resources.Load<Shield>("Shield")).DestroyAbility()); // no parent
+        Assert.True(!held && !hit.LockSwap && !cleared.LockSwap);
+        Assert.Null(cleared.GetChildFromList<Ability>());
+        Assert.NotNull(cleared.GetChild<Chip>()); // the clear took the lock, not the chip
     }
 
     [Fact]

@@ -209,6 +209,41 @@ namespace Match3Engine
     }
 
     /// <summary>
+    /// A fruit box of the cell's colour (fruitBox); it stands in for the chip.
+    /// </summary>
+    public class FruitBoxElementData : ChipElementData
+    {
+        public int color;
+
+        public override void SetData(CellData cell)
+        {
+            color = cell.fruitBox;
+        }
+
+        public override MonoBehaviour GenerateNewElement(Element parentElement)
+        {
+            FruitBox box = GameManager.Match3Module.FieldManager.GetNewElement<FruitBox>("FruitBox", parentElement);
+            box.Id = color;
+            return box;
+        }
+    }
+
+    /// <summary>
+    /// A rope lock (the cell's locks) on the slot, beside its chip; the slot takes no swap while
+    /// it holds.
+    /// </summary>
+    public class RopeElementData : BaseElementData
+    {
+        public override MonoBehaviour GenerateNewElement(Element parentElement)
+        {
+            LockAbility lockAbility = GameManager.Match3Module.ContentManager.GetItem<LockAbility>("LockAbility");
+            parentElement.Insert(lockAbility, int.MaxValue);
+            ((Slot)parentElement).LockSwap = true;
+            return lockAbility;
+        }
+    }
+
+    /// <summary>
     /// Data of a mechanic whose element is not in this build: it is recognised in a level (goals,
     /// mini logics, analytics) and keeps its cell, but nothing is placed for it.
     /// </summary>
@@ -239,7 +274,6 @@ namespace Match3Engine
     public class PopcornElementData : MechanicElementData { }
     public class ColorBlockElementData : MechanicElementData { }
     public class GardenBoxElementData : MechanicElementData { }
-    public class FruitBoxElementData : MechanicElementData { }
     public class AddMoveElementData : MechanicElementData { }
     public class CellphoneElementData : MechanicElementData { }
     public class GroundElementData : MechanicElementData { }
@@ -261,7 +295,6 @@ namespace Match3Engine
     public class SoilElementData : MechanicElementData { }
     public class IceElementData : MechanicElementData { }
     public class YogurtElementData : MechanicElementData { }
-    public class RopeElementData : MechanicElementData { }
     public class StoneElementData : MechanicElementData { }
     public class LifebuoyElementData : MechanicElementData { }
     public class BlockElementData : MechanicElementData { }

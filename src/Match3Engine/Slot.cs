@@ -173,10 +173,15 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// Clears the slot's chip (a linked chip first).
+        /// Clears the slot's ability (a lock) if it has one, else its chip (a linked chip first).
         /// </summary>
         public override bool OnClear()
         {
+            Ability ability = GetChildFromList<Ability>();
+            if (ability != null)
+            {
+                return ability.OnClear();
+            }
             Chip chip = GetChild<Chip>();
             return chip && chip.OnClear();
         }

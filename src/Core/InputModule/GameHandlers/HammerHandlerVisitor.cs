@@ -13,10 +13,16 @@ namespace Core.InputModule.GameHandlers
         public bool Used { get; private set; }
 
         /// <summary>
-        /// The tapped slot's chip takes the hit by its kind.
+        /// The tapped slot's ability (a lock) takes the hit, else its chip by its kind.
         /// </summary>
         public void OnSlotClick(Slot slot)
         {
+            Ability ability = slot.GetChildFromList<Ability>();
+            if (ability != null)
+            {
+                ability.OnHammerClick(this);
+                return;
+            }
             Chip chip = slot.GetChild<Chip>();
             if (chip != null)
             {
