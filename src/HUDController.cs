@@ -1,4 +1,6 @@
 using Match3Engine;
+using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The match-3 HUD: level number, moves left, and which of its parts are showing (no visible
@@ -16,6 +18,14 @@ public class HUDController : BaseDialog
     public bool IsShufflePopupShown { get; private set; }
     /// <summary>The booster buttons' panel (the settings button shows and hides it).</summary>
     public bool IsBoosterButtonsShown { get; private set; }
+
+    /// <summary>The settings toggle; it also shows and hides the cheats panel, made on the HUD canvas with the HUD.</summary>
+    public Toggle settingsToggle;
+
+    private void Awake()
+    {
+        Instantiate(Resources.Load<CheatsLogic>("CheatsLogic"), LevelLoadController.Instance.HUDCanvas.transform).Init(settingsToggle);
+    }
 
     /// <summary>
     /// The HUD as a level starts: shown, with the character, no inventory, booster panel or

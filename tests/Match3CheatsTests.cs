@@ -9,12 +9,8 @@ using Xunit;
 /// <summary>The debug panel's cheats and the mechanics' mini logics, on levels played from the running game.</summary>
 public partial class Match3Tests
 {
-    private static CheatsLogic Cheats()
-    {
-        CheatsLogic cheats = Object.Instantiate(Resources.Load<CheatsLogic>("CheatsLogic"));
-        cheats.Init(new GameObject("Settings").AddComponent<Toggle>());
-        return cheats;
-    }
+    /// <summary>The cheats panel the level's HUD brings.</summary>
+    private static CheatsLogic Cheats() => CheatsLogic.Instance;
 
     [Fact]
     public void CheatsForceTheFinishAndOpenTheEditorOverTheLevel()
@@ -37,6 +33,28 @@ public partial class Match3Tests
         cheats.ForceFinishlevel(); // no level loaded: nothing happens
         EngineLoop.Frames(30);
         Assert.Null(recorder.completed);
+    }
+
+    [Fact]
+    public void TheHudsSettingsToggleShowsTheCheatsWhoseSliderSetsTheSpeedAndWhoseEditorTakesARocketBox()
+    {
+        Play(2);
+        HUDController hud = LevelLoadController.Instance.HUDGetter;
+        CheatsLogic cheats = Cheats();
+        GameObject panel = cheats.transform.Find("devPanel").gameObject;
+        Assert.False(panel.activeSelf);
+        hud.settingsToggle.isOn = true;
+        Assert.True(panel.activeSelf);
+        Slider slider = cheats.GetComponentInChildren<Slider>();
+        slider.value = 0.5f;
+        Assert.Equal(0.5f, Time.timeScale);
+        Assert.Equal("0.5", slider.handleRect.GetComponentInChildren<Text>().text);
+
+        cheats.OpenM3Creator();
+        M3Creator.RocketBoxChip rocket = Object.Instantiate(Resources.Load<M3Creator.RocketBoxChip>("M3Creator/RocketBoxChip"), M3Creator.M3CreatorController.Instance.GetField()[0, 0].transform);
+        rocket.Initialize();
+        rocket.OnAttributeValueChanged(0, "3");
+        Assert.Equal(3, rocket.attributes[0].GetIntValue());
     }
 
     [Fact]

@@ -16,6 +16,7 @@ namespace Match3Engine
         {
             this.devPanel.gameObject.SetActive(false);
             settingsBut.onValueChanged.AddListener(new UnityAction<bool>(this.devPanel.SetActive));
+            this.speedSlider.onValueChanged.AddListener(new UnityAction<float>(this.OnGameSpeedChanged));
             this.speedSlider.value = Time.timeScale;
             this.FinishButton.gameObject.SetActive(true);
             this._canCheckInput = true;

@@ -10,7 +10,13 @@ namespace UnityEngine.UI
 
         private float m_Value;
 
-        public RectTransform handleRect { get; set; }
+        [SerializeField] private RectTransform m_HandleRect;
+
+        public RectTransform handleRect
+        {
+            get { return m_HandleRect; }
+            set { m_HandleRect = value; }
+        }
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
         public float minValue { get; set; }
