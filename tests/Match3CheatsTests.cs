@@ -54,7 +54,7 @@ public partial class Match3Tests
         M3Creator.RocketBoxChip rocket = Object.Instantiate(Resources.Load<M3Creator.RocketBoxChip>("M3Creator/RocketBoxChip"), M3Creator.M3CreatorController.Instance.GetField()[0, 0].transform);
         rocket.Initialize();
         rocket.OnAttributeValueChanged(0, "3");
-        Assert.Equal(3, rocket.attributes[0].GetIntValue());
+        Assert.Equal(new[] {false, false, true}, rocket.artRoot.imgs.Select(i => i.gameObject.activeSelf)); // power 3: its third picture
     }
 
     [Fact]

@@ -2,18 +2,12 @@ namespace Match3Engine
 {
     /// <summary>
     /// A box of fruit of one colour (its Id, the cell's fruitBox): a match beside it or an
-    /// explosion opens it once. It flies spawnCount berries of its colour out of itself onto
-    /// allowed slots in place of their berries, and goes when they have landed.
+    /// explosion opens it once. It flies spawnCount berries of its colour from its spawn points
+    /// onto allowed slots in place of their berries, and goes when they have landed.
     /// </summary>
     public class FruitBox : SpawnBox
     {
         public int spawnCount = 3;
-
-        protected override void Awake()
-        {
-            base.Awake();
-            spawnStartPoints = new[] {transform};
-        }
 
         public override bool OnMatchNear(int nearId)
         {
