@@ -4,10 +4,12 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The match-3 HUD: level number, moves left, and which of its parts are showing (no visible
-/// effect here; the state is kept).
+/// effect here; the state is kept); its exit button leaves the level unfinished.
 /// </summary>
 public class HUDController : BaseDialog
 {
+    public Button exitButton;
+
     public int LevelNum { get; private set; }
     public Match3Type LevelType { get; private set; }
     public int MovesCount { get; private set; }
@@ -24,6 +26,7 @@ public class HUDController : BaseDialog
 
     private void Awake()
     {
+        exitButton.onClick.AddListener(() => SessionAssistant.logic.Quit());
         Instantiate(Resources.Load<CheatsLogic>("CheatsLogic"), LevelLoadController.Instance.HUDCanvas.transform).Init(settingsToggle);
     }
 
