@@ -1,4 +1,5 @@
 using Match3Engine;
+using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
@@ -20,9 +21,13 @@ public class HUDController : BaseDialog
     /// <summary>The booster buttons' panel (the settings button shows and hides it).</summary>
     public bool IsBoosterButtonsShown { get; private set; }
 
+    /// <summary>The settings toggle; it also shows and hides the cheats panel, made on the HUD canvas with the HUD.</summary>
+    public Toggle settingsToggle;
+
     private void Awake()
     {
         exitButton.onClick.AddListener(() => SessionAssistant.logic.Quit());
+        Instantiate(Resources.Load<CheatsLogic>("CheatsLogic"), LevelLoadController.Instance.HUDCanvas.transform).Init(settingsToggle);
     }
 
     /// <summary>
