@@ -101,16 +101,12 @@ namespace VD2020
         
         public UIVDElementState GetEliteElementStatusByIndex(int index)
         {
-            var state = UIVDElementState.Closed;
-            eliteRewardItems.TryGetValue(index, out state);
-            return state;
+            return eliteRewardItems.TryGetValue(index, out var state) ? state : UIVDElementState.Closed;
         }
         
         public UIVDElementState GetDefaultElementStatusByIndex(int index)
         {
-            UIVDElementState state = UIVDElementState.Closed;
-            defaultRewardItems.TryGetValue(index, out state);
-            return state;
+            return defaultRewardItems.TryGetValue(index, out var state) ? state : UIVDElementState.Closed;
         }
 
         /// <summary>
