@@ -249,7 +249,6 @@ public class UIPartsTests
         Assert.True(Opened("RouletteRewardDialog"));
 
         // A wardrobe lot is unlocked and shown in the wardrobe at once.
-        game.MagicBox.GetShopElementById("BenchWhite").Data.Category = "Benches";
         row = Object.Instantiate(Resources.Load<UIGiftRequestItem>("GiftRow"));
         row.Origin = new InboxMessage { Product = new Product(Source<ShopItemSource>("{'shopItemId':'BenchWhite','m_Prefab':{'bundleName':'rewards','assetName':'Reward'},'icon':{'bundleName':'rewards','assetName':'Bench'}}"), 1) };
         Assert.Equal(string.Empty, row.giftAmount.text);
