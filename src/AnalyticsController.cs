@@ -12,9 +12,9 @@ using UnityEngine;
 /// <summary>
 /// Sends the game's analytics events to the analytics SDK. It is registered with EventManager for
 /// the product-movement events, with the event handlers that send the special events' analytics;
-/// the Valentine's event data objects go out through DevToDevSystem.
+/// the Valentine's event data objects go out through DevToDevSystem; the island's events are named as their hooks.
 /// </summary>
-public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductMovementAnalytics, IChristmasAnalytics, IMultiOffersAnalytics, IVDAnalytics
+public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductMovementAnalytics, IChristmasAnalytics, IMultiOffersAnalytics, IVDAnalytics, IIslandAnalytics
 {
     private object[] _handlers;
 
@@ -246,5 +246,108 @@ public class AnalyticsController : MonoSingleton<AnalyticsController>, IProductM
             }
         }
         return segments.ToArray();
+    }
+
+    public void OnIslandFueMapsIconShow()
+    {
+        TrackIsland("islandFueMapsIconShow");
+    }
+
+    public void OnIslandFueMapsIconClick()
+    {
+        TrackIsland("islandFueMapsIconClick");
+    }
+
+    public void OnIslandFueMapsDialogShow()
+    {
+        TrackIsland("islandFueMapsDialogShow");
+    }
+
+    public void OnIslandFueMapsDialogClick()
+    {
+        TrackIsland("islandFueMapsDialogClick");
+    }
+
+    public void OnIslandFueComicsStart()
+    {
+        TrackIsland("islandFueComicsStart");
+    }
+
+    public void OnIslandFueComicsComplete()
+    {
+        TrackIsland("islandFueComicsComplete");
+    }
+
+    public void OnIslandFueJournalIconShow()
+    {
+        TrackIsland("islandFueJournalIconShow");
+    }
+
+    public void OnIslandFueJournalIconClick()
+    {
+        TrackIsland("islandFueJournalIconClick");
+    }
+
+    public void OnIslandFueQuestIconShow()
+    {
+        TrackIsland("islandFueQuestIconShow");
+    }
+
+    public void OnIslandFueQuestIconClick()
+    {
+        TrackIsland("islandFueQuestIconClick");
+    }
+
+    public void OnChangeScene(string scene_name)
+    {
+        TrackIsland("changeScene", "scene_name", scene_name);
+    }
+
+    public void OnIslandLoad(bool initial_load = false)
+    {
+        TrackIsland("islandLoad", "initial_load", initial_load ? "1" : "0");
+    }
+
+    public void IslandEventInfoPopUpClose()
+    {
+        TrackIsland("islandEventInfoPopUpClose");
+    }
+
+    public void IslandEventInfoPopUpConfirm()
+    {
+        TrackIsland("islandEventInfoPopUpConfirm");
+    }
+
+    public void IslandEventIconClose()
+    {
+        TrackIsland("islandEventIconClose");
+    }
+
+    public void IslandEventIconConfirm()
+    {
+        TrackIsland("islandEventIconConfirm");
+    }
+
+    public void OnIslandCollectionRedirect(string item_name)
+    {
+        TrackIsland("islandCollectionRedirect", "item_name", item_name);
+    }
+
+    public void OnIslandInternetPopUp(string window, string button_click)
+    {
+        TrackIsland("islandInternetPopUp", "window", window, "button_click", button_click);
+    }
+
+    /// <summary>
+    /// An island event with its string parameters, given as name, value pairs.
+    /// </summary>
+    private static void TrackIsland(string eventName, params string[] parameters)
+    {
+        var eventParams = new CustomEventParams();
+        for (int i = 0; i + 1 < parameters.Length; i += 2)
+        {
+            eventParams.AddParam(parameters[i], parameters[i + 1]);
+        }
+        Analytics.CustomEvent(eventName, eventParams);
     }
 }
