@@ -15,6 +15,12 @@ public class RewardAnimController : MonoSingleton<RewardAnimController>
 
     private readonly List<GameObject> _flying = new List<GameObject>();
 
+    protected override void Init()
+    {
+        base.Init();
+        HeartsEndRect = UIMainController.Instance.MainUIDialog.heartsText.GetComponent<RectTransform>();
+    }
+
     public void PlayRewardAnimation(UIFlyingAnimParams args)
     {
         StartCoroutine(Play(args, args.flyingSettings ?? new RewardAnimSetting()));

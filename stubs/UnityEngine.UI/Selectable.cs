@@ -8,6 +8,7 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class Graphic : UIBehaviour
     {
         public Color color { get; set; } = Color.white;
