@@ -61,6 +61,7 @@ public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
     /// </summary>
     public void Reset()
     {
+        _events.ForEach(x => x.GetPart<IconPart>()?.ShowIcon(false));
         _events.Clear();
         Data data = Resources.Load<Data>(DATA_PATH);
         if (data == null)
@@ -82,11 +83,15 @@ public class SpecialEventsController : BaseGameUnit, IUpdateableUnit
         }
     }
 
+    /// <summary>
+    /// Starts the events that have become available; an event's icon is on the game screen while it runs.
+    /// </summary>
     public void Update()
     {
         foreach (SpecialEventItem item in _events.ToList())
         {
             item.TryStart();
+            item.GetPart<IconPart>()?.ShowIcon(item.IsAvailable());
         }
     }
 

@@ -102,17 +102,20 @@ public class LastChanceTests
         try
         {
             LastChanceEventItem item = AtEventTime(true);
-            UILastChanceIconLan icon = UnityEngine.Object.Instantiate(Resources.Load<UILastChanceIconLan>("UILastChanceIcon"));
-            icon.Init(item.GetPart<IconPart>());
+            EngineLoop.Frame(); // started: its icon is on the game screen, and the redirect dialog is declined
+            Dialogs.GetDialogByName<RedirectToSceneDialog>("RedirectToSceneDialog").Close();
+            UILastChanceIconLan icon = UIMainController.Instance.MainUIDialog.icons.GetComponentInChildren<UILastChanceIconLan>();
             icon.OnButtonClick();
             Assert.True(Dialogs.GetDialogByName<IslandNoConnectionDialog>("IslandNoConnectionDialog").IsOpened);
+            Assert.Equal(new object[] { "UIRoot", "EventIcon" }, Last("islandInternetPopUp").Values);
             Assert.Null(Dialog);
             Dialogs.GetDialogByName<IslandNoConnectionDialog>("IslandNoConnectionDialog").CloseImmideatly();
 
             // In the garden: the saved offer id is preferred to the first available offer, and the click keeps the one shown.
             GameController.Instance.LoadGarden();
-            Assert.True(EngineLoop.Until(() => Dialog != null && Dialog.IsOpened, 300));
-            Assert.Null(Dialogs.GetDialogByName<RedirectToSceneDialog>("RedirectToSceneDialog"));
+            Assert.True(EngineLoop.Until(() => GameManager.SceneModule.CurrentScene == "GardenScene" && GameManager.SceneModule.LoadingProgress >= 1f, 300));
+            icon.OnButtonClick();
+            Assert.True(Dialog.IsOpened);
             Dialog.Close();
             item.ReadData(Offers(Offer(3, "three"), Offer(7, "seven")));
             icon.OnButtonClick();
@@ -227,9 +230,13 @@ public class LastChanceTests
             LastChanceEventItem item = AtEventTime();
             EngineLoop.Frame();
             Dialog.Close();
-            var old = ScriptableObject.CreateInstance<Christmas2019.LastChanceEventItem>();
-            JsonUtility.FromJsonOverwrite("{\"_goldOfferViewContext\": {\"rewardView\": \"ViewReward\", \"purchaseView\": \"LastChanceViewPurchace\"}}", old);
-            old.ReadData(Offers(Offer(3, "three").Replace("\"LastChanceOfferDialog\"", "\"OldLastChanceOfferDialog\"")));
+            // The older generation's shipped event runs the week after, and opens its offer as it starts.
+            SpecialEventItem old = GameController.Instance.SpecialEvents.GetSpecialItemById("last_chance_2019");
+            DateTimeUtils.Shift += old.StartTime - DateTimeUtils.GetCurrentTime();
+            EngineLoop.Frame();
+            Assert.True(Dialogs.GetDialogByName<BaseDialog>("OldLastChanceOfferDialog").IsOpened);
+            Assert.Equal("coins_1000,", Last("ValentLastChanceShowUp")["prize_showed"]);
+            Dialogs.GetDialogByName<BaseDialog>("OldLastChanceOfferDialog").Close();
             int closes = 0;
             foreach (var (offerEvent, dialog) in new (SpecialEventItem, string)[] { (item, "LastChanceOfferDialog"), (old, "OldLastChanceOfferDialog") })
             {
