@@ -144,22 +144,19 @@ public class SpecialEventsTests
     }
 
     [Fact]
-    public void ChristmasIconFliesThePointsAddedSinceItLastLooked()
+    public void ChristmasIconIsOnTheGameScreenWhileTheEventRunsAndFliesThePointsAddedSinceItLastLooked()
     {
         try
         {
             ChristmasEventItem christmas = Christmas(StartAtChristmas());
-            var icon = UnityEngine.Object.Instantiate(Resources.Load<UIChristmasIconLan>("UIChristmasIcon"));
-            icon.gameObject.AddComponent<RectTransform>();
+            christmas.ActivateModificator(60);
+            EngineLoop.Frame();
+            Transform icons = UIMainController.Instance.MainUIDialog.icons.transform;
+            var icon = icons.GetComponentInChildren<UIChristmasIconLan>();
             GameObject flyText = icon.transform.Find("_flyTextPrefab").gameObject;
-            flyText.AddComponent<TextMeshProUGUI>();
-            icon.Init(christmas.GetPart<IconPart>());
-            Assert.False(icon.transform.Find("_modificatorView").gameObject.activeSelf);
+            Assert.True(icon.transform.Find("_modificatorView").gameObject.activeSelf);
 
             // A pack's modifier doubles the points: a won level's 10 fly as "+20", once.
-            christmas.ActivateModificator(60);
-            icon.Init(christmas.GetPart<IconPart>());
-            Assert.True(icon.transform.Find("_modificatorView").gameObject.activeSelf);
             christmas.GetPart<ChristmasPointsPart>().OnLevelWasFinished(new LevelFinishData { win = true });
             EngineLoop.Frames(31);
             Assert.Equal("+20", flyText.GetComponent<TextMeshProUGUI>().text);
@@ -169,6 +166,14 @@ public class SpecialEventsTests
             AssertTimer(christmas, Part<TMP_Text>(icon, "_timerText"));
             EngineLoop.Frames(20);
             Assert.Equal(0, RewardAnimController.Instance.transform.childCount);
+
+            // Its click opens the event's start dialog; once the event is over, the icon goes.
+            icon.OnButtonClick();
+            Assert.True(IsOpen("ChristmasStartDialog"));
+            Assert.Equal(2, icons.GetComponentsInChildren<UISpecialEventIcon>().Length); // with the multi-offer's
+            DateTimeUtils.Shift += christmas.GetSecondsLeft();
+            EngineLoop.Frames(2);
+            Assert.Empty(icons.GetComponentsInChildren<UISpecialEventIcon>());
         }
         finally
         {
@@ -188,37 +193,32 @@ public class SpecialEventsTests
 
             ChristmasEventItem christmas = Christmas(GameController.Instance);
             var roots = Dialogs.GetDialog<ChristmasEventDialog>("ChristmasEventDialog").GetComponent<UIFUEChristmasDialogRootHelper>();
-            RectTransform Root(float x)
-            {
-                var rect = new GameObject().AddComponent<RectTransform>();
-                rect.position = new Vector3(x, 0, 0);
-                return rect;
-            }
-            roots.currencyRoot = Root(1);
-            roots.shopPanelRoot = Root(2);
-            roots.playBRoot = Root(3);
+            roots.currencyRoot.position = new Vector3(1, 0, 0);
+            roots.shopPanelRoot.position = new Vector3(2, 0, 0);
+            roots.playBRoot.position = new Vector3(3, 0, 0);
             var fue = Dialogs.GetDialog<GameFUEDialog>("ChristmasFUEDialog");
-            var mask = new GameObject("mask");
-            fue.GetComponent<UIFUEChristmasDialog>().stages = Enumerable.Range(0, 3)
-                .Select(i => new UIRichFUEObject.Stage { root = new GameObject(), circleMask = mask }).ToArray();
+            Transform mask = Part<Transform>(fue, "Currency/CircleMask");
 
-            // The event's dialog opens the tutorial the first time only.
-            Dialogs.Open<ChristmasEventDialog>("ChristmasEventDialog", null, christmas);
+            // The event's dialog, from the icon once the event is started, opens the tutorial the first time only.
+            christmas.OnUserStartEvent();
+            EngineLoop.Frame();
+            UIMainController.Instance.MainUIDialog.icons.GetComponentInChildren<UIChristmasIconLan>().OnButtonClick();
             Assert.True(fue.IsOpened && christmas.IsFueCompleted());
-            Assert.Equal(1, mask.transform.position.x);
+            Assert.Equal(1, mask.position.x);
             roots.currencyRoot.position = new Vector3(5, 0, 0);
             EngineLoop.Frame();
-            Assert.Equal(5, mask.transform.position.x);
+            Assert.Equal(5, mask.position.x);
 
             fue.OnScreenClick();
-            Assert.Equal(2, mask.transform.position.x);
+            Assert.True(fue.transform.Find("ShopPanel").gameObject.activeSelf && !fue.transform.Find("Currency").gameObject.activeSelf);
+            Assert.Equal(2, Part<Transform>(fue, "ShopPanel/CircleMask").position.x);
             roots.currencyRoot.position = new Vector3(6, 0, 0);
             EngineLoop.Frame();
-            Assert.Equal(2, mask.transform.position.x);
+            Assert.Equal(5, mask.position.x); // no longer follows the currency
 
             DevToDev.Analytics.Recorded.Clear();
             fue.OnScreenClick();
-            Assert.Equal(3, mask.transform.position.x);
+            Assert.Equal(3, Part<Transform>(fue, "PlayButton/CircleMask").position.x);
             Assert.Equal("christmasFue", DevToDev.Analytics.Recorded.Single().Key);
             fue.OnScreenClick();
             Assert.False(fue.IsOpened);
@@ -306,9 +306,7 @@ public class SpecialEventsTests
     [Fact]
     public void HeartsRewardAnimationCountsDownAsHeartsFlyToTheCounter()
     {
-        TestGame.Clear();
-        var controller = new GameObject("RewardAnim").AddComponent<RewardAnimController>();
-        controller.HeartsEndRect = new GameObject().AddComponent<RectTransform>();
+        TestGame.Start(); // the hearts fly to the game screen's hearts counter
         var hearts = UnityEngine.Object.Instantiate(Resources.Load<HeartsViewRewardAnimation>("HeartsViewRewardAnimation"));
         TMP_Text counter = Part<TMP_Text>(hearts, "_counter/_text");
         hearts.Init(3);
@@ -318,6 +316,8 @@ public class SpecialEventsTests
         IPromise flight = hearts.PlayAnimation();
         flight.Then(() => done = true);
         Assert.Equal("2", counter.text);
+        RewardAnimController controller = RewardAnimController.Instance;
+        Assert.Same(UIMainController.Instance.MainUIDialog.heartsText.transform, controller.HeartsEndRect);
         Assert.True(EngineLoop.Until(() => done, 60));
         Assert.Equal("0", counter.text);
         Assert.Equal(0, controller.transform.childCount);
