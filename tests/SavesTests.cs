@@ -136,6 +136,7 @@ public class SavesTests
 
         Assert.Equal(UIVDElementState.Opened, back.GetDefaultElementStatusByIndex(1));
         Assert.False(back.IsEliteRewardsHasKey(1));
+        Assert.Equal(UIVDElementState.Closed, back.GetEliteElementStatusByIndex(1)); // a tier never written
         Assert.Equal(1, back.FUE);
         Assert.ThrowsAny<JsonSerializationException>(() => Json.Deserialize<VDSaveItem>("{\"_c\":9}"));
     }

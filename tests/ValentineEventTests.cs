@@ -30,6 +30,13 @@ public class ValentineEventTests : IDisposable
         EngineLoop.Frame();
     }
 
+    /// <summary>The event's icon on the game screen opens its popup, the first time with the tutorial over its start button.</summary>
+    private static VDFUEStartGame OpenFromIcon()
+    {
+        UIMainController.Instance.MainUIDialog.icons.GetComponentInChildren<UISpecialEventIcon>().OnButtonClick();
+        return ManagerLocator.Get<IDialogManager>().GetDialogByName<GameFUEDialog>("VDFUEDialog").GetComponent<VDFUEStartGame>();
+    }
+
     /// <summary>A level entered as the program does (level 2's goal, 60 of colour 0, is out of reach).</summary>
     private static void Play(int level = 2, Match3Type type = Match3Type.Default)
     {
@@ -72,20 +79,17 @@ public class ValentineEventTests : IDisposable
     public void EventTilesSpawnUpToTheCapAndTheirPointsAreSavedWhenTheLevelEnds()
     {
         StartAt(1581850000); // 16 Feb: the x2 event is over
-        ManagerLocator.Get<IDialogManager>().Open<VDDialog>("VDDialog", null, Vd);
-        var window = new GameObject().AddComponent<GameFUEDialog>(); // the tutorial over the dialog's start button
-        var fue = window.gameObject.AddComponent<VDFUEStartGame>();
-        fue.startButton = window.gameObject.AddComponent<FUERectangleMask>();
-        fue.stages = new[] { new UIRichFUEObject.Stage { root = new GameObject() } };
-        window.Open();
+        VDFUEStartGame fue = OpenFromIcon();
+        Assert.True(fue.GetComponent<GameFUEDialog>().IsOpened && Vd.IsFueCompleted());
+        Assert.Equal("ValentineFUE", Analytics.Recorded.Last().Key);
         Assert.Equal(100, fue.startButton.rectangleRect.width);
         fue.StartGame();
-        Assert.True(Vd.IsUserStartEvent() && !window.IsOpened);
+        Assert.True(Vd.IsUserStartEvent() && !fue.GetComponent<GameFUEDialog>().IsOpened);
         Assert.Equal("ValentineStart", Analytics.Recorded.Last().Key);
-        Vd.CompleteFue();
-        ManagerLocator.Get<IDialogManager>().Open<BasePointsInMatch3DialogPart>("VDLevelPointsDialog");
-        var panel = ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>("VDLevelPointsDialog");
+        Assert.True(ManagerLocator.Get<IDialogManager>().GetDialogByName<BaseDialog>("Match3StartDialog").IsOpened);
         Play();
+        var panel = ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>("VDLevelPointsDialog");
+        Assert.True(panel.IsOpened);
 
         VDMatch3TaskLogic logic = Vd.GetPart<VDMatch3TaskLogic>();
         List<VDBerryWS> tiles = Field.GetItems<VDBerryWS>();
@@ -98,6 +102,7 @@ public class ValentineEventTests : IDisposable
         Assert.Equal(9, Field.GetItems<VDBerryWS>().Count + logic.Points); // the cap of 8 passed by one, then no more
 
         EndLevel();
+        Assert.False(panel.IsOpened);
         Assert.Equal(logic.Points, Saved.goalCount);
         Assert.Equal(logic.Points, Vd.LastAddedScoresIncludeMod);
     }
@@ -106,7 +111,7 @@ public class ValentineEventTests : IDisposable
     public void WithTheEventNotStartedNoTileSpawns()
     {
         StartAt(1581850000);
-        Vd.CompleteFue();
+        OpenFromIcon().GetComponent<GameFUEDialog>().OnScreenClick(); // the tutorial is tapped away
         Play();
         CollectTop(12);
         Assert.Empty(Field.GetItems<VDBerryWS>());
@@ -117,8 +122,7 @@ public class ValentineEventTests : IDisposable
     public void TheFueLevelGetsItsTilesWhereTheEventDataPutsThem()
     {
         StartAt(1581850000);
-        Vd.OnUserStartEvent();
-        Vd.CompleteFue();
+        OpenFromIcon().StartGame();
         Play(1, Match3Type.FUE);
         Assert.Equal(new[] { "1,1,1", "3,1,1" }, Field.GetItems<VDBerryWS>().Select(t => t.X + "," + t.Y + "," + t.Id).OrderBy(t => t));
         EndLevel();

@@ -65,7 +65,7 @@ namespace VD2020
         }
 
         /// <summary>
-        /// Clears the per-level counters and shows zero in the points panel before any tiles are
+        /// Clears the per-level counters and opens the points panel at zero before any tiles are
         /// placed.
         /// </summary>
         public override void StartLevel()
@@ -77,6 +77,7 @@ namespace VD2020
             _eventItem.LastAddedScoresIncludeMod = 0;
 
 
+            ManagerLocator.Get<IDialogManager>().Open<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART);
             var ldPart = ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART);
             if (ldPart != null)
                 ldPart.SetTPointsCount(Points);
@@ -303,8 +304,10 @@ namespace VD2020
 
         public override void OnLevelWasFinished(LevelFinishData levelFinishData)
         {
-            // Adds this level's points to the saved total before the base finish runs.
+            // Adds this level's points to the saved total before the base finish runs; the points
+            // panel, which showed them up to the level's end, closes.
             _eventItem.AddCollectedPointsToSave(Points);
+            ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART).Close();
             base.OnLevelWasFinished(levelFinishData);
         }
     }
