@@ -299,15 +299,15 @@ namespace VD2020
         {
             // Unsubscribing before the base finish stops tiles from spawning after the level ends.
             SlotGenerator.GenerationHandler -= OnGenerate;
+            // The points panel showed the level's points up to its end (played out or quit).
+            ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART).Close();
             return base.FinishLevel();
         }
 
         public override void OnLevelWasFinished(LevelFinishData levelFinishData)
         {
-            // Adds this level's points to the saved total before the base finish runs; the points
-            // panel, which showed them up to the level's end, closes.
+            // Adds this level's points to the saved total before the base finish runs.
             _eventItem.AddCollectedPointsToSave(Points);
-            ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART).Close();
             base.OnLevelWasFinished(levelFinishData);
         }
     }
