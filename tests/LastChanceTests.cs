@@ -102,22 +102,25 @@ public class LastChanceTests
         try
         {
             LastChanceEventItem item = AtEventTime(true);
-            UILastChanceIconLan icon = UnityEngine.Object.Instantiate(Resources.Load<UILastChanceIconLan>("UILastChanceIcon"));
-            icon.Init(item.GetPart<IconPart>());
+            EngineLoop.Frame(); // started: its icon is on the game screen, and the redirect dialog is declined
+            Dialogs.GetDialogByName<RedirectToSceneDialog>("RedirectToSceneDialog").Close();
+            UILastChanceIconLan icon = UIMainController.Instance.MainUIDialog.icons.GetComponentInChildren<UILastChanceIconLan>();
             icon.OnButtonClick();
             var noConnection = Dialogs.GetDialogByName<IslandNoConnectionDialog>("IslandNoConnectionDialog");
             Assert.True(noConnection.IsOpened);
+            Assert.Equal(new object[] { "UIRoot", "EventIcon" }, Last("islandInternetPopUp").Values);
             Assert.Null(Dialog);
 
-            // In the garden the offer is queued: it waits behind the dialog the icon opened by itself.
+            // In the garden the icon queues the offer: it waits behind the dialog the icon opened by itself.
             GameController.Instance.LoadGarden();
-            Assert.True(EngineLoop.Until(() => Dialog != null, 300));
+            Assert.True(EngineLoop.Until(() => GameManager.SceneModule.CurrentScene == "GardenScene" && GameManager.SceneModule.LoadingProgress >= 1f, 300));
+            icon.OnButtonClick();
             EngineLoop.Frames(2);
-            Assert.False(Dialog.IsOpened);
+            Assert.False(Dialog?.IsOpened == true);
             noConnection.CloseImmideatly();
             // The saved offer id is preferred to the first available offer, and the click keeps the one shown.
             Assert.True(Dialog.IsOpened);
-            Assert.Null(Dialogs.GetDialogByName<RedirectToSceneDialog>("RedirectToSceneDialog"));
+            Assert.False(Dialogs.GetDialogByName<RedirectToSceneDialog>("RedirectToSceneDialog").IsOpened);
             Dialog.Close();
             item.ReadData(Offers(Offer(3, "three"), Offer(7, "seven")));
             icon.OnButtonClick();
@@ -237,9 +240,13 @@ public class LastChanceTests
             LastChanceEventItem item = AtEventTime();
             EngineLoop.Frame();
             Dialog.Close();
-            var old = ScriptableObject.CreateInstance<Christmas2019.LastChanceEventItem>();
-            JsonUtility.FromJsonOverwrite("{\"_goldOfferViewContext\": {\"rewardView\": \"ViewReward\", \"purchaseView\": \"LastChanceViewPurchace\"}}", old);
-            old.ReadData(Offers(Offer(3, "three").Replace("\"LastChanceOfferDialog\"", "\"OldLastChanceOfferDialog\"")));
+            // The older generation's shipped event runs the week after, and opens its offer as it starts.
+            SpecialEventItem old = GameController.Instance.SpecialEvents.GetSpecialItemById("last_chance_2019");
+            DateTimeUtils.Shift += old.StartTime - DateTimeUtils.GetCurrentTime();
+            EngineLoop.Frame();
+            Assert.True(Dialogs.GetDialogByName<BaseDialog>("OldLastChanceOfferDialog").IsOpened);
+            Assert.Equal("coins_1000,", Last("ValentLastChanceShowUp")["prize_showed"]);
+            Dialogs.GetDialogByName<BaseDialog>("OldLastChanceOfferDialog").Close();
             int closes = 0;
             foreach (var (offerEvent, dialog) in new (SpecialEventItem, string)[] { (item, "LastChanceOfferDialog"), (old, "OldLastChanceOfferDialog") })
             {

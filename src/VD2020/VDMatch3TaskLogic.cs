@@ -65,7 +65,7 @@ namespace VD2020
         }
 
         /// <summary>
-        /// Clears the per-level counters and shows zero in the points panel before any tiles are
+        /// Clears the per-level counters and opens the points panel at zero before any tiles are
         /// placed.
         /// </summary>
         public override void StartLevel()
@@ -77,6 +77,7 @@ namespace VD2020
             _eventItem.LastAddedScoresIncludeMod = 0;
 
 
+            ManagerLocator.Get<IDialogManager>().Open<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART);
             var ldPart = ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART);
             if (ldPart != null)
                 ldPart.SetTPointsCount(Points);
@@ -298,6 +299,8 @@ namespace VD2020
         {
             // Unsubscribing before the base finish stops tiles from spawning after the level ends.
             SlotGenerator.GenerationHandler -= OnGenerate;
+            // The points panel showed the level's points up to its end (played out or quit).
+            ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART).Close();
             return base.FinishLevel();
         }
 
