@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Assets.Scripts.Core;
 using Assets.Scripts.Server;
 using CharacterSystem;
@@ -348,9 +349,14 @@ public class UIPartsTests
             Assert.Equal(1f, Time.timeScale);
             view.ShowDetailsWindow();
             Assert.False(Opened("AdvertisingDialog"));
-            // The clock is set against the window's start, so it reads the same whatever the real second.
+            // The clock is set against the window's start at the beginning of a real second, so the frames after it
+            // read the same second whatever the real time.
             int start = StorageController.Instance.SavesData.AdsHistoryBlock.GetItems().First().DayStartTime;
-            Action<int> at = offset => DateTimeUtils.Shift = start + offset - (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            Action<int> at = offset =>
+            {
+                while (DateTimeOffset.UtcNow.Millisecond > 100) Thread.Sleep(5);
+                DateTimeUtils.Shift = start + offset - (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            };
             at(0);
             view.UpdateState();
             Assert.Equal("1:00:00", view._textView.text);
