@@ -237,16 +237,6 @@ public class SpecialEventsTests
             GameController game = StartAtChristmas();
             var offer = (MultiOfferEventItem)game.SpecialEvents.GetSpecialItemById("christmasMultiOffer");
             MultiOfferEventDialogNew dialog = null;
-            var lights = new List<GameObject>();
-            var steps = (List<MultiOffersProgressUI>)typeof(ProgressView).GetField("_progressSteps", BindingFlags.NonPublic | BindingFlags.Instance)
-                .GetValue(Part<ProgressView>(ResourceLocator.LoadPrefab<BaseDialog>("ChristmasMultiOfferDialog"), "_progressBar"));
-            for (int i = 0; i < 3; i++)
-            {
-                object step = new MultiOffersProgressUI();
-                lights.Add(new GameObject());
-                typeof(MultiOffersProgressUI).GetField("gameObjects", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(step, new List<GameObject> { lights[i] });
-                steps.Add((MultiOffersProgressUI)step);
-            }
             int coins = StorageController.Instance.Progress.Coins;
 
             ChristmasMultiOfferPackView[] Open()
@@ -261,6 +251,9 @@ public class SpecialEventsTests
                 return views;
             }
 
+            // The progress bar's lights, one a step, from the dialog's prefab data.
+            GameObject[] Lights() => Enumerable.Range(0, 3).Select(i => dialog.transform.Find("_progressBar/Light" + i).gameObject).ToArray();
+
             ChristmasMultiOfferPackView[] packs = Open();
             AssertTimer(offer, Part<TMP_Text>(dialog, "_timer/_text"));
             Assert.Equal(new[] { "$0.99", "$2.99", "$4.99" }, packs.Select(x => Part<TMP_Text>(x, "_priceTextSetter/_text").text));
@@ -268,7 +261,7 @@ public class SpecialEventsTests
             Assert.Equal("60", Part<TMP_Text>(packs[1], "_modificatorText").text);
             Assert.Equal(coins.ToString(), Part<TMP_Text>(dialog, "_coinsCountTextElement").text);
             Assert.True(dialog.transform.Find("_skinReward").gameObject.activeSelf);
-            Assert.DoesNotContain(lights, x => x.activeSelf);
+            Assert.DoesNotContain(Lights(), x => x.activeSelf);
 
             // The store does not pay: nothing is bought.
             packs[0].OnBuyButtonClick();
@@ -290,7 +283,7 @@ public class SpecialEventsTests
             packs = Open();
             Part<Animator>(dialog, "_animator").ResetTrigger("stop");
             packs[2].OnBuyButtonClick();
-            Assert.All(lights, x => Assert.True(x.activeSelf));
+            Assert.All(Lights(), x => Assert.True(x.activeSelf));
             Assert.True(Part<Animator>(dialog, "_animator").GetBool("Final"));
             Assert.True(dialog.IsOpened && !IsOpen("MultiOfferRewardDialog") && !Part<Animator>(dialog, "_animator").GetBool("stop"));
             EngineLoop.Frames(61);
