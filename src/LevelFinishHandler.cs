@@ -6,8 +6,9 @@ using UnityEngine;
 /// <summary>
 /// The level's own finish, run after every other handler: it marks the level started in the
 /// save, and on finish waits for an idle board, saves the progress (a win moves the mode to the
-/// next level, except PvP, which has no level line, and grants its keys and coins; a lost main
-/// level adds to the losing streak) and reports the end.
+/// next level, the main mode's in ProgressData, except PvP, which has no level line, and the
+/// endless mode, whose tournament marks its level completed; it grants its keys and coins; a lost
+/// main level adds to the losing streak) and reports the end.
 /// </summary>
 public class LevelFinishHandler : IMatch3TaskLogicHandler
 {
@@ -42,7 +43,11 @@ public class LevelFinishHandler : IMatch3TaskLogicHandler
     {
         Match3Type type = LevelLoadController.Match3Type;
         Block.SetMatch3LevelStarted(false);
-        if (levelFinishData.win && type != Match3Type.PVP)
+        if (levelFinishData.win && type == Match3Type.Default)
+        {
+            StorageController.Instance.Progress.Match3Level = _logic.CurrLevelId + 1;
+        }
+        else if (levelFinishData.win && type != Match3Type.PVP && type != Match3Type.Infinity)
         {
             Block.SaveMatch3Data(type, LevelLoadController.PromoType, _logic.CurrLevelId + 1);
         }

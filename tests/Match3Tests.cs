@@ -150,15 +150,23 @@ public partial class Match3Tests : IDisposable
 
         Assert.True(EngineLoop.Until(() => GameController.Instance.IsLocationState, 300));
         Assert.False(GameManager.Match3Module.IsActive);
-        Assert.Equal(2, StorageController.Instance.SavesData.Match3Block.GetMatch3Data(Match3Type.Default, "").level);
         var settings = GameManager.Match3Module.GetModuleSettings<Match3ModuleSettings>();
         TestGame.Boot();
         progress = StorageController.Instance.Progress;
         Assert.Equal((stars + settings.completeLevelKeys, coins + settings.completeLevelCoins), (progress.Stars, progress.Coins));
 
+        void PlayTheSavedLevel()
+        {
+            GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow(true, null);
+            ManagerLocator.Get<IDialogManager>().GetDialogByName<Match3StartDialog>("Match3StartDialog").playButton.onClick.Invoke();
+        }
         progress.Hearts = 0;
-        TestGame.Play(2);
+        PlayTheSavedLevel();
         Assert.False(GameController.Instance.IsMatch3State || GameManager.Match3Module.IsActive);
+        progress.Hearts = 1;
+        PlayTheSavedLevel();
+        Assert.Equal(2, progress.Match3Level);
+        Assert.Equal(2, LevelLoadController.Instance.LoadedLevelNum);
     }
 
     [Fact]

@@ -299,6 +299,7 @@ public class RunningGameTests
         int level = game.GetRandomM3Level();
         Assert.Contains(level, new[] { 1, 2 });
         Assert.Equal(level, game.GetRandomM3Level());
+        Assert.Equal(level, GameManager.Match3Module.Match3Manager.GetMatch3TypeByType(Match3Type.Infinity).GetMatch3Level());
 
         game.RaiseEvent(new LevelCompletedEventArgs { eventType = GameEventType.LevelCompleted, type = new Match3LevelType { match3Type = Match3Type.Infinity }, id = level, isCompleted = true });
         Assert.True(P.InfM3LevelCompleted);

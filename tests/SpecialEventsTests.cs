@@ -86,7 +86,7 @@ public class SpecialEventsTests
             Assert.True(IsOpen("Match3StartDialog") && !IsOpen("JournalDialog"));
 
             quest.Status = Quest.State.Available;
-            StorageController.Instance.SavesData.Match3Block.GetMatch3Data(Match3Type.Default, LevelLoadController.PromoType).level = 3;
+            StorageController.Instance.Progress.Match3Level = 3;
             Assert.Equal("Finish 1 more quests to join the Christmas event.", Accept());
             Assert.True(IsOpen("JournalDialog") && !IsOpen("Match3StartDialog"));
             Assert.False(christmas.IsUserStartEvent());

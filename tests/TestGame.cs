@@ -50,7 +50,10 @@ public static class TestGame
     /// </summary>
     public static void Play(int level, Match3Type type = Match3Type.Default)
     {
-        StorageController.Instance.SavesData.Match3Block.GetMatch3Data(type, LevelLoadController.PromoType).level = level;
+        if (type == Match3Type.Default)
+            StorageController.Instance.Progress.Match3Level = level;
+        else
+            StorageController.Instance.SavesData.Match3Block.GetMatch3Data(type, LevelLoadController.PromoType).level = level;
         LevelLoadController.Match3Type = type;
         GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow(true, null);
         ManagerLocator.Get<IDialogManager>().GetDialogByName<Match3StartDialog>("Match3StartDialog").playButton.onClick.Invoke();

@@ -6,7 +6,7 @@ namespace Match3Engine
 {
     /// <summary>
     /// Keeps the current match-3 mode and gives the progress of each mode, read from the save
-    /// (Match3Block).
+    /// (the main level from ProgressData, the extra modes' from Match3Block).
     /// </summary>
     public class Match3Manager
     {
@@ -49,10 +49,19 @@ namespace Match3Engine
             }
 
             /// <summary>
-            /// The saved level of this mode under the current promo key (level 1 when new).
+            /// The main level is the progress's Match3Level, the endless level the tournament pick;
+            /// other modes keep their saved level under the current promo key (level 1 when new).
             /// </summary>
             public int GetMatch3Level()
             {
+                if (_type == Match3Type.Default)
+                {
+                    return StorageController.Instance.Progress.Match3Level;
+                }
+                if (_type == Match3Type.Infinity)
+                {
+                    return GameController.Instance.GetRandomM3Level();
+                }
                 return Block.GetMatch3Data(_type, LevelLoadController.PromoType).level;
             }
 
