@@ -35,11 +35,14 @@ public class ChipsTests : IDisposable
     private static int Collected(int id) => SessionAssistant.logic.Collecting.Single(c => c.id == id).collected;
 
     [Fact]
-    public void AlarmClockChargesOneStepPerHitUpToFourThenTheBoardCollectsIt()
+    public void AlarmClockChargesOneStepPerHitUpToFourThenTheBoardCollectsItWhenItDropsOut()
     {
         Play(10);
-        AlarmClock clock = At<AlarmClock>(0, 0);
+        AlarmClock clock = At<AlarmClock>(0, 0), above = At<AlarmClock>(0, 1);
         var hammer = new HammerHandlerVisitor();
+        Assert.True(above.OnMatchNear(1) && above.OnMatchNear(1)); // from 2: two matches next to it charge it
+        EngineLoop.Frames(10);
+        Assert.True(above && above.canCollect); // charged above the bottom row, with the clock below it: it stays
         Assert.Same(clock.parentSlot, clock.GetSlotForBRocket()); // a rocket aims at the clock itself
         Assert.False(clock.destroing || clock.OnDefaultClick(clock.parentSlot));
         Assert.True(clock.OnExplode() && clock.OnMatchNear(1) && clock.OnExplode());
@@ -51,6 +54,8 @@ public class ChipsTests : IDisposable
 
         Assert.True(EngineLoop.Until(() => Collected(58) == 1, 30)); // at rest on its slot: the board collects it
         Assert.True(!clock);
+        Assert.True(EngineLoop.Until(() => At<AlarmClock>(0, 0) == above, 30)); // it falls into the bottom row
+        Assert.True(EngineLoop.Until(() => Collected(58) == 2, 30) && !above); // and drops out there
     }
 
     [Fact]
@@ -153,19 +158,20 @@ public class ChipsTests : IDisposable
     }
 
     [Fact]
-    public void ALockFromItsCellHoldsItsSlotUntilAHammerHitOrAClear()
+    public void ALockFromItsCellHoldsItsSlotUntilAHammerHitOrAMatchThroughIt()
     {
         Play(14);
-        Slot hit = Field.GetSlot(0, 0), cleared = Field.GetSlot(4, 0);
+        Slot hit = Field.GetSlot(4, 0), matched = Field.GetSlot(0, 0);
         LockAbility held = hit.GetChildFromList<LockAbility>();
+        Chip chip = matched.GetChild<Chip>();
         Assert.Same(hit, held.GetSlot());
-        Assert.True(hit.LockSwap && cleared.LockSwap);
+        Assert.True(hit.LockSwap && matched.LockSwap);
         new HammerHandlerVisitor().OnSlotClick(hit);
-        Assert.True(cleared.OnClear());
+        Assert.True(ControlAssistant.Instance.Swap(Field.GetSlot(2, 1), Field.GetSlot(2, 0))); // the seeded bottom row 1 1 0 becomes 1 1 1
         EngineLoop.Frame();
-        Assert.True(!held && !hit.LockSwap && !cleared.LockSwap);
-        Assert.Null(cleared.GetChildFromList<Ability>());
-        Assert.NotNull(cleared.GetChild<Chip>()); // the clear took the lock, not the chip
+        Assert.True(!held && !hit.LockSwap && !matched.LockSwap);
+        Assert.Null(matched.GetChildFromList<Ability>());
+        Assert.True(hit.GetChild<Chip>() && chip == matched.GetChild<Chip>() && !chip.destroing); // the hits took the locks, not the chips
     }
 
     [Fact]

@@ -77,9 +77,9 @@ namespace Match3Engine
         }
 
         /// <summary>
-        /// One gravity pass: collectable items that are ready leave, then each empty slot takes a
-        /// chip from the slot feeding it. The board is settled once a pass moves nothing, nothing
-        /// was born and no chip is still sliding.
+        /// One gravity pass: collectable items that are ready leave (one that drops out only where
+        /// it has nowhere to fall), then each empty slot takes a chip from the slot feeding it. The
+        /// board is settled once a pass moves nothing, nothing was born and no chip is still sliding.
         /// </summary>
         public void GravityUpdate()
         {
@@ -89,7 +89,7 @@ namespace Match3Engine
             }
             bool active = _spawned;
             _spawned = false;
-            foreach (ICollectableItem item in _field.allChips.OfType<ICollectableItem>())
+            foreach (ICollectableItem item in _field.allChips.Where(c => !(c is IDropOutTargetAnalyzer) || DropsOut(c.parentSlot)).OfType<ICollectableItem>())
             {
                 item.Collect();
             }
@@ -102,6 +102,16 @@ namespace Match3Engine
                 active |= chip.falling;
             }
             SetGravityActive(active);
+        }
+
+        /// <summary>
+        /// True when a chip on the slot has nowhere to fall: no slot on its gravity side and no
+        /// portal it enters.
+        /// </summary>
+        private static bool DropsOut(Slot slot)
+        {
+            Portal portal = slot.GetSubstrate<Portal>();
+            return slot[slot.gravitySide] == null && (portal == null || portal.Connected == null || portal.portald < 0);
         }
 
         public void SpawnerUpdate()

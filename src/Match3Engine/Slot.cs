@@ -154,10 +154,19 @@ namespace Match3Engine
             return mask;
         }
 
+        /// <summary>
+        /// A match or an explosion hits the slot's ability (a lock) if it has one, as a clear
+        /// does, and leaves the chip; else it goes to the chip.
+        /// </summary>
         public void OnMatch()
         {
+            Ability ability = GetChildFromList<Ability>();
             Chip chip = GetChild<Chip>();
-            if (chip)
+            if (ability != null)
+            {
+                ability.OnInteract();
+            }
+            else if (chip)
             {
                 chip.OnMatch();
             }
@@ -165,8 +174,13 @@ namespace Match3Engine
 
         public void OnExplode()
         {
+            Ability ability = GetChildFromList<Ability>();
             Chip chip = GetChild<Chip>();
-            if (chip)
+            if (ability != null)
+            {
+                ability.OnInteract();
+            }
+            else if (chip)
             {
                 chip.OnExplode();
             }
