@@ -5,10 +5,10 @@ using UnityEngine;
 
 /// <summary>
 /// The level's own finish, run after every other handler: it marks the level started in the
-/// save, and on finish waits for an idle board, saves the progress (a win moves the mode to the
-/// next level, the main mode's in ProgressData, except PvP, which has no level line, and the
-/// endless mode, whose tournament marks its level completed; it grants its keys and coins; a lost
-/// main level adds to the losing streak) and reports the end.
+/// save, and on finish waits for an idle board, saves the progress (a win moves the main mode's
+/// level in ProgressData and another mode's in Match3Block to the next level, except PvP, which
+/// has no level line, and the endless mode, whose tournament marks its level completed; a win
+/// grants its keys and coins; a lost main level adds to the losing streak) and reports the end.
 /// </summary>
 public class LevelFinishHandler : IMatch3TaskLogicHandler
 {

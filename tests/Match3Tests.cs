@@ -155,16 +155,11 @@ public partial class Match3Tests : IDisposable
         progress = StorageController.Instance.Progress;
         Assert.Equal((stars + settings.completeLevelKeys, coins + settings.completeLevelCoins), (progress.Stars, progress.Coins));
 
-        void PlayTheSavedLevel()
-        {
-            GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow(true, null);
-            ManagerLocator.Get<IDialogManager>().GetDialogByName<Match3StartDialog>("Match3StartDialog").playButton.onClick.Invoke();
-        }
         progress.Hearts = 0;
-        PlayTheSavedLevel();
+        TestGame.PlayTheSavedLevel();
         Assert.False(GameController.Instance.IsMatch3State || GameManager.Match3Module.IsActive);
         progress.Hearts = 1;
-        PlayTheSavedLevel();
+        TestGame.PlayTheSavedLevel();
         Assert.Equal(2, progress.Match3Level);
         Assert.Equal(2, LevelLoadController.Instance.LoadedLevelNum);
     }

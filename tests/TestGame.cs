@@ -55,6 +55,12 @@ public static class TestGame
         else
             StorageController.Instance.SavesData.Match3Block.GetMatch3Data(type, LevelLoadController.PromoType).level = level;
         LevelLoadController.Match3Type = type;
+        PlayTheSavedLevel();
+    }
+
+    /// <summary>The start window of the current mode, opened with its saved level, and its play button.</summary>
+    public static void PlayTheSavedLevel()
+    {
         GameManager.Match3Module.CurrentMatch3Getter.ShowStartWindow(true, null);
         ManagerLocator.Get<IDialogManager>().GetDialogByName<Match3StartDialog>("Match3StartDialog").playButton.onClick.Invoke();
     }
