@@ -21,6 +21,10 @@ public class GameUIAdvertisingView : View
     private void OnDestroy()
     {
         OnHideView();
+        if (_modelUpdateSubscribed)
+        {
+            _eventContext.GetSource().OnAvailableEvent -= OnAvailableEventHandler;
+        }
     }
 
     /// <summary>
@@ -68,11 +72,8 @@ public class GameUIAdvertisingView : View
                     // countdowns.
                     _updater.StopUpdater();
                     _updater.StartUpdater(OnCapTimerUpdate, 1);
+                    SetActive(true);
                 }
-
-                // This runs in both branches, so it overrides the product check above and leaves
-                // the button shown.
-                SetActive(true);
             }
             else
             {

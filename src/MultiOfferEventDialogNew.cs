@@ -106,8 +106,11 @@ public class MultiOfferEventDialogNew : BaseDialogEventDialog<MultiOfferEventIte
             _specialEvent.OnModelUpdate -= UpdateView;
             _specialEvent.OnModelUpdate -= OnOpenRewardDialog;
         }
-        // This assumes _animator is set, unlike PlayRewardAnimation, which checks for null.
-        _animator.SetTrigger(_stopTriggerName);
+        // _animator may be unset, as PlayRewardAnimation allows.
+        if (_animator != null)
+        {
+            _animator.SetTrigger(_stopTriggerName);
+        }
     }
 
     private void InitRewardView(UIShopElementData reward)
@@ -116,8 +119,7 @@ public class MultiOfferEventDialogNew : BaseDialogEventDialog<MultiOfferEventIte
         _currentReward = reward;
         if (_skinReward != null && _buildingReward != null)
         {
-           // Unknown types are shown on the skin view here, but UpdateReward groups Pet with
-           // skins, so the two can disagree.
+           // Unknown types are shown on the skin view, here and in UpdateReward.
            if (_currentReward.shopElementType == ShopElementType.CharacterSkin || _currentReward.shopElementType == ShopElementType.Unknown)
            {
                _skinReward.SetActive(true);
@@ -189,7 +191,7 @@ public class MultiOfferEventDialogNew : BaseDialogEventDialog<MultiOfferEventIte
     {
         if (_currentReward != null)
         {
-            var isSkin = _currentReward.shopElementType == ShopElementType.CharacterSkin || _currentReward.shopElementType == ShopElementType.Pet;
+            var isSkin = _currentReward.shopElementType == ShopElementType.CharacterSkin || _currentReward.shopElementType == ShopElementType.Unknown;
             
             _skinReward.SetActive(isSkin);
             _buildingReward.SetActive(!isSkin);

@@ -38,9 +38,8 @@ public class TweenColliderAnimation : MonoBehaviour
         {
             _characters.Remove(col.gameObject);
         }
-        // On exit the check always runs, so tweens keep playing if the quest system is not
-        // initialized.
-        if (!IsActionAvailable()) return;
+        // As on enter, the check runs only when banned quests are listed.
+        if (_bannedQuests.Count > 0 && !IsActionAvailable()) return;
         // Tweens stop only after the last tracked character has left.
         if (col.CompareTag("Character") && _characters.Count <= 0)
             ToggleTweens(false);

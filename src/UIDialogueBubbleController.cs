@@ -73,7 +73,7 @@ public class UIDialogueBubbleController : MonoBehaviour
         UIDialogueBubble uiDialogueBubble = _bubbleList.FirstOrDefault(x => x.AttachedCharacter == null && !x.gameObject.activeSelf);
 
         // Only a growing pool adds a bubble when none are free; otherwise this returns null and
-        // Show then throws.
+        // Show shows nothing.
         if (_isAllowedToGrow && uiDialogueBubble == null)
         {
             return AddNewBubble();
@@ -94,6 +94,10 @@ public class UIDialogueBubbleController : MonoBehaviour
         else
         {
             uiDialogueBubble = GetNonAttachedBubble();
+            if (uiDialogueBubble == null)
+            {
+                return;
+            }
             uiDialogueBubble.Show(baseCharacterController, text, priority, bubblePlacement, true);
             // A newly assigned bubble is drawn above the others.
             uiDialogueBubble.transform.SetAsLastSibling();

@@ -65,8 +65,12 @@ public class UIPointSlider : MonoBehaviour
                 break;
             }
         }
-        // Index 0 covers both input at or below the first point and input above every point; both
-        // give 0.
+        // Input above every point gives the last value, a full bar; input at or below the first
+        // point gives 0.
+        if (i == _points.Count && i > 0)
+        {
+            return _points[i - 1].Value;
+        }
         if (startIndex == 0)
         {
             return startIndex;

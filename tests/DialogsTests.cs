@@ -124,6 +124,12 @@ public class DialogsTests
         Assert.Equal(("shoes", "boot_1"), (wardrobe.Category, wardrobe.ElementId));
         Assert.False(info.IsOpened);
 
+        // Reopened while open, for a quest-locked item, the chest dialog shows its cancel button again.
+        info = Open<CollectionItemInfoDialog>("CollectionItemInfoDialog", LockedReason.ChestCondition, "shoes", "boot_1");
+        Assert.Same(info, Open<CollectionItemInfoDialog>("CollectionItemInfoDialog", LockedReason.IncompleteQuests, "hats", "hat_3"));
+        Assert.True(info.transform.Find("_cancelButton").gameObject.activeSelf);
+        info.Close();
+
         // Each opening is a fresh dialog: the cancel button is back; other reasons set no texts.
         info = Open<CollectionItemInfoDialog>("CollectionItemInfoDialog", LockedReason.IncompleteQuests, "hats", "hat_3");
         Assert.True(info.transform.Find("_cancelButton").gameObject.activeSelf);

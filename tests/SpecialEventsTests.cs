@@ -262,6 +262,12 @@ public class SpecialEventsTests
             Assert.Equal(coins.ToString(), Part<TMP_Text>(dialog, "_coinsCountTextElement").text);
             Assert.True(dialog.transform.Find("_skinReward").gameObject.activeSelf);
             Assert.DoesNotContain(Lights(), x => x.activeSelf);
+            // A pet reward shows on the view that got its icon.
+            offer.GetPart<CustomizationExtraRewardPart>().CurrentSkin.shopElementType = ShopElementType.Pet;
+            dialog.Close();
+            packs = Open();
+            Assert.True(dialog.transform.Find("_buildingReward").gameObject.activeSelf);
+            Assert.NotNull(Part<UnityEngine.UI.Image>(dialog, "_buildingReward/_icon").sprite);
 
             // The store does not pay: nothing is bought.
             packs[0].OnBuyButtonClick();

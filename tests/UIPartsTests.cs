@@ -62,10 +62,11 @@ public class UIPartsTests
         Assert.Equal(0.4f, slider.Slider.value, 4);
         EngineLoop.Frames(20);
         Assert.Equal(1.3f, slider.Slider.value, 4);
-        // At or below the first point, and above the last, give 0.
+        // At or below the first point gives 0, above the last a full bar.
         slider.UpdateSlider(5, 31, 0.1f);
-        EngineLoop.Frames(5);
         Assert.Equal(0f, slider.Slider.value);
+        EngineLoop.Frames(5);
+        Assert.Equal(2f, slider.Slider.value);
 
         var prefab = Resources.Load<UISliderHandlePositionFix>("HandleFix");
         prefab.Slider.handleRect = Rect("handle", 7f);
@@ -136,8 +137,9 @@ public class UIPartsTests
         Assert.Equal("Hi", bubble.textElement.text);
         Assert.Same(alice, bubble.AttachedCharacter);
         Assert.Equal(-1f, bubble.elementRectTransform.localScale.x);
-        // A full pool that may not grow has no bubble for a second character.
-        Assert.Throws<NullReferenceException>(() => bubbles.Show(bob, "Hey", 1, BubblePlacement.Right));
+        // A full pool that may not grow has no bubble for a second character: none is shown.
+        bubbles.Show(bob, "Hey", 1, BubblePlacement.Right);
+        Assert.Same(alice, Assert.Single(bubbles.GetComponentsInChildren<UIDialogueBubble>()).AttachedCharacter);
 
         Set(bubbles, "_isAllowedToGrow", true);
         bubbles.Show(bob, "Hey", 1, BubblePlacement.Right);

@@ -112,6 +112,7 @@ namespace Collections
             _imagesContainer.SetActive(false);
             _okButton.onClick.AddListener(OpenJournal);
             _cancelButton.onClick.AddListener(OpenWardrobe);
+            _cancelButton.gameObject.SetActive(true);
         }
         
         /// <summary>
