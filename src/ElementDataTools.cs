@@ -17,6 +17,11 @@ public static class ElementDataTools
         elementData.SetData(cell);
 
         T originalElementData = GetElementsData().GetElementData<T>(elementData);
+        // The probe is destroyed unless ElementsData kept it as the shared entry.
+        if (originalElementData != elementData)
+        {
+            Object.DestroyImmediate(elementData);
+        }
         elementData = null;
 
         return originalElementData;

@@ -122,6 +122,9 @@ public class ChipsTests : IDisposable
         }
         Assert.True(animator.GetBool("tray8"));
 
+        int Ring(Slot s) => Math.Max(s.x, s.y) - 1; // from the shell's centre (1,1)
+        Assert.True(EngineLoop.Until(() => Field.allSlots.Any(s => Ring(s) == 3 && !s.GetChild<Chip>()), 300));
+        Assert.All(Field.allSlots.Where(s => Ring(s) == 2), s => Assert.Null(s.GetChild<Chip>())); // ring by ring, outward
         Assert.True(EngineLoop.Until(() => !shell, 300));
         Assert.True(Collected(0) >= 3); // every slot exploded
         Assert.True(EngineLoop.Until(() => Field.allSlots.All(s => s.GetChild<Chip>()), 300)); // refilled, unlinked

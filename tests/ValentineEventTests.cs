@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Assets.Scripts.Core;
 using DevToDev;
 using GameDevWare.Serialization;
@@ -111,6 +112,28 @@ public class ValentineEventTests : IDisposable
         CollectTop(12);
         Assert.Empty(Field.GetItems<VDBerryWS>());
         EndLevel();
+    }
+
+    [Fact]
+    public void WithNoMechanicsSourceTheLevelPlacesNoTileAndHidesNoBerry()
+    {
+        StartAt(1581850000);
+        OpenFromIcon().StartGame();
+        VDMatch3TaskLogic logic = Vd.GetPart<VDMatch3TaskLogic>();
+        FieldInfo source = typeof(VDMatch3TaskLogic).GetField("_mechanicsSettings", BindingFlags.NonPublic | BindingFlags.Instance);
+        object shipped = source.GetValue(logic);
+        source.SetValue(logic, new AssetBundleMechanicsSettings()); // event data naming no mechanics asset
+        try
+        {
+            Play();
+            Assert.Empty(Field.GetItems<VDBerryWS>());
+            Assert.All(Field.allSlots, s => Assert.NotNull(s.GetChild<Berry>())); // none hidden for a tile
+            EndLevel();
+        }
+        finally
+        {
+            source.SetValue(logic, shipped);
+        }
     }
 
     [Fact]

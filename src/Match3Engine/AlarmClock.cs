@@ -155,9 +155,9 @@ namespace Match3Engine
                 return slot;
             }
             int rand;
-            // Random.Range with int bounds never returns the upper bound, so rand is always 0 and
-            // the right-hand diagonal is tried first.
-            rand = UnityEngine.Random.Range(0, 1);
+            // Random.Range with int bounds never returns the upper bound, so rand is 0 or 1 and
+            // either diagonal may be tried first.
+            rand = UnityEngine.Random.Range(0, 2);
             slot = this.parentSlot[this.GetSlideGravitySide(this.parentSlot.gravitySide, rand)];
             if (slot && this.CheckBottomSlot(ref slot))
             {

@@ -104,8 +104,8 @@ namespace Match3Engine
 
             Vector3 center = GetElementCenter();
             List<Slot> slots = new List<Slot>(GameManager.Match3Module.FieldManager.Match3Field.allSlots);
-            // Slots are ordered by squared distance from the shell center, nearest first.
-            slots.Sort((sA, sB) => (int) (Mathf.Pow(sA.x - center.x, 2) + Mathf.Pow(sA.y - center.y, 2) - (Mathf.Pow(sB.x - center.x, 2) + Mathf.Pow(sB.y - center.y, 2))));
+            // Slots are ordered by their distance from the shell center, nearest first.
+            slots.Sort((sA, sB) => Vector3.Distance(sA.transform.position, center).CompareTo(Vector3.Distance(sB.transform.position, center)));
             // Rings 0 and 1 explode without a pause; each farther ring adds 0.03 s, e.g. ring 2
             // and then ring 3.
             int dest = 1;

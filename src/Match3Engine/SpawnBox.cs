@@ -76,9 +76,8 @@ namespace Match3Engine
                     }
 
                     spawnedChips.Add(slot, spawnedChip);
-                    // The last start point is never reached: with 3 points the indices go 0, 1, 0,
-                    // 1.
-                    if (pointIndex + 1 >= spawnStartPoints.Length)
+                    // The start points are used in turn: with 3 points the indices go 0, 1, 2, 0.
+                    if (pointIndex >= spawnStartPoints.Length)
                     {
                         pointIndex = 0;
                     }

@@ -167,11 +167,11 @@ namespace VD2020
         
         /// <summary>
         /// Tutorial levels skip random placement because StartLevel already placed their fixed
-        /// tiles.
+        /// tiles; without a mechanics source no tiles are placed.
         /// </summary>
         public override IEnumerator OnStartFieldProcessesFinished()
         {
-            if (LevelLoadController.Match3Type != Match3Type.FUE)
+            if (LevelLoadController.Match3Type != Match3Type.FUE && _mechanicsSettings.GetSource() != null)
                 SetVDBerryWSElementsOnField();
             
             yield return null;
