@@ -23,7 +23,7 @@ public class Boot : MonoBehaviour
         var operations = new List<GameLoadOperation> { new ShowInitialBundlesSizeOperation() };
         foreach (InitialBundlesTaskSettings.InitialBundleTask task in ResourceManager.GetInitialBundlesTaskSettings().tasks)
         {
-            // A switched off task would never complete its operation.
+            // A switched off task has nothing to load.
             if (task.taskData.CanDoTask())
             {
                 operations.Add(new LoadInitialBundleOperation(task.GetBundleId()));

@@ -168,7 +168,7 @@ public class GameController : MonoSingleton<GameController>
     /// <summary>
     /// Runs on the coroutine started above: it first waits until the loading screen stops
     /// animating, so the garden is never rebuilt while the screen is still fading in, then waits
-    /// for any pending subscription update to resolve before restoring the garden.
+    /// for any pending subscription update to settle before restoring the garden.
     /// </summary>
     private IEnumerator ReturnFromMatch3Routine(Func<bool> isAnimationPlaying)
     {
@@ -182,9 +182,8 @@ public class GameController : MonoSingleton<GameController>
         {
             LoadSubscriptionOperation subscriptionLoadOperation = new LoadSubscriptionOperation();
             subscriptionLoadOperation.Do();
-            // Only the Resolved state ends the wait. A rejected operation keeps this loop yielding
-            // every frame.
-            while (subscriptionLoadOperation.CurState != RSG.PromiseState.Resolved)
+            // Any settled state, resolved or rejected, ends the wait.
+            while (subscriptionLoadOperation.CurState == RSG.PromiseState.Pending)
             {
                 yield return null;
             }
@@ -414,6 +413,7 @@ public class GameController : MonoSingleton<GameController>
         CheckReliableInfinityHearts();
         CheckForReturnBonus();
 
+        SocialController.Instance.FriendsPlatform.OnFbLogin -= OnFbLogin;
         if (SocialController.Instance.FriendsPlatform.IsLoggedIn())
             StorageController.Instance.Progress.EverLoginToFacebook = true;
         else
@@ -1316,7 +1316,8 @@ public class GameController : MonoSingleton<GameController>
             return 1;
         }
         // Keeps serving the same stored level until it is marked completed. After that, the
-        // completed level is removed from the candidates, so the next random pick differs from it.
+        // completed level is removed from the candidates, so the next random pick differs from it,
+        // unless it is the only level.
         int levelId = StorageController.Instance.Progress.InfM3Level;
 
         if (levelId > 0)
@@ -1334,7 +1335,8 @@ public class GameController : MonoSingleton<GameController>
                     return levelId;
 
                 StorageController.Instance.Progress.InfM3LevelCompleted = false;
-                allLevels.Remove(levelId);
+                if (allLevels.Count > 1)
+                    allLevels.Remove(levelId);
             }
         }
 

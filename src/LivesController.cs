@@ -24,11 +24,10 @@ public class LivesController : MonoSingleton<LivesController>, IGameUnit
 	public void OnGameReset()
 	{
 		this.allLives.Clear();
-		// The collection is cleared first, so StandardLives is created again and reloads its state
-		// from storage.
+		this.currentLives = null;
+		// The collection and the current lives are cleared first, so StandardLives is created again,
+		// reloads its state from storage and becomes current.
 		this.AddLivesToCollection<StandardLives>();
-		// If currentLives is already a StandardLives, SetCurrentLives returns early and keeps that
-		// instance rather than the one just added.
 		this.SetCurrentLives<StandardLives>();
 		return;
 	}

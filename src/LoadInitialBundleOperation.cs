@@ -1,5 +1,6 @@
 /// <summary>
-/// Loads one initial bundle by name; a null or empty name completes at once.
+/// Loads one initial bundle by name; a null or empty name, or a name with no task that can run,
+/// completes at once.
 /// </summary>
 public class LoadInitialBundleOperation : GameLoadOperation
 {
@@ -20,17 +21,23 @@ public class LoadInitialBundleOperation : GameLoadOperation
         }
         
         var taskSettings = ResourceManager.GetInitialBundlesTaskSettings();
+        bool started = false;
         if (taskSettings != null)
         {
             foreach (var task in taskSettings.tasks)
             {
-                // Each matching task that can run is started; with no match the operation never
-                // completes.
+                // Each matching task that can run is started; with no match the operation completes
+                // at once.
                 if (_bundleName.Equals(task.GetBundleId()) && task.taskData.CanDoTask())
                 {
+                    started = true;
                     task.taskData.GetTask(_bundleName).Do(OnAssetBundleLoad);
                 }
             }
+        }
+        if (!started)
+        {
+            CompleteOperation();
         }
     }
 

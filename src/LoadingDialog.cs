@@ -42,6 +42,7 @@ public class LoadingDialog : BaseDialog
     [SerializeField] private CanvasGroup _canvasGroup;
 
     private BaseLoadingMode _currentLoadingMode;
+    private Coroutine _longLoadingCheck;
     /// <summary>
     /// Each mode key has its own instance. ToMatch3 and FromMatch3 get separate Match3LoadingMode
     /// objects, so switching between them still counts as a mode change.
@@ -115,6 +116,11 @@ public class LoadingDialog : BaseDialog
         BaseLoadingMode newMode = _loadingModes[loadingMode];
         if (_currentLoadingMode != newMode)
         {
+            // The long-loading timer counts only while in Resources mode.
+            if (_longLoadingCheck != null)
+            {
+                StopCoroutine(_longLoadingCheck);
+            }
             // Default and Locations need no extra view setup.
             switch (loadingMode)
             {
@@ -149,7 +155,7 @@ public class LoadingDialog : BaseDialog
             }
         }
         // A new coroutine starts each time Resources mode is entered.
-        StartCoroutine(CheckForLongLoading());
+        _longLoadingCheck = StartCoroutine(CheckForLongLoading());
     }
 
     private void OnSwitchSceneMode()

@@ -19,7 +19,7 @@ public class NetworkUtilities : MonoSingleton<NetworkUtilities>
     IEnumerator CheckInternetConnectionCoroutine(string url, int timeout, Action<bool> callback)
     {
         float startTime = Time.time;
-        WWW www = new WWW(url);
+        using WWW www = new WWW(url);
 
         // timeout is in seconds of scaled game time; with Time.timeScale at 0 it never runs out.
         while (!www.isDone && Time.time < startTime + timeout)
@@ -43,7 +43,7 @@ public class NetworkUtilities : MonoSingleton<NetworkUtilities>
         string avatarUrlFormat = "https://graph.facebook.com/{0}/picture?type=square&height={1}&width={2}";
         string avatarUrl = string.Format(avatarUrlFormat, fbId, imageSize, imageSize);
 
-        UnityWebRequest req = UnityWebRequest.Get(avatarUrl);
+        using UnityWebRequest req = UnityWebRequest.Get(avatarUrl);
         yield return req.SendWebRequest();
 
         // On a network error or a 403 or 404 the callback is never called, so callers must not

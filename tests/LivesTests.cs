@@ -134,6 +134,15 @@ public class LivesTests
     }
 
     [Fact]
+    public void ASecondResetMakesTheReloadedStandardLivesCurrent()
+    {
+        LivesController lives = Start();
+        lives.OnGameReset();
+        lives.TrySubstractHeart<StandardLives>();
+        Assert.Equal(4, lives.GetLivesAmount());
+    }
+
+    [Fact]
     public void MoreLivesDialogOpensAtOnceOrInQueueAndTheLoseLifeSpriteComesFromTheArt()
     {
         LivesController lives = Start();

@@ -308,6 +308,16 @@ public class RunningGameTests
     }
 
     [Fact]
+    public void ACompletedEndlessLevelIsPickedAgainWhenItIsTheOnlyOne()
+    {
+        GameController game = TestGame.Start();
+        AssetBundlesLoader.Instance.GetBundleAssetByName<M3TournamentSettings>("settings", "M3TournamentsLevels").levels.Remove(2);
+        Assert.Equal(1, game.GetRandomM3Level());
+        P.InfM3LevelCompleted = true;
+        Assert.Equal(1, game.GetRandomM3Level());
+    }
+
+    [Fact]
     public void ResetProgressAppliesTheNewSaveAndStartsAgain()
     {
         GameController game = TestGame.Start();

@@ -143,6 +143,9 @@ public class OperationsTests
         var noBundle = new LoadInitialBundleOperation(null);
         noBundle.Do();
         Assert.True(noBundle.isDone);
+        var noTask = new LoadInitialBundleOperation("no_such_bundle");
+        noTask.Do();
+        Assert.True(noTask.isDone);
 
         FB.IsLoggedIn = false;
         var compare = new CompareProgressOperation();

@@ -2,7 +2,7 @@
 // the first frame after the answer (this machine reaches no network, so requests end in a network error).
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : System.IDisposable
     {
         private readonly string m_Url;
         private HttpGet m_Get;
@@ -56,6 +56,11 @@ namespace UnityEngine.Networking
             }
             downloadHandler.data = m_Get.data;
             operation.Complete();
+        }
+
+        /// <summary>Nothing native to release here.</summary>
+        public void Dispose()
+        {
         }
     }
 

@@ -8,7 +8,7 @@ using System.Web;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         private readonly HttpGet m_Get;
 
@@ -26,6 +26,11 @@ namespace UnityEngine
         public string error
         {
             get { return isDone ? m_Get.error : null; }
+        }
+
+        /// <summary>Nothing native to release here.</summary>
+        public void Dispose()
+        {
         }
 
         /// <summary>Form-encodes the text as Unity does: spaces become '+', other reserved characters %xx (lower case).</summary>
