@@ -119,21 +119,13 @@ public class ValentineEventTests : IDisposable
     {
         StartAt(1581850000);
         OpenFromIcon().StartGame();
-        VDMatch3TaskLogic logic = Vd.GetPart<VDMatch3TaskLogic>();
-        FieldInfo source = typeof(VDMatch3TaskLogic).GetField("_mechanicsSettings", BindingFlags.NonPublic | BindingFlags.Instance);
-        object shipped = source.GetValue(logic);
-        source.SetValue(logic, new AssetBundleMechanicsSettings()); // event data naming no mechanics asset
-        try
-        {
-            Play();
-            Assert.Empty(Field.GetItems<VDBerryWS>());
-            Assert.All(Field.allSlots, s => Assert.NotNull(s.GetChild<Berry>())); // none hidden for a tile
-            EndLevel();
-        }
-        finally
-        {
-            source.SetValue(logic, shipped);
-        }
+        // Event data naming no mechanics asset; the next start loads the shipped data again.
+        typeof(VDMatch3TaskLogic).GetField("_mechanicsSettings", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(Vd.GetPart<VDMatch3TaskLogic>(), new AssetBundleMechanicsSettings());
+        Play();
+        Assert.Empty(Field.GetItems<VDBerryWS>());
+        Assert.All(Field.allSlots, s => Assert.NotNull(s.GetChild<Berry>())); // none hidden for a tile
+        EndLevel();
     }
 
     [Fact]
