@@ -32,15 +32,15 @@ public class LastChanceViewBuilder : IGoldOfferViewBuilder
             Construct
             (
                 viewProductRoot.Reward,
-                (IReward[])product.Rewards,
+                product.Rewards,
                 _viewContext.RewardProvider
             );
 
-            var viewPuchase = product.Purchase.Construct(_viewContext.PurchaseProvider);
-            viewProductRoot.Purchase.Add(viewPuchase);
+            var viewPurchase = product.Purchase.Construct(_viewContext.PurchaseProvider);
+            viewProductRoot.Purchase.Add(viewPurchase);
             
             // The extra text is the comparison shop price, not the price actually charged.
-            viewPuchase.SetAdditionalPriceText(GetShopPriceAmount((int)product.Purchase.CurrencyAmount(), product.Name).ToString());
+            viewPurchase.SetAdditionalPriceText(GetShopPriceAmount((int)product.Purchase.CurrencyAmount(), product.Name).ToString());
 
             result.Add
             (

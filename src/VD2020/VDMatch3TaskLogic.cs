@@ -78,9 +78,9 @@ namespace VD2020
 
 
             ManagerLocator.Get<IDialogManager>().Open<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART);
-            var ldPart = ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART);
-            if (ldPart != null)
-                ldPart.SetTPointsCount(Points);
+            var pointsPart = ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART);
+            if (pointsPart != null)
+                pointsPart.SetTPointsCount(Points);
 
             
             // Without a mechanics source, OnGenerate is never subscribed and no tutorial tiles are
@@ -218,11 +218,11 @@ namespace VD2020
         /// Parents the copy under the slot, inserts it at child index 0, centres it and counts it
         /// toward the cap.
         /// </summary>
-        private VDBerryWS GetNewVDBerryWSElement(VDBerryWS origin, Match3Engine.Slot sl)
+        private VDBerryWS GetNewVDBerryWSElement(VDBerryWS origin, Match3Engine.Slot slot)
         {
-            var vdElement = Object.Instantiate(origin, sl.transform);
+            var vdElement = Object.Instantiate(origin, slot.transform);
             vdElement.name = _mechSetName;
-            sl.Insert(vdElement, 0);
+            slot.Insert(vdElement, 0);
             
             vdElement.transform.localPosition = Vector3.zero;
             _generatedBerryWSCount++;
@@ -240,7 +240,7 @@ namespace VD2020
             var vdChip = slot.GetChild<Berry>(false);
             return !slot.waitChip &&
                    !slot.LockReplace &&
-                   vdChip != null && vdChip != null && !vdChip.LockReplace &&
+                   vdChip != null && !vdChip.LockReplace &&
                    !SessionAssistant.logic.IsTileNeedForCompleteTarget(vdChip.Id);
         }
 
@@ -285,13 +285,13 @@ namespace VD2020
         /// </summary>
         private void AddFlyChip(int points, VDBerryWS vDBerryWS, FlyingElementAnimType flyingElementAnimType)
         {
-            var ldPart = ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART);
+            var pointsPart = ManagerLocator.Get<IDialogManager>().GetDialogByName<BasePointsInMatch3DialogPart>(VD_LEVEL_POINTS_PART);
 
-            if (vDBerryWS != null && ldPart != null)
+            if (vDBerryWS != null && pointsPart != null)
             {
                 var go = Object.Instantiate(vDBerryWS.MechSet.collectPrefab);
                 go.transform.position = vDBerryWS.KulonTr.position;
-                ldPart.PlayChipAnim(go, points);
+                pointsPart.PlayChipAnim(go, points);
             }
         }
 

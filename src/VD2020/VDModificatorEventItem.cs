@@ -19,8 +19,8 @@ namespace VD2020
             
             // The target found by Data.eventId must implement IModicatorHandler. Otherwise the
             // activation is skipped.
-            var dungeonAction = MonoSingleton<GameController>.Instance.SpecialEvents.GetSpecialItemById(Data.eventId) as IModicatorHandler;
-            dungeonAction?.ActivateModificator(Data, "weakdaysX2");
+            var modificatorHandler = MonoSingleton<GameController>.Instance.SpecialEvents.GetSpecialItemById(Data.eventId) as IModicatorHandler;
+            modificatorHandler?.ActivateModificator(Data, "weakdaysX2");
                     
         }
 

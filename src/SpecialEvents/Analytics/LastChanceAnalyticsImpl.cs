@@ -49,11 +49,11 @@ namespace SpecialEvents.Analytics
 
             IEnumerator<string> enumerator = offerManager.GetActiveSegemtns().GetEnumerator();
             List<int> result = new List<int>();
-            int intum;
+            int segment;
             while (enumerator.MoveNext())
             {
-                if (int.TryParse(enumerator.Current, out intum))
-                    result.Add(intum);
+                if (int.TryParse(enumerator.Current, out segment))
+                    result.Add(segment);
             }
 
             int[] segments = new int[result.Count];

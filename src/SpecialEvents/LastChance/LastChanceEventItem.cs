@@ -83,9 +83,9 @@ namespace SpecialEvents.LastChance
 
             
             LastChanceViewBuilder viewBuilder = new LastChanceViewBuilder(offer, dialog, _goldOfferViewContext);
-            GoldOfferController _offerController = new GoldOfferController(offer, dialog, this, viewBuilder);
+            GoldOfferController offerController = new GoldOfferController(offer, dialog, this, viewBuilder);
 
-            _offerController.ShowView();
+            offerController.ShowView();
 
             string prizeShowed = string.Empty;
             // Only unbought products are listed. Each name is followed by a comma, including the
