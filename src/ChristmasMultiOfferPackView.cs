@@ -26,8 +26,8 @@ public class ChristmasMultiOfferPackView : MultiOfferPackView
         {
             if(rewardSource.source.GetUiPrefab() != null)
             {
-                var instantiate = Instantiate(rewardSource.source.GetUiPrefab(), _rewardsLayout);
-                var element = instantiate.GetComponent<UiReward>();
+                var rewardObject = Instantiate(rewardSource.source.GetUiPrefab(), _rewardsLayout);
+                var element = rewardObject.GetComponent<UiReward>();
                 element.SetReward(rewardSource.amount);
             }
             
@@ -52,8 +52,8 @@ public class ChristmasMultiOfferPackView : MultiOfferPackView
     private void ShowModificator(int amount)
     {
         _modificatorGO.SetActive(true);
-        // Integer division of the amount by 60, e.g. 150 shows as 2.
-        _modificatorText.text = (amount / 60).ToString();
+        // Whole minutes of the amount in seconds, e.g. 150 shows as 2.
+        _modificatorText.text = (amount / Constants.SEC_IN_MINUTE).ToString();
     }
 
     private void HideModificator()

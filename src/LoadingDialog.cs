@@ -240,8 +240,8 @@ public class LoadingDialog : BaseDialog
                 string mailTo = "support@game-support.example";
                 string subject = Language.Get("LoadingScreen.SupportMessage.Subject", "Predefined");
                 int coins = MonoSingleton<StorageController>.Instance.Progress.Coins;
-                int map3Level = MonoSingleton<StorageController>.Instance.Progress.Match3Level;
-                string text = AppUtils.GetReportIssueText(coins, map3Level);
+                int match3Level = MonoSingleton<StorageController>.Instance.Progress.Match3Level;
+                string text = AppUtils.GetReportIssueText(coins, match3Level);
                 AppUtils.SendEmail(mailTo, subject, text);
             }
 

@@ -12,13 +12,13 @@ public class UIGiftRequestItem : UIRequestItem
     protected override void OnOriginSet()
     {
         // An origin without a product is removed from the inbox and the item hidden.
-        Products.Product _product = Origin.Product;
-        if (_product != null)
+        Products.Product product = Origin.Product;
+        if (product != null)
         {
             OperationTextElement.text = Language.Get("LivesInbox.ItemAcceptLabel", "Facebook");
             // The reward prefab is cloned under the gift icon; its own text is hidden because
             // giftAmount shows the label.
-            var giftItem = gameObject.InstantiateClone(_product.Source.GetUI(), giftIcon.transform, Sibling.SetAsLastSibling);
+            var giftItem = gameObject.InstantiateClone(product.Source.GetUI(), giftIcon.transform, Sibling.SetAsLastSibling);
             giftItem.textElement.gameObject.SetActive(false);
             giftItem.transform.localScale = Vector2.one;
             giftAmount.text = Origin.Product.Source.GetUIText(Origin.Product.Count);
@@ -37,7 +37,7 @@ public class UIGiftRequestItem : UIRequestItem
 
             if (Origin.Product.Source is Products.ShopItemSource)
             {
-                giftItem.SetIcon(((Products.ShopItemSource)_product.Source).icon.GetSource());
+                giftItem.SetIcon(((Products.ShopItemSource)product.Source).icon.GetSource());
             }
         }
         else

@@ -49,7 +49,7 @@ public class UIPointSlider : MonoBehaviour
         }
     }
 
-    private float GetPointValue(int startValue)
+    private float GetPointValue(int point)
     {
         int startIndex = 0;
         float resultValue = 0;
@@ -59,7 +59,7 @@ public class UIPointSlider : MonoBehaviour
         {
             currentPoint = _points[i];
             // Finds the first pair whose point is at or above the input.
-            if (currentPoint.Point >= startValue)
+            if (currentPoint.Point >= point)
             {
                 startIndex = Mathf.Clamp(i, 0, i);
                 break;
@@ -82,7 +82,7 @@ public class UIPointSlider : MonoBehaviour
         float diffVal = nextPoint.Value - prevPoint.Value;
         // Linear interpolation, e.g. pairs (10,0.2) and (20,0.6) with input 15 give 0.2 + 0.4/10*5
         // = 0.4; equal points divide by zero.
-        resultValue = prevPoint.Value + diffVal / diffX * (startValue - prevPoint.Point);
+        resultValue = prevPoint.Value + diffVal / diffX * (point - prevPoint.Point);
         return resultValue;
     }
 }

@@ -33,7 +33,7 @@ public class UIServerRequestItem : UIRequestItem
 		}
         
 		// An empty sender name falls back to the localized default player name.
-		string name = !string.IsNullOrEmpty(request.name) ? request.name : Language.Get("PlayerNameDefault",
+		string senderName = !string.IsNullOrEmpty(request.name) ? request.name : Language.Get("PlayerNameDefault",
 			"Common");
 
 		if (!request.isRequest)
@@ -45,13 +45,13 @@ public class UIServerRequestItem : UIRequestItem
 			}
 			else if (IsTeamMember(request.user))
 			{
-				OperationTextElement.text = string.Format(Language.Get("InboxDialog.TeamSend", "Facebook"), name);
+				OperationTextElement.text = string.Format(Language.Get("InboxDialog.TeamSend", "Facebook"), senderName);
 			}
 			else
 			{
 				if (Origin.Product != null && ((Origin.Product.Source is Products.InfinityLivesSource) || (Origin.Product.Source is Products.LivesSource)))
 				{
-					OperationTextElement.text = string.Format(Language.Get("InboxDialog.PlayerSentLife", "Facebook"), name);
+					OperationTextElement.text = string.Format(Language.Get("InboxDialog.PlayerSentLife", "Facebook"), senderName);
 				}
 				else
 				{

@@ -26,10 +26,10 @@ namespace Christmas2019
             base.Init(iconPart);
             if (_modificatorView != null)
             {
-                var e = iconPart.EventItem as ChristmasEventItem;
+                var christmasEvent = iconPart.EventItem as ChristmasEventItem;
                 // Assumes the icon's event item is a ChristmasEventItem whenever a modifier view
                 // is assigned.
-                _modificatorView.gameObject.SetActive(e.CurrentModificator.IsModificatorActive());
+                _modificatorView.gameObject.SetActive(christmasEvent.CurrentModificator.IsModificatorActive());
             }
         }
 
@@ -48,23 +48,23 @@ namespace Christmas2019
                                        };
                 // Only positive points reach here, so the sign is always "+".
                 string sign = points >= 0 ? "+" : "-";
-                int p = Mathf.Abs(points);
+                int amount = Mathf.Abs(points);
                 // Sets the text on the prefab itself, before the animation spawns it from that
                 // prefab.
-                _flyTextPrefab.GetComponentInChildren<TextMeshProUGUI>().text = $"{sign.ToString()}{p.ToString()}";
+                _flyTextPrefab.GetComponentInChildren<TextMeshProUGUI>().text = $"{sign}{amount}";
                 MonoSingleton<RewardAnimController>.Instance.PlayRewardAnimation(flyingAnimParams);
             }
         }
         
         private int GetLastAddedPoints()
         {
-            var e = (iconPart.EventItem as ChristmasEventItem);
+            var christmasEvent = (iconPart.EventItem as ChristmasEventItem);
             var points = 0;
-            if(e != null)
+            if(christmasEvent != null)
             {
-                points = e.LastAddedScoresIncludeMod;
+                points = christmasEvent.LastAddedScoresIncludeMod;
                 // Counter is cleared once read, so each batch of points animates only once.
-                e.LastAddedScoresIncludeMod = 0;
+                christmasEvent.LastAddedScoresIncludeMod = 0;
             }
             
             return points;

@@ -22,8 +22,8 @@ namespace Products
 			{
 				MonoSingleton<GameController>.Instance.MyShop.UnlockLotSilent(shopItemId);
 				var uiGameWindow = MonoSingleton<UIMainController>.Instance.MainUIDialog;
-				var backetId = MonoSingleton<GameController>.Instance.MagicBox.GetCategoryById(shopItem.Id);
-				uiGameWindow.OpenWardrobe(backetId, shopItem.Id);
+				var category = MonoSingleton<GameController>.Instance.MagicBox.GetCategoryById(shopItem.Id);
+				uiGameWindow.OpenWardrobe(category, shopItem.Id);
 			}
 			else
 			{

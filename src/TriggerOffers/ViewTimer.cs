@@ -11,7 +11,7 @@ namespace TriggerOffers
 
         public void SetSecondsLeft(int seconds)
         {
-            timeText.text = string.Format("{0:00}:{1:00}:{2:00}", seconds / 3600, seconds / 60 % 60, seconds % 60);
+            timeText.text = string.Format("{0:00}:{1:00}:{2:00}", seconds / Constants.SEC_IN_HOUR, seconds / Constants.SEC_IN_MINUTE % 60, seconds % Constants.SEC_IN_MINUTE);
         }
     }
 }

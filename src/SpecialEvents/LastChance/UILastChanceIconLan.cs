@@ -21,7 +21,7 @@ namespace SpecialEvents.LastChance
                 EventRedirectToScene data = new EventRedirectToScene(() => base.OnButtonClick(), true);
                 string dialogMessage = Language.Get("Island.Event.Is.Not.Available.On.Scene", "Common");
                 ManagerLocator.Get<IDialogManager>().OpenInQueue<BaseDialog>("RedirectToSceneDialog",
-                    pcp => { EventManager.Instance.Call<IIslandAnalytics>( x => { x.IslandEventIconClose();}); }, 
+                    dialog => { EventManager.Instance.Call<IIslandAnalytics>( x => { x.IslandEventIconClose();}); }, 
                     data, dialogMessage);
             }
             else
