@@ -66,8 +66,7 @@ namespace Christmas2019
 
         private ShopElement GetOrigin(UIShopElementData shopElData)
         {
-            ShopElement origin = MonoSingleton<GameController>.Instance.MagicBox.GetShopElementById(shopElData.id);
-            return origin;
+            return MonoSingleton<GameController>.Instance.MagicBox.GetShopElementById(shopElData.id);
         }
 
         /// <summary>
@@ -78,12 +77,12 @@ namespace Christmas2019
         {
             if (shopIconsData != null)
             {
-                var sGroup = shopIconsData.GetSpriteGroup(shopElData.id);
-                if (sGroup != null)
+                var spriteGroup = shopIconsData.GetSpriteGroup(shopElData.id);
+                if (spriteGroup != null)
                 {
-                    if (sGroup.sprites.Length > 0)
+                    if (spriteGroup.sprites.Length > 0)
                     {
-                        return sGroup.sprites[0];
+                        return spriteGroup.sprites[0];
                     }
                 }
             }
@@ -110,7 +109,7 @@ namespace Christmas2019
         /// </summary>
         private void ClearPool()
         {
-            for(int i = _elements.Count, counter = 0; counter < i; counter++)
+            for(int count = _elements.Count, counter = 0; counter < count; counter++)
             {
                 Destroy(_elements[counter]);
             }
