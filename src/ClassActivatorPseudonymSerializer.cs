@@ -43,7 +43,7 @@ public class ClassActivatorPseudonymSerializer : TypeSerializer
 
 	public override object Deserialize(IJsonReader reader)
 	{
-		if ((object)reader == null)
+		if (reader == null)
 		{
 			throw new ArgumentNullException("reader");
 		}
@@ -56,10 +56,10 @@ public class ClassActivatorPseudonymSerializer : TypeSerializer
 		{
 			throw JsonSerializationException.UnexpectedToken(reader, JsonToken.Member);
 		}
-		string text = reader.Value.AsString;
-		if (!"_t".Equals(text))
+		string memberName = reader.Value.AsString;
+		if (!"_t".Equals(memberName))
 		{
-			throw JsonSerializationException.UnexpectedMemberName(text, "_t", reader);
+			throw JsonSerializationException.UnexpectedMemberName(memberName, "_t", reader);
 		}
 		reader.NextToken();
 		string key = reader.ReadString(false);

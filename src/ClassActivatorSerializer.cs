@@ -26,7 +26,7 @@ public class ClassActivatorSerializer : TypeSerializer
 
 	public override object Deserialize(IJsonReader reader)
 	{
-		if ((object)reader == null)
+		if (reader == null)
 		{
 			throw new ArgumentNullException("reader");
 		}
@@ -40,17 +40,17 @@ public class ClassActivatorSerializer : TypeSerializer
 		{
 			throw JsonSerializationException.UnexpectedToken(reader, JsonToken.Member);
 		}
-		string text = reader.Value.AsString;
-		if (!"_t".Equals(text))
+		string memberName = reader.Value.AsString;
+		if (!"_t".Equals(memberName))
 		{
-			throw JsonSerializationException.UnexpectedMemberName(text, "_t", reader);
+			throw JsonSerializationException.UnexpectedMemberName(memberName, "_t", reader);
 		}
 		reader.NextToken();
-		string text2 = reader.ReadString(false);
-		Type type = Type.GetType(text2);
+		string typeName = reader.ReadString(false);
+		Type type = Type.GetType(typeName);
 		if (type == null || !_type.IsAssignableFrom(type))
 		{
-			throw new InvalidOperationException(string.Format("Type '{0}' is not assignable to '{1}'.", text2, _type));
+			throw new InvalidOperationException(string.Format("Type '{0}' is not assignable to '{1}'.", typeName, _type));
 		}
 		TypeSerializer serializerForType = reader.Context.GetSerializerForType(type);
 		IDataMembersDeserializer dataMembersDeserializer = serializerForType as IDataMembersDeserializer;

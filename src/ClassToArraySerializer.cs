@@ -27,19 +27,19 @@ public class ClassToArraySerializer<T> : TypeSerializer where T : new()
 		PropertyInfo[] properties = typeof(T).GetProperties(GetPropertySearchOptions());
 		foreach (PropertyInfo propertyInfo in properties)
 		{
-			object[] customAttributes = propertyInfo.GetCustomAttributes(typeof(SerializeArrayIndexAttribute), true);
-			if (customAttributes.Length == 1)
+			object[] indexAttributes = propertyInfo.GetCustomAttributes(typeof(SerializeArrayIndexAttribute), true);
+			if (indexAttributes.Length == 1)
 			{
 				PropertyInfo prop = propertyInfo;
-				SerializeArrayIndexAttribute serializeArrayIndexAttribute = customAttributes[0] as SerializeArrayIndexAttribute;
+				SerializeArrayIndexAttribute serializeArrayIndexAttribute = indexAttributes[0] as SerializeArrayIndexAttribute;
 				// Without SerializeMaskAttribute, the member takes the whole non-negative int
 				// range at shift 0.
 				int mask = int.MaxValue;
 				byte shift = 0;
-				object[] customAttributes2 = propertyInfo.GetCustomAttributes(typeof(SerializeMaskAttribute), true);
-				if (customAttributes2.Length == 1)
+				object[] maskAttributes = propertyInfo.GetCustomAttributes(typeof(SerializeMaskAttribute), true);
+				if (maskAttributes.Length == 1)
 				{
-					SerializeMaskAttribute serializeMaskAttribute = customAttributes2[0] as SerializeMaskAttribute;
+					SerializeMaskAttribute serializeMaskAttribute = maskAttributes[0] as SerializeMaskAttribute;
 					mask = serializeMaskAttribute.mask;
 					shift = serializeMaskAttribute.shift;
 				}
@@ -52,24 +52,24 @@ public class ClassToArraySerializer<T> : TypeSerializer where T : new()
 		FieldInfo[] fields = typeof(T).GetFields(GetPropertySearchOptions());
 		foreach (FieldInfo fieldInfo in fields)
 		{
-			object[] customAttributes3 = fieldInfo.GetCustomAttributes(typeof(SerializeArrayIndexAttribute), true);
-			if (customAttributes3.Length == 1)
+			object[] indexAttributes = fieldInfo.GetCustomAttributes(typeof(SerializeArrayIndexAttribute), true);
+			if (indexAttributes.Length == 1)
 			{
 				FieldInfo field = fieldInfo;
-				SerializeArrayIndexAttribute serializeArrayIndexAttribute2 = customAttributes3[0] as SerializeArrayIndexAttribute;
-				int mask2 = int.MaxValue;
-				byte shift2 = 0;
-				object[] customAttributes4 = fieldInfo.GetCustomAttributes(typeof(SerializeMaskAttribute), true);
-				if (customAttributes4.Length == 1)
+				SerializeArrayIndexAttribute serializeArrayIndexAttribute = indexAttributes[0] as SerializeArrayIndexAttribute;
+				int mask = int.MaxValue;
+				byte shift = 0;
+				object[] maskAttributes = fieldInfo.GetCustomAttributes(typeof(SerializeMaskAttribute), true);
+				if (maskAttributes.Length == 1)
 				{
-					SerializeMaskAttribute serializeMaskAttribute2 = customAttributes4[0] as SerializeMaskAttribute;
-					mask2 = serializeMaskAttribute2.mask;
-					shift2 = serializeMaskAttribute2.shift;
+					SerializeMaskAttribute serializeMaskAttribute = maskAttributes[0] as SerializeMaskAttribute;
+					mask = serializeMaskAttribute.mask;
+					shift = serializeMaskAttribute.shift;
 				}
 				_dataMembersMasks.Add(new DataMemberMask<T>((T x) => field.GetValue(x), delegate(T x, object y)
 				{
 					field.SetValue(x, y);
-				}, mask2, shift2, serializeArrayIndexAttribute2.index));
+				}, mask, shift, serializeArrayIndexAttribute.index));
 			}
 		}
 		// With no tagged members, _maxIndex stays 0 and the value is written as a single number.
@@ -89,25 +89,25 @@ public class ClassToArraySerializer<T> : TypeSerializer where T : new()
 		}
 		if (reader.Token == JsonToken.ArrayBegin)
 		{
-			int num = 0;
+			int index = 0;
 			while (reader.NextToken() && reader.Token != JsonToken.ArrayEnd)
 			{
 				int intValue = reader.ReadInt32(false);
-				UpdateMembers(val, intValue, num);
-				num++;
+				UpdateMembers(val, intValue, index);
+				index++;
 			}
 		}
 		else
 		{
-			int intValue2 = reader.ReadInt32(false);
-			UpdateMembers(val, intValue2, 0);
+			int intValue = reader.ReadInt32(false);
+			UpdateMembers(val, intValue, 0);
 		}
 		return val;
 	}
 
 	public override void Serialize(IJsonWriter writer, object value)
 	{
-		if ((object)writer == null)
+		if (writer == null)
 		{
 			throw new ArgumentNullException("writer");
 		}
@@ -129,8 +129,8 @@ public class ClassToArraySerializer<T> : TypeSerializer where T : new()
 		}
 		else
 		{
-			int valueFromMembers2 = GetValueFromMembers((T)value, 0);
-			writer.WriteNumber(valueFromMembers2);
+			int valueFromMembers = GetValueFromMembers((T)value, 0);
+			writer.WriteNumber(valueFromMembers);
 		}
 	}
 
@@ -152,16 +152,16 @@ public class ClassToArraySerializer<T> : TypeSerializer where T : new()
 
 	private int GetValueFromMembers(T obj, int index)
 	{
-		int num = 0;
+		int sum = 0;
 		for (int i = 0; i < _dataMembersMasks.Count; i++)
 		{
 			if (index == _dataMembersMasks[i].Index)
 			{
 				// Summing works only when the shifted ranges do not overlap. For example, 3 at
 				// shift 0 plus 2 at shift 4 gives 35.
-				num += _dataMembersMasks[i].GetIntValue(obj);
+				sum += _dataMembersMasks[i].GetIntValue(obj);
 			}
 		}
-		return num;
+		return sum;
 	}
 }

@@ -38,15 +38,15 @@ public class ClassToIntSerializer<T> : TypeSerializer where T : new()
 		FieldInfo[] fields = typeof(T).GetFields(GetPropertySearchOptions());
 		foreach (FieldInfo fieldInfo in fields)
 		{
-			object[] customAttributes2 = fieldInfo.GetCustomAttributes(typeof(SerializeMaskAttribute), true);
-			if (customAttributes2.Length == 1)
+			object[] customAttributes = fieldInfo.GetCustomAttributes(typeof(SerializeMaskAttribute), true);
+			if (customAttributes.Length == 1)
 			{
 				FieldInfo field = fieldInfo;
-				SerializeMaskAttribute serializeMaskAttribute2 = customAttributes2[0] as SerializeMaskAttribute;
+				SerializeMaskAttribute serializeMaskAttribute = customAttributes[0] as SerializeMaskAttribute;
 				_dataMembersMasks.Add(new DataMemberMask<T>((T x) => field.GetValue(x), delegate(T x, object y)
 				{
 					field.SetValue(x, y);
-				}, serializeMaskAttribute2.mask, serializeMaskAttribute2.shift));
+				}, serializeMaskAttribute.mask, serializeMaskAttribute.shift));
 			}
 		}
 	}
@@ -71,7 +71,7 @@ public class ClassToIntSerializer<T> : TypeSerializer where T : new()
 
 	public override void Serialize(IJsonWriter writer, object value)
 	{
-		if ((object)writer == null)
+		if (writer == null)
 		{
 			throw new ArgumentNullException("writer");
 		}
@@ -79,12 +79,12 @@ public class ClassToIntSerializer<T> : TypeSerializer where T : new()
 		{
 			throw new ArgumentNullException("value");
 		}
-		int num = 0;
+		int packedValue = 0;
 		for (int i = 0; i < _dataMembersMasks.Count; i++)
 		{
-			num += _dataMembersMasks[i].GetIntValue((T)value);
+			packedValue += _dataMembersMasks[i].GetIntValue((T)value);
 		}
-		writer.WriteNumber(num);
+		writer.WriteNumber(packedValue);
 	}
 
 	private BindingFlags GetPropertySearchOptions()

@@ -31,9 +31,9 @@ public class DataMemberMask<T>
 	/// </summary>
 	public int GetIntValue(T obj)
 	{
-		int num = (int)_getter(obj);
-		num <<= _shift;
-		return num;
+		int value = (int)_getter(obj);
+		value <<= _shift;
+		return value;
 	}
 
 	public void SetIntValue(T obj, int value)

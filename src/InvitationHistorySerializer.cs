@@ -9,7 +9,6 @@ public class InvitationHistorySerializer : ExtendedSaveItemSerializer<Invitation
 		{
 			return new InvitationHistory();
 		}
-		InvitationHistory obj = base.Deserialize(reader) as InvitationHistory;
-		return obj;
+		return base.Deserialize(reader) as InvitationHistory;
 	}
 }
