@@ -254,8 +254,8 @@ public static class AppUtils
         var ca = up.GetStatic<AndroidJavaObject>("currentActivity");
         var packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
         var appList = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
-        int num = appList.Call<int>("size");
-        for (int i = 0; i < num; i++)
+        int count = appList.Call<int>("size");
+        for (int i = 0; i < count; i++)
         {
             AndroidJavaObject appInfo = appList.Call<AndroidJavaObject>("get", i);
             string packageNew = appInfo.Get<string>("packageName");

@@ -135,12 +135,12 @@ public class GameResourcesBlock
 
 	public int GetTotalBoosterCount()
 	{
-		int num = 0;
+		int total = 0;
 		for (int i = 0; i < _boosts.Count; i++)
 		{
-			num += _boosts[i].Count;
+			total += _boosts[i].Count;
 		}
-		return num;
+		return total;
 	}
 
 	/// <summary>

@@ -143,11 +143,11 @@ public class LivesController : MonoSingleton<LivesController>, IGameUnit
 		lifeType = typeof(T);
 		// Only the first match counts, and the type must match exactly; a subclass of T is not
 		// returned.
-		for (int num = 0; num < this.allLives.Count && lives == null; num++)
+		for (int i = 0; i < this.allLives.Count && lives == null; i++)
 		{
-			if ((lifeType == this.allLives[num].GetType()))
+			if ((lifeType == this.allLives[i].GetType()))
 			{
-				lives = (T)this.allLives[num];
+				lives = (T)this.allLives[i];
 			}
 		}
 		return lives;

@@ -178,9 +178,9 @@ public class LocationController
 			// added or activated later are missed until _variants is cleared.
 			this._variants = UnityEngine.Object.FindObjectsOfType<SceneVariantComponent>();
 		}
-		for (int num = 0; num < this._variants.Length; num++)
+		for (int i = 0; i < this._variants.Length; i++)
 		{
-			this._variants[num].UpdateSceneVariant();
+			this._variants[i].UpdateSceneVariant();
 		}
 		return;
 	}
@@ -218,8 +218,8 @@ public class LocationController
 	{
 		MemoryStream memoryStream;
 		XmlReader xmlReader;
-		string text;
-		int num;
+		string buildingName;
+		int saveId;
 		Building building;
 		if ((asset == null))
 		{
@@ -236,21 +236,21 @@ public class LocationController
 			{
 				continue;
 			}
-			text = xmlReader.GetAttribute("name");
+			buildingName = xmlReader.GetAttribute("name");
 			// A missing sid converts to 0; a non-numeric one throws FormatException.
-			num = Convert.ToInt32(xmlReader.GetAttribute("sid"));
+			saveId = Convert.ToInt32(xmlReader.GetAttribute("sid"));
 			// A repeated name reads the new subtree into the existing building; its sid is not
 			// registered again.
-			if (!this._buildings.ContainsKey(text))
+			if (!this._buildings.ContainsKey(buildingName))
 			{
 				building = new Building();
-				building.buildingName = text;
-				building.saveId = num;
-				this._buildings.Add(text, building);
+				building.buildingName = buildingName;
+				building.saveId = saveId;
+				this._buildings.Add(buildingName, building);
 				// A sid already used by another name throws here, after the name entry was added.
-				this._buildingsMapper.Add(num, building);
+				this._buildingsMapper.Add(saveId, building);
 			}
-			this._buildings[text].ReadXml(xmlReader.ReadSubtree());
+			this._buildings[buildingName].ReadXml(xmlReader.ReadSubtree());
 		}
 		return true;
 	}

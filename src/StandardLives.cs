@@ -142,13 +142,13 @@ public class StandardLives : BaseLives
 
 	public override void RefillLives()
 	{
-		int num;
+		int missingLives;
 		if ((this.lives >= this.MaxLivesLimit))
 		{
 			return;
 		}
-		num = (this.MaxLivesLimit - this.lives);
-		this.AddLives(num);
+		missingLives = (this.MaxLivesLimit - this.lives);
+		this.AddLives(missingLives);
 		return;
 	}
 

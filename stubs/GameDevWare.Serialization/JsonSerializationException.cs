@@ -23,8 +23,8 @@ namespace GameDevWare.Serialization
 
         private static string Where(IJsonReader reader)
         {
-            var text = reader as JsonStringReader;
-            return text == null ? "" : " at " + text.Position;
+            var stringReader = reader as JsonStringReader;
+            return stringReader == null ? "" : " at " + stringReader.Position;
         }
     }
 }
