@@ -125,10 +125,10 @@ public static class AppUtils
     {
         Debug.LogFormat("Quality: Resolution: {0}x{1}. CPU: {2}. RAM: {3}.", Screen.width, Screen.height, SystemInfo.processorFrequency, SystemInfo.systemMemorySize);
 
-        if (Screen.height >= 900 && Screen.width >= 900 &&
-            SystemInfo.systemMemorySize > 1024)
+        if (Screen.height >= Constants.DEVICE_SCREEN_SIZE && Screen.width >= Constants.DEVICE_SCREEN_SIZE &&
+            SystemInfo.systemMemorySize > Constants.DEVICE_RAM)
         {
-            bool isMD = SystemInfo.processorFrequency <= 1600;
+            bool isMD = SystemInfo.processorFrequency <= Constants.DEVICE_CPU_FREQUENCY;
             if (!isMD)
             {
                 Debug.Log("Quality: Graphics: HD");

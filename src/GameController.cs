@@ -780,7 +780,7 @@ public class GameController : MonoSingleton<GameController>
         UIMainController.Instance.NotifyActiveWindows(new UIEventsValueChangedArgs { eventType = UIEventType.HeartsUpdated, NewValue = GetHearts() });
     }
 
-    public void AddHoursNotLoseHearts(int sec, int coef = 60 * 60)
+    public void AddHoursNotLoseHearts(int sec, int coef = Constants.SEC_IN_HOUR)
     {
         var sc = StorageController.Instance;
         

@@ -287,7 +287,7 @@ public class LivesController : MonoSingleton<LivesController>, IGameUnit
 	/// With the default coef, seconds counts hours: 2 gives 7200. The product is plain int
 	/// arithmetic, so it wraps for seconds above 596523.
 	/// </summary>
-	public void UseInfinityLives<T>(int seconds, int coef = 3600)
+	public void UseInfinityLives<T>(int seconds, int coef = Constants.SEC_IN_HOUR)
 		where T : BaseLives
 	{
 		T lives;

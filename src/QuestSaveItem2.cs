@@ -16,9 +16,9 @@ public class QuestSaveItem2
     /// SaveId must stay within 0 to 4095 to fit the mask. For example, id 5 with status 2 packs to
     /// (5 &lt;&lt; 4) | 2 = 82.
     /// </summary>
-    [SerializeMask(0xFFF, (byte)(4))]
+    [SerializeMask(SerializeMaskAttribute.MASK_12_BIT, 4)]
     public int SaveId { get; set; }
 
-    [SerializeMask(0xF, (byte)(0))]
+    [SerializeMask(SerializeMaskAttribute.MASK_4_BIT, 0)]
     public Quest.State Status { get; set; }
 }
