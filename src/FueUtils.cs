@@ -23,11 +23,11 @@ public class FueUtils
         // throws InvalidCastException.
         T found = (T)(object)val;
 
-        int rIint = Convert.ToInt32(required);
+        int rInt = Convert.ToInt32(required);
         int fInt = Convert.ToInt32(found);
         int aInt = Convert.ToInt32(absent);
 
-        if ((fInt & rIint) != rIint || (~fInt & aInt) != aInt)
+        if ((fInt & rInt) != rInt || (~fInt & aInt) != aInt)
         {
             return false;
         }

@@ -35,10 +35,10 @@ public class PoolManager : MonoSingleton<PoolManager>
 	/// </summary>
 	private void InitPool<T>(string poolName, Func<string, T> objGenerator, out UnityPool<T> targetPool, bool activePool) where T : UnityEngine.Object, IUnityPoolable
 	{
-		GameObject gameObject;
-		gameObject = new GameObject(poolName);
-		gameObject.transform.SetParent(base.transform);
-		targetPool = new UnityPool<T>(objGenerator, gameObject.transform, activePool);
+		GameObject poolRoot;
+		poolRoot = new GameObject(poolName);
+		poolRoot.transform.SetParent(base.transform);
+		targetPool = new UnityPool<T>(objGenerator, poolRoot.transform, activePool);
 		return;
 	}
 

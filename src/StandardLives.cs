@@ -55,7 +55,7 @@ public class StandardLives : BaseLives
 	{
 		get
 		{
-			return "Lives";
+			return ANALYTICS_NAME;
 		}
 	}
 
@@ -193,7 +193,7 @@ public class StandardLives : BaseLives
 		// New time adds to any time still left.
 		this.infiniteLivesLeftDuration += value;
 		// Keeps the duration from going negative.
-		this.infiniteLivesLeftDuration = Mathf.Clamp(this.infiniteLivesLeftDuration, 0, 2147483647);
+		this.infiniteLivesLeftDuration = Mathf.Clamp(this.infiniteLivesLeftDuration, 0, int.MaxValue);
 		this.infiniteLivesLeftFinishTime = (this.infiniteLivesLeftDuration + DateTimeUtils.GetCurrentTime());
 		this.IsInfiniteLivesActive = true;
 		this.Save();
@@ -272,7 +272,7 @@ public class StandardLives : BaseLives
 		settingsAsset = MonoSingleton<AssetBundlesLoader>.Instance.GetSettingsAsset<LivesArtDatabase>("settings", null, "LivesArtDatabase", "asset");
 		if ((settingsAsset != null))
 		{
-			sprite = settingsAsset.GetLoseLifeSprite("StandardLives");
+			sprite = settingsAsset.GetLoseLifeSprite(artId);
 			if ((sprite != null))
 			{
 				return sprite;
