@@ -31,14 +31,14 @@ public class CallEventMult : StateMachineBehaviour
     /// </summary>
     void ProcessObjects(StateTransitionType type, Animator animator, AnimatorStateInfo stateInfo)
     {
-        var sortedDataList = ObjectActivationList.Where(x => x.StateTransitionType == type).ToList();
+        var filteredDataList = ObjectActivationList.Where(x => x.StateTransitionType == type).ToList();
         switch (type)
         {
             case StateTransitionType.OnAnimationEnd:
             {
                 // Each entry fires after the clip length plus its Delay; for a 2 s clip and 0.5 s
                 // delay, 2.5 s after entering.
-                for (int i = 0; i < sortedDataList.Count; i++)
+                for (int i = 0; i < filteredDataList.Count; i++)
                 {
                     if (InvokeHelper.HasInstance)
                     {
@@ -46,29 +46,29 @@ public class CallEventMult : StateMachineBehaviour
                         // final loop value.
                         int i1 = i;
                         var duration = stateInfo.length;
-                        InvokeHelper.Invoke(() => OnStateActivation(animator, sortedDataList[i1].AnimationObjectName, sortedDataList[i1].Activate), sortedDataList[i].Delay + duration);
+                        InvokeHelper.Invoke(() => OnStateActivation(animator, filteredDataList[i1].AnimationObjectName, filteredDataList[i1].Activate), filteredDataList[i].Delay + duration);
                     }
                     else
                     {
-                        OnStateActivation(animator, sortedDataList[i].AnimationObjectName, sortedDataList[i].Activate);
+                        OnStateActivation(animator, filteredDataList[i].AnimationObjectName, filteredDataList[i].Activate);
                     }
                 }
                 break;
             }
             default:
             {
-                for (int i = 0; i < sortedDataList.Count; i++)
+                for (int i = 0; i < filteredDataList.Count; i++)
                 {
                     // A zero or negative Delay, or a missing InvokeHelper, runs the entry
                     // immediately.
-                    if (sortedDataList[i].Delay > 0 && InvokeHelper.HasInstance)
+                    if (filteredDataList[i].Delay > 0 && InvokeHelper.HasInstance)
                     {
                         int i1 = i;
-                        InvokeHelper.Invoke(() => OnStateActivation(animator, sortedDataList[i1].AnimationObjectName, sortedDataList[i1].Activate), sortedDataList[i].Delay);
+                        InvokeHelper.Invoke(() => OnStateActivation(animator, filteredDataList[i1].AnimationObjectName, filteredDataList[i1].Activate), filteredDataList[i].Delay);
                     }
                     else
                     {
-                        OnStateActivation(animator, sortedDataList[i].AnimationObjectName, sortedDataList[i].Activate);
+                        OnStateActivation(animator, filteredDataList[i].AnimationObjectName, filteredDataList[i].Activate);
                     }
                 }
                 break;
