@@ -125,10 +125,10 @@ public static class AppUtils
     {
         Debug.LogFormat("Quality: Resolution: {0}x{1}. CPU: {2}. RAM: {3}.", Screen.width, Screen.height, SystemInfo.processorFrequency, SystemInfo.systemMemorySize);
 
-        if (Screen.height >= 900 && Screen.width >= 900 &&
-            SystemInfo.systemMemorySize > 1024)
+        if (Screen.height >= Constants.DEVICE_SCREEN_SIZE && Screen.width >= Constants.DEVICE_SCREEN_SIZE &&
+            SystemInfo.systemMemorySize > Constants.DEVICE_RAM)
         {
-            bool isMD = SystemInfo.processorFrequency <= 1600;
+            bool isMD = SystemInfo.processorFrequency <= Constants.DEVICE_CPU_FREQUENCY;
             if (!isMD)
             {
                 Debug.Log("Quality: Graphics: HD");
@@ -254,8 +254,8 @@ public static class AppUtils
         var ca = up.GetStatic<AndroidJavaObject>("currentActivity");
         var packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
         var appList = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
-        int num = appList.Call<int>("size");
-        for (int i = 0; i < num; i++)
+        int count = appList.Call<int>("size");
+        for (int i = 0; i < count; i++)
         {
             AndroidJavaObject appInfo = appList.Call<AndroidJavaObject>("get", i);
             string packageNew = appInfo.Get<string>("packageName");

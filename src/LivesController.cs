@@ -143,11 +143,11 @@ public class LivesController : MonoSingleton<LivesController>, IGameUnit
 		lifeType = typeof(T);
 		// Only the first match counts, and the type must match exactly; a subclass of T is not
 		// returned.
-		for (int num = 0; num < this.allLives.Count && lives == null; num++)
+		for (int i = 0; i < this.allLives.Count && lives == null; i++)
 		{
-			if ((lifeType == this.allLives[num].GetType()))
+			if ((lifeType == this.allLives[i].GetType()))
 			{
-				lives = (T)this.allLives[num];
+				lives = (T)this.allLives[i];
 			}
 		}
 		return lives;
@@ -287,7 +287,7 @@ public class LivesController : MonoSingleton<LivesController>, IGameUnit
 	/// With the default coef, seconds counts hours: 2 gives 7200. The product is plain int
 	/// arithmetic, so it wraps for seconds above 596523.
 	/// </summary>
-	public void UseInfinityLives<T>(int seconds, int coef = 3600)
+	public void UseInfinityLives<T>(int seconds, int coef = Constants.SEC_IN_HOUR)
 		where T : BaseLives
 	{
 		T lives;
