@@ -1,4 +1,3 @@
-using System;
 using Core.InputModule.GameHandlers;
 using UnityEngine;
 
@@ -21,7 +20,7 @@ namespace Match3Engine
         public bool OnInteract()
         {
             // A clock already at MAX_LEVEL takes no more hits and reports that nothing happened.
-            if (this._level >= 4)
+            if (this._level >= MAX_LEVEL)
             {
                 return false;
             }
@@ -126,7 +125,7 @@ namespace Match3Engine
             // Id 58 is sent as the collect id for this item.
             SessionAssistant.logic.Collect(new CollectItemData
             {
-                id = 58,
+                id = (int)ChipType.AlarmClock,
                 mechSettingsName = this.MechSetName,
                 item = base.transform,
                 bornPos = base.transform.position
@@ -168,8 +167,7 @@ namespace Match3Engine
             {
                 return slot;
             }
-            slot = null;
-            return slot;
+            return null;
         }
 
         /// <summary>
@@ -203,15 +201,15 @@ namespace Match3Engine
                     slot = (child as ITargetAnalyzer).GetSlotForBRocket();
                     return true;
                 }
-                Slot slot2 = slot;
+                Slot nextFreeSlot = slot;
                 // Moves down past slots that other rockets have already claimed. Reaching the end
                 // gives null.
-                while (slot2 != null && BombRocket.unavailableTargetSlots.Contains(slot2))
+                while (nextFreeSlot != null && BombRocket.unavailableTargetSlots.Contains(nextFreeSlot))
                 {
-                    slot2 = slot2[slot2.gravitySide];
+                    nextFreeSlot = nextFreeSlot[nextFreeSlot.gravitySide];
                 }
-                slot = slot2;
-                if (slot2 == null)
+                slot = nextFreeSlot;
+                if (nextFreeSlot == null)
                 {
                     return true;
                 }
@@ -256,7 +254,7 @@ namespace Match3Engine
 
         public override void OnHammerClick(HammerHandlerVisitor visitor)
         {
-            visitor.ApplyHammer(this, new Func<bool>(this.OnInteract));
+            visitor.ApplyHammer(this, this.OnInteract);
         }
 
         /// <summary>
@@ -272,7 +270,7 @@ namespace Match3Engine
         {
             get
             {
-                return this._level >= 4;
+                return this._level >= MAX_LEVEL;
             }
         }
 

@@ -1,11 +1,9 @@
-using System;
 using System.Collections;
 using Assets.Scripts;
 using Assets.Scripts.Core;
 using Core.InputModule.GameHandlers;
 using M3Creator;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Match3Engine
@@ -15,8 +13,8 @@ namespace Match3Engine
         public void Init(Toggle settingsBut)
         {
             this.devPanel.gameObject.SetActive(false);
-            settingsBut.onValueChanged.AddListener(new UnityAction<bool>(this.devPanel.SetActive));
-            this.speedSlider.onValueChanged.AddListener(new UnityAction<float>(this.OnGameSpeedChanged));
+            settingsBut.onValueChanged.AddListener(this.devPanel.SetActive);
+            this.speedSlider.onValueChanged.AddListener(this.OnGameSpeedChanged);
             this.speedSlider.value = Time.timeScale;
             this.FinishButton.gameObject.SetActive(true);
             this._canCheckInput = true;
@@ -30,40 +28,40 @@ namespace Match3Engine
         internal BombRocket CheatGenerateBombRocket(int power, bool forceRandom = false)
         {
             DefaultHandlerVisitor currentVisitor = MonoSingleton<ControlAssistant>.Instance.GetCurrentVisitor<DefaultHandlerVisitor>();
-            Slot x = null;
+            Slot selectedSlot = null;
             if (currentVisitor != null)
             {
-                x = currentVisitor.GetSelectedSlot();
+                selectedSlot = currentVisitor.GetSelectedSlot();
             }
-            if (!forceRandom && x && SessionAssistant.logic.RandomSlotForBombCondition(x))
+            if (!forceRandom && selectedSlot && SessionAssistant.logic.RandomSlotForBombCondition(selectedSlot))
             {
-                x.GetChild<Chip>(false).HideChip();
+                selectedSlot.GetChild<Chip>(false).HideChip();
                 MonoSingleton<ControlAssistant>.Instance.GetCurrentVisitor<DefaultHandlerVisitor>().OnDeactivate();
-                BombRocket newElement = MonoSingleton<FieldAssistant>.Instance.GetNewElement<BombRocket>("Bomb_Rocket", x);
+                BombRocket newElement = MonoSingleton<FieldAssistant>.Instance.GetNewElement<BombRocket>("Bomb_Rocket", selectedSlot);
                 // The radius is one less than the power, so power 3 gives radius 2.
                 newElement.Radius = power - 1;
                 newElement.Initialize(power);
                 return newElement;
             }
-            return MonoSingleton<FieldAssistant>.Instance.ReplaceRandomChipToBombRocket(new Predicate<Slot>(SessionAssistant.logic.RandomSlotForBombCondition), power);
+            return MonoSingleton<FieldAssistant>.Instance.ReplaceRandomChipToBombRocket(SessionAssistant.logic.RandomSlotForBombCondition, power);
         }
 
         internal Bomb CheatGenerateBomb(int bombPower, bool forceRandom = false)
         {
             DefaultHandlerVisitor currentVisitor = MonoSingleton<ControlAssistant>.Instance.GetCurrentVisitor<DefaultHandlerVisitor>();
-            Slot x = null;
+            Slot selectedSlot = null;
             if (currentVisitor != null)
             {
-                x = currentVisitor.GetSelectedSlot();
+                selectedSlot = currentVisitor.GetSelectedSlot();
             }
-            if (!forceRandom && x && SessionAssistant.logic.RandomSlotForBombCondition(x))
+            if (!forceRandom && selectedSlot && SessionAssistant.logic.RandomSlotForBombCondition(selectedSlot))
             {
-                x.GetChild<Chip>(false).HideChip();
+                selectedSlot.GetChild<Chip>(false).HideChip();
                 MonoSingleton<ControlAssistant>.Instance.GetCurrentVisitor<DefaultHandlerVisitor>().OnDeactivate();
                 // The prefab name carries the power, so power 2 asks for "Bomb_R2".
-                return MonoSingleton<FieldAssistant>.Instance.GetNewElement<Bomb>("Bomb_R" + bombPower, x);
+                return MonoSingleton<FieldAssistant>.Instance.GetNewElement<Bomb>("Bomb_R" + bombPower, selectedSlot);
             }
-            return MonoSingleton<FieldAssistant>.Instance.ReplaceRandomChipToPowerup(bombPower, new Predicate<Slot>(SessionAssistant.logic.RandomSlotForBombCondition), false);
+            return MonoSingleton<FieldAssistant>.Instance.ReplaceRandomChipToPowerup(bombPower, SessionAssistant.logic.RandomSlotForBombCondition, false);
         }
 
         /// <summary>
@@ -73,20 +71,20 @@ namespace Match3Engine
         internal void CheatGenerateRainbow()
         {
             DefaultHandlerVisitor currentVisitor = MonoSingleton<ControlAssistant>.Instance.GetCurrentVisitor<DefaultHandlerVisitor>();
-            Slot x = null;
+            Slot selectedSlot = null;
             if (currentVisitor != null)
             {
-                x = currentVisitor.GetSelectedSlot();
+                selectedSlot = currentVisitor.GetSelectedSlot();
             }
-            if (x && SessionAssistant.logic.RandomSlotForRainbowCondition(x))
+            if (selectedSlot && SessionAssistant.logic.RandomSlotForRainbowCondition(selectedSlot))
             {
-                x.GetChild<Chip>(false).HideChip();
+                selectedSlot.GetChild<Chip>(false).HideChip();
                 MonoSingleton<ControlAssistant>.Instance.GetCurrentVisitor<DefaultHandlerVisitor>().OnDeactivate();
-                MonoSingleton<FieldAssistant>.Instance.GetNewElement<Rainbow>("Rainbow", x);
+                MonoSingleton<FieldAssistant>.Instance.GetNewElement<Rainbow>("Rainbow", selectedSlot);
             }
             else
             {
-                MonoSingleton<FieldAssistant>.Instance.ReplaceRandomChipToRainbow(new Predicate<Slot>(SessionAssistant.logic.RandomSlotForRainbowCondition));
+                MonoSingleton<FieldAssistant>.Instance.ReplaceRandomChipToRainbow(SessionAssistant.logic.RandomSlotForRainbowCondition);
             }
         }
 
@@ -104,18 +102,18 @@ namespace Match3Engine
         /// </summary>
         private void InitM3Creator()
         {
-            GameObject bundleAssetByName = MonoSingleton<AssetBundlesLoader>.Instance.GetBundleAssetByName<GameObject>("m3creator", "M3Creator", true);
-            if (bundleAssetByName == null)
+            GameObject creatorPrefab = MonoSingleton<AssetBundlesLoader>.Instance.GetBundleAssetByName<GameObject>("m3creator", "M3Creator", true);
+            if (creatorPrefab == null)
             {
                 return;
             }
             if (this._m3Creator == null)
             {
-                this._m3Creator = UnityEngine.Object.Instantiate<GameObject>(bundleAssetByName, MonoSingleton<LevelLoadController>.Instance.transform);
+                this._m3Creator = UnityEngine.Object.Instantiate<GameObject>(creatorPrefab, MonoSingleton<LevelLoadController>.Instance.transform);
             }
             // Adds a close listener on every call, so calling this again adds the listener a
             // second time.
-            M3Creator.M3CreatorController.Instance.closeB.onClick.AddListener(new UnityAction(this.CloseM3Creator));
+            M3Creator.M3CreatorController.Instance.closeB.onClick.AddListener(this.CloseM3Creator);
             this._m3Creator.SetActive(false);
         }
 
@@ -136,10 +134,10 @@ namespace Match3Engine
             {
                 GameManager.Match3Module.FieldManager.Match3Field.gameObject.SetActive(false);
             }
-            FpsCounterC componentInChildren = UIMainController.Instance.GetUICanvas().GetComponentInChildren<FpsCounterC>(true);
-            if (componentInChildren != null)
+            FpsCounterC fpsCounter = UIMainController.Instance.GetUICanvas().GetComponentInChildren<FpsCounterC>(true);
+            if (fpsCounter != null)
             {
-                componentInChildren.gameObject.SetActive(false);
+                fpsCounter.gameObject.SetActive(false);
             }
         }
 
@@ -155,10 +153,10 @@ namespace Match3Engine
             {
                 GameManager.Match3Module.FieldManager.Match3Field.gameObject.SetActive(true);
             }
-            FpsCounterC componentInChildren = UIMainController.Instance.GetUICanvas().GetComponentInChildren<FpsCounterC>(true);
-            if (componentInChildren != null)
+            FpsCounterC fpsCounter = UIMainController.Instance.GetUICanvas().GetComponentInChildren<FpsCounterC>(true);
+            if (fpsCounter != null)
             {
-                componentInChildren.gameObject.SetActive(true);
+                fpsCounter.gameObject.SetActive(true);
             }
         }
 
@@ -193,7 +191,7 @@ namespace Match3Engine
             {
                 return;
             }
-            bool flag = false;
+            bool levelSet = false;
             Match3Type match3Type = LevelLoadController.Match3Type;
             if (match3Type != Match3Type.Infinity)
             {
@@ -204,27 +202,27 @@ namespace Match3Engine
                         if (match3Type == Match3Type.Default)
                         {
                             // Only default levels are clamped, here to the range from 1 to
-                            // PlayableLevelsLimit. A type not listed leaves the flag false, so
+                            // PlayableLevelsLimit. A type not listed leaves levelSet false, so
                             // nothing loads.
                             lev = Mathf.Clamp(lev, 1, GameManager.Match3Module.GetModuleSettings<Match3ModuleSettings>().PlayableLevelsLimit);
-                            flag = this.SetDefLevel(lev);
+                            levelSet = this.SetDefLevel(lev);
                         }
                     }
                     else
                     {
-                        flag = this.SetEventLevel(lev);
+                        levelSet = this.SetEventLevel(lev);
                     }
                 }
                 else
                 {
-                    flag = this.SetFueLevel(lev);
+                    levelSet = this.SetFueLevel(lev);
                 }
             }
             else
             {
-                flag = this.SetInfLevel(lev);
+                levelSet = this.SetInfLevel(lev);
             }
-            if (!flag)
+            if (!levelSet)
             {
                 return;
             }
@@ -249,14 +247,14 @@ namespace Match3Engine
         /// </summary>
         private bool SetInfLevel(int lev)
         {
-            M3TournamentSettings bundleAssetByName = MonoSingleton<AssetBundlesLoader>.Instance.GetBundleAssetByName<M3TournamentSettings>("settings", "M3TournamentsLevels", true);
-            if (bundleAssetByName == null)
+            M3TournamentSettings tournamentSettings = MonoSingleton<AssetBundlesLoader>.Instance.GetBundleAssetByName<M3TournamentSettings>("settings", "M3TournamentsLevels", true);
+            if (tournamentSettings == null)
             {
                 return false;
             }
-            foreach (int num in bundleAssetByName.GetAllLevels())
+            foreach (int level in tournamentSettings.GetAllLevels())
             {
-                if (num == lev)
+                if (level == lev)
                 {
                     MonoSingleton<StorageController>.Instance.Progress.InfM3Level = lev;
                     return true;

@@ -41,7 +41,7 @@ namespace Match3Engine
             {
                 list.Add(new CollectingProgressData
                 {
-                    id = 15,
+                    id = (int)ChipColor.Lizard,
                     need = fd.lizardSettings.count,
                     collected = 0,
                     collectedNow = 0,

@@ -51,7 +51,7 @@ namespace Match3Engine
             var logic = SessionAssistant.logic;
             var collectItem = new CollectItemData()
             {
-                id = 66,
+                id = (int)ChipType.Toaster,
                 mechSettingsName = MechSetName,
                 bornPos = transform.position + new Vector3(0, 0.7f, 0),
                 item = transform

@@ -169,7 +169,7 @@ namespace Match3Engine
 			var logic = SessionAssistant.logic;
 			var collectItemData = new CollectItemData()
 			{
-				id = 56,
+				id = (int)ChipColor.Umbrella,
 				mechSettingsName = MechSetName,
 				item = _tr,
 				bornPos = _tr.position,
