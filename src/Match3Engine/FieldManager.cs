@@ -323,7 +323,7 @@ namespace Match3Engine
             }
 
             // уменьшаем элемент на единицу
-            int[,] array = m3Field.chips;
+            int[,] chipIds = m3Field.chips;
             int fX = m3Field.width;
             int fY = m3Field.height;
 
@@ -331,9 +331,9 @@ namespace Match3Engine
             {
                 for (var elY = 0; elY < fY; elY++)
                 {
-                    if (array[elX, elY] > 0)
+                    if (chipIds[elX, elY] > 0)
                     {
-                        --array[elX, elY];
+                        --chipIds[elX, elY];
                     }
                 }
             }
@@ -469,14 +469,14 @@ namespace Match3Engine
             List<Slot> slots = m3Field.allSlots;
             for (int i = 0; i < slots.Count; i++)
             {
-                Slot item = slots[i];
-                Water water = item.GetChildFromList<Water>();
+                Slot slot = slots[i];
+                Water water = slot.GetChildFromList<Water>();
                 if (water != null)
                 {
                     water.RefreshBorders(m3Field);
                 }
 
-                Element child = item.GetChild(true);
+                Element child = slot.GetChild(true);
                 if (child != null && child is IBorder)
                 {
                     (child as IBorder).RefreshBorders(m3Field);

@@ -33,7 +33,7 @@ namespace Match3Engine
             List<Slot> slots = new List<Slot>();
 
             float delay = 0f;
-            float minDelay = 0f;
+            float flyDuration = 0f;
             MonoSingleton<FieldAssistant>.Instance.GetSlotlist(GameManager.Match3Module.FieldManager.Match3Field.allSlots,
                 AllowedChipPredicate, ref slots);
             // Ordering hook for subclasses; the pick below is still random, so this only changes
@@ -70,7 +70,7 @@ namespace Match3Engine
                     // below clears these flags.
                     slot.waitChip = true;
                     slot.LockReplace = true;
-                    if ((bool)slot.GetChild<Chip>(false))
+                    if (slot.GetChild<Chip>(false))
                     {
                         slot.GetChild<Chip>(false).LockSwap = true;
                     }
@@ -90,19 +90,19 @@ namespace Match3Engine
                         renderer.sortingOrder += 70;
                     }
 
-                    GameObject item = MonoSingleton<PoolManager>.Instance.FlyParticle_Pool.GetObject()
+                    GameObject flyParticle = MonoSingleton<PoolManager>.Instance.FlyParticle_Pool.GetObject()
                         .Spawn(spawnedChip.transform, spawnedChip.transform.position).gameObject;
-                    flyParticles.Add(item);
+                    flyParticles.Add(flyParticle);
                     float distance = Vector3.Distance(spawnedChip.transform.position, slot.transform.position);
                     // The flight time grows with the square root of the distance: a distance of 10
                     // at speed 5 gives 0.5 + 1.414, about 1.91 s.
-                    minDelay = _minFlyDuration + Mathf.Sqrt(distance / _moveSpeed);
+                    flyDuration = _minFlyDuration + Mathf.Sqrt(distance / _moveSpeed);
                     _flyChipAnimSet.DOPlay(spawnedChip.transform, spawnedChip.transform.position, slot.transform.position,
-                        null, null, null, minDelay, () => { OnChipFlyToDestPoint(spawnedChip); });
+                        null, null, null, flyDuration, () => { OnChipFlyToDestPoint(spawnedChip); });
                     // Keeps the longest flight, so the wait below covers every chip.
-                    if (minDelay > delay)
+                    if (flyDuration > delay)
                     {
-                        delay = minDelay;
+                        delay = flyDuration;
                     }
                 }
             }
@@ -115,7 +115,7 @@ namespace Match3Engine
 
                 foreach (var pair in spawnedChips)
                 {
-                    if ((bool)pair.Key.GetChild<Chip>(false))
+                    if (pair.Key.GetChild<Chip>(false))
                     {
                         var spriteRenderer = pair.Key.GetChild<Chip>(false).GetComponentInChildren<SpriteRenderer>();
                         if (spriteRenderer != null)
@@ -126,9 +126,9 @@ namespace Match3Engine
                 }
 
                 yield return new WaitForSeconds(0.2f);
-                foreach (var item2 in flyParticles)
+                foreach (var flyParticle in flyParticles)
                 {
-                    UnityEngine.Object.Destroy(item2.gameObject);
+                    UnityEngine.Object.Destroy(flyParticle.gameObject);
                 }
 
                 foreach (var pair in spawnedChips)
@@ -139,7 +139,7 @@ namespace Match3Engine
                     }
 
                     var chip = pair.Key.GetChild<Chip>(false);
-                    if ((bool)chip)
+                    if (chip)
                     {
                         var spriteRenderer = chip.GetComponentInChildren<SpriteRenderer>();
                         if (spriteRenderer != null)
@@ -156,7 +156,7 @@ namespace Match3Engine
                         chip.HideChip();
                     }
 
-                    if ((bool)pair.Value.Parent)
+                    if (pair.Value.Parent)
                     {
                         pair.Value.Parent.Remove(pair.Value);
                     }

@@ -62,11 +62,11 @@ namespace Match3Engine
                 allColors = "-1";
             }
 
-            var stringResult = allColors.Split(',');
-            result = new int[stringResult.Length];
-            for (int i = 0; i < stringResult.Length; i++)
+            var colorTexts = allColors.Split(',');
+            result = new int[colorTexts.Length];
+            for (int i = 0; i < colorTexts.Length; i++)
             {
-                result[i] = int.Parse(stringResult[i]);
+                result[i] = int.Parse(colorTexts[i]);
             }
 
             if (result[0] == -1)
@@ -156,14 +156,14 @@ namespace Match3Engine
         {
             if (chip)
             {
-                // Id 52 is read here as a Turtle and 58 as an AlarmClock; this blocks a turtle
-                // heading the same way and an alarm clock that cannot be collected.
-                if (chip.Id == 52 && _moveSide == (chip as Turtle)._moveSide)
+                // Blocks a turtle heading the same way and an alarm clock that cannot be
+                // collected.
+                if (chip.Id == (int)ChipType.Turtle && _moveSide == (chip as Turtle)._moveSide)
                 {
                     return false;
                 }
 
-                if (chip.Id == 58)
+                if (chip.Id == (int)ChipType.AlarmClock)
                 {
                     return (chip as AlarmClock).canCollect;
                 }
