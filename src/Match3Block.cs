@@ -74,8 +74,7 @@ public class Match3Block
         AdditionalMatch3Data data = additionalMatch3Levels.Find(x => x.promoType == promoType && x.type == type);
         if (data == null)
         {
-            AdditionalMatch3Data tmp = AddMatch3Data(type, promoType,1);
-            data = tmp;
+            data = AddMatch3Data(type, promoType, 1);
         }
 
         return data;

@@ -412,11 +412,11 @@ public class Match3LevelAnalyticsCollector
             }
 
             // The lizard goal is moved to the front of the list; the other goals keep their order.
-            var mouse = analyticsData.collectProgress.FirstOrDefault(x => x.id == (int)ChipType.Lizard);
-            if (mouse != null)
+            var lizardGoal = analyticsData.collectProgress.FirstOrDefault(x => x.id == (int)ChipType.Lizard);
+            if (lizardGoal != null)
             {
-                analyticsData.collectProgress.Remove(mouse);
-                analyticsData.collectProgress.Insert(0, mouse);
+                analyticsData.collectProgress.Remove(lizardGoal);
+                analyticsData.collectProgress.Insert(0, lizardGoal);
             }
         }
 

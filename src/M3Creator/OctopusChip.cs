@@ -41,12 +41,12 @@ namespace M3Creator
         /// </summary>
         public int GetStartIndex()
         {
-            List<int> hash = new List<int>();
+            List<int> candidateIds = new List<int>();
             List<int> busyId = new List<int>();
             int startIndex = 1;
             for (int i = startIndex; i < 100; i++)
             {
-                hash.Add(i);
+                candidateIds.Add(i);
             }
 
             Cell[,] cells = M3CreatorController.Instance.GetField();
@@ -69,11 +69,11 @@ namespace M3Creator
                 }
             }
 
-            for (int i = 0; i < hash.Count; i++)
+            for (int i = 0; i < candidateIds.Count; i++)
             {
-                if (!busyId.Contains(hash[i]))
+                if (!busyId.Contains(candidateIds[i]))
                 {
-                    return hash[i];
+                    return candidateIds[i];
                 }
 
             }

@@ -108,17 +108,17 @@ namespace Match3Engine
             slots.Sort((sA, sB) => Vector3.Distance(sA.transform.position, center).CompareTo(Vector3.Distance(sB.transform.position, center)));
             // Rings 0 and 1 explode without a pause; each farther ring adds 0.03 s, e.g. ring 2
             // and then ring 3.
-            int dest = 1;
+            int lastRing = 1;
             Slot centerSlot = parentSlot[Side.TopRight];
 
             foreach (Slot s in slots)
             {
                 s.OnExplode();
                 // Chebyshev ring distance from centerSlot, e.g. an offset of (2, -1) is ring 2.
-                int max = Mathf.Max(Mathf.Abs(s.x - centerSlot.x), Mathf.Abs(s.y - centerSlot.y));
-                if (max > dest)
+                int ring = Mathf.Max(Mathf.Abs(s.x - centerSlot.x), Mathf.Abs(s.y - centerSlot.y));
+                if (ring > lastRing)
                 {
-                    dest = max;
+                    lastRing = ring;
                     yield return new WaitForSeconds(0.03f);
                 }
             }
