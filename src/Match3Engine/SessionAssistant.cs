@@ -755,7 +755,7 @@ namespace Match3Engine
         /// The order of checks matters: no moves left means the level ends elsewhere, a board that
         /// still has moves or swappable specials is kept, and a completed level is not touched.
         /// </summary>
-        private void TryShuffle(bool f = false, bool showText = true)
+        private void TryShuffle(bool force = false, bool showText = true)
         {
             if (MovesCount <= 0)
             {
@@ -764,7 +764,7 @@ namespace Match3Engine
 
             var moves = FindMoves();
 
-            if (CanMakeShuffle(f, moves) == false)
+            if (CanMakeShuffle(force, moves) == false)
             {
                 return;
             }
@@ -781,7 +781,7 @@ namespace Match3Engine
         /// Prunes the given list in place. The list is later passed to Shuffle and decides whether
         /// it loops.
         /// </summary>
-        private bool CanMakeShuffle(bool f, List<Move> moves)
+        private bool CanMakeShuffle(bool force, List<Move> moves)
         {
             for (int i = moves.Count - 1; i >= 0; --i)
             {
@@ -793,7 +793,7 @@ namespace Match3Engine
 
             // Passing true forces a shuffle even when moves exist, unless a usable special chip is
             // present.
-            if ((moves.Count > 0) && (f == false))
+            if ((moves.Count > 0) && (force == false))
             {
                 return false;
             }
@@ -887,11 +887,11 @@ namespace Match3Engine
                 yield return new WaitForSeconds(1f);
                 AudioAssistant.Instance.Shot("Shuffle");
             }
-            var availSlots = GameManager.Match3Module.FieldManager.Match3Field.GetChips<Berry>().FindAll(x => AllowedShuffleChipPredicate(x));
+            var shuffleChips = GameManager.Match3Module.FieldManager.Match3Field.GetChips<Berry>().FindAll(x => AllowedShuffleChipPredicate(x));
 
             // With fewer than three tiles of any id, no shuffle can ever make a match, so the
             // level is reloaded.
-            if (IsTilesEnoughForShuffle(availSlots) == false)
+            if (IsTilesEnoughForShuffle(shuffleChips) == false)
             {
                 ResetLevelWhenCantShuffle();
                 yield break;
@@ -907,12 +907,12 @@ namespace Match3Engine
                 EventCount++;
 
                 var rand = 0;
-                for (var i = 0; i < availSlots.Count; i++)
+                for (var i = 0; i < shuffleChips.Count; i++)
                 {
                     // Range(0, i - 1) gives a random partner among the earlier tiles, and a
                     // negative bound for i = 0.
                     rand = randomizer.Range(0, i - 1);
-                    AnimationAssistant.Instance.SwapTwoItemNowForShuffle(availSlots[i], availSlots[rand]);
+                    AnimationAssistant.Instance.SwapTwoItemNowForShuffle(shuffleChips[i], shuffleChips[rand]);
                 }
 
                 yield return 0;
@@ -947,7 +947,7 @@ namespace Match3Engine
 
             // The 0.3 s and 0.2 s waits line up with the fades. The final localPosition reset
             // makes each chip sit exactly on its new slot.
-            foreach (var chip in availSlots)
+            foreach (var chip in shuffleChips)
             {
                 if (chip != null)
                 {
@@ -957,7 +957,7 @@ namespace Match3Engine
             }
 
             yield return new WaitForSeconds(0.3f);
-            foreach (var chip in availSlots)
+            foreach (var chip in shuffleChips)
             {
                 if (chip != null)
                 {
@@ -966,7 +966,7 @@ namespace Match3Engine
             }
             yield return new WaitForSeconds(0.2f);
             var zeroVector = Vector3.zero;
-            foreach (var chip in availSlots)
+            foreach (var chip in shuffleChips)
             {
                 if (chip != null)
                 {
